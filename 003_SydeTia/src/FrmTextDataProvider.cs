@@ -151,9 +151,9 @@ namespace SydeTia
         internal System.Windows.Forms.Label label3;
         public DevExpress.XtraGrid.GridControl gridControl1;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
-        private QUARITIX.Wizard.Wizard wizard1;
-        private QUARITIX.Wizard.WizardPage wizardPage1;
-        private QUARITIX.Wizard.WizardPage wizardPage2;
+        private MWS.Wizard.Wizard wizard1;
+        private MWS.Wizard.WizardPage wizardPage1;
+        private MWS.Wizard.WizardPage wizardPage2;
         private System.Windows.Forms.Button btnOpenFileDlg;
         public DevExpress.XtraVerticalGrid.VGridControl vGridControl1;
         public System.Data.DataSet DataSetFileImport;
@@ -239,7 +239,7 @@ namespace SydeTia
             // Finish and AfterSwitchPages are hooked here rather than in InitializeComponent, so
             // these lines must stay after it.
             this.wizard1.Finish += new System.EventHandler(this.wizard1_Finish);
-            this.wizard1.AfterSwitchPages += new QUARITIX.Wizard.Wizard.AfterSwitchPagesEventHandler(this.wizard1_AfterSwitchPages);
+            this.wizard1.AfterSwitchPages += new MWS.Wizard.Wizard.AfterSwitchPagesEventHandler(this.wizard1_AfterSwitchPages);
              // This fires cmbFormats_SelectedIndexChanged and enables the delimiter box.
              // frmMain_Load later sets index 0, so the form opens on the first format with the box
              // disabled.
@@ -266,7 +266,7 @@ namespace SydeTia
         /// Page index 0 is the preview page and index 1 is the mapping page. Back is left unchanged
         /// when returning to index 0.
         /// </summary>
-        private void wizard1_AfterSwitchPages(object sender, QUARITIX.Wizard.Wizard.AfterSwitchPagesEventArgs e)
+        private void wizard1_AfterSwitchPages(object sender, MWS.Wizard.Wizard.AfterSwitchPagesEventArgs e)
         {
             if (e.NewIndex == 1)
             {
@@ -448,8 +448,8 @@ namespace SydeTia
             this.btnImport = new System.Windows.Forms.Button();
             this.txtCSVFilePath = new System.Windows.Forms.TextBox();
             this.openFileDialogCSVFilePath = new System.Windows.Forms.OpenFileDialog();
-            this.wizard1 = new QUARITIX.Wizard.Wizard();
-            this.wizardPage2 = new QUARITIX.Wizard.WizardPage();
+            this.wizard1 = new MWS.Wizard.Wizard();
+            this.wizardPage2 = new MWS.Wizard.WizardPage();
             this.btnClearMapping = new System.Windows.Forms.Button();
             this.btnLoadMapping = new System.Windows.Forms.Button();
             this.btnSaveMapping = new System.Windows.Forms.Button();
@@ -480,7 +480,7 @@ namespace SydeTia
             this.rowColumnZipCode = new DevExpress.XtraVerticalGrid.Rows.EditorRow();
             this.rowColumnCountry = new DevExpress.XtraVerticalGrid.Rows.EditorRow();
             this.rowColumnWebSite = new DevExpress.XtraVerticalGrid.Rows.EditorRow();
-            this.wizardPage1 = new QUARITIX.Wizard.WizardPage();
+            this.wizardPage1 = new MWS.Wizard.WizardPage();
             this.label6 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.btnOpenFileDlg = new System.Windows.Forms.Button();
@@ -626,7 +626,7 @@ namespace SydeTia
             this.wizard1.HelpVisible = true;
             resources.ApplyResources(this.wizard1, "wizard1");
             this.wizard1.Name = "wizard1";
-            this.wizard1.Pages.AddRange(new QUARITIX.Wizard.WizardPage[] {
+            this.wizard1.Pages.AddRange(new MWS.Wizard.WizardPage[] {
             this.wizardPage1,
             this.wizardPage2});
             // 
@@ -1417,10 +1417,10 @@ namespace SydeTia
                     // below.
                     return;
                 }
-                // Same folder and file-name split as above, applied to the chosen file. A path
-                // without a backslash gives -1, and Substring then throws into the catch below.
+                // Same folder and file-name split as above, applied to the chosen file, at its
+                // last "\" or "/" (a path picked on Linux has only "/").
                 int length3 = txtCSVFilePath.Text.Trim().Length;
-                int length4 = txtCSVFilePath.Text.Trim().LastIndexOf(@"\");
+                int length4 = txtCSVFilePath.Text.Trim().LastIndexOfAny(new char[] { '\\', '/' });
                 strCSVFile = txtCSVFilePath.Text.Trim().Substring(length4, length3 - length4);
                 strCSVFile = strCSVFile.Remove(0, 1).Trim();
                 TextFilePath = txtCSVFilePath.Text.Trim().Substring(0, length4);

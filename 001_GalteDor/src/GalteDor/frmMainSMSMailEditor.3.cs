@@ -20,9 +20,7 @@ using System.Text.RegularExpressions;
 using EmailSender.Properties;
 using DevExpress.XtraTab;
 
-using QUARITIXData.Wizards;
 
-using RemoteStorageEngine;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -232,7 +230,7 @@ namespace GalteDor
         {
             foreach (ListViewItem lvi in listViewAddress.Items)
             {
-                lvi.Selected = !(lvi.SubItems[3].Text == "Send completed.");
+                lvi.Selected = !(lvi.SubItems[6].Text == "Send completed.");
             }
         }
 
@@ -240,7 +238,7 @@ namespace GalteDor
         {
             foreach (ListViewItem lvi in listViewAddress.Items)
             {
-                lvi.Selected = (lvi.SubItems[3].Text == "Send completed.");
+                lvi.Selected = (lvi.SubItems[6].Text == "Send completed.");
             }
 
         }
@@ -352,10 +350,10 @@ namespace GalteDor
                         switch (k)
                         {
                             case 1:
-                                intCount = intCount + DoDelimitedImport(fileName, ';');
+                                intCount = intCount + DoDelimitedImport(fileName, new[] { ';' });
                                 break;
                             case 2:
-                                intCount = intCount + DoDelimitedImport(fileName, '\t');
+                                intCount = intCount + DoDelimitedImport(fileName, new[] { '\t' });
                                 break;
                             case 3:
                                 intCount = intCount + DoXMLImport(fileName);
@@ -366,7 +364,7 @@ namespace GalteDor
                         }
                     }
 
-                    MessageBox.Show((intCount + 1).ToString() + " record(s) imported.", mOldFormTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(intCount.ToString() + " record(s) imported.", mOldFormTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception xe)
                 {
@@ -374,7 +372,7 @@ namespace GalteDor
                 }
                 // The status bar is updated whether or not an import threw. After a failure, the
                 // count covers only the files that finished before it.
-                statusBarPanelMsg.Text = (intCount + 1).ToString() + " record(s) imported.  ";
+                statusBarPanelMsg.Text = intCount.ToString() + " record(s) imported.  ";
                 statusBarPanelStatus.Text = "Ready";
                 statusBarPanelTotal.Text = "Total: " + this.listViewAddress.Items.Count.ToString();
             }
@@ -450,10 +448,10 @@ namespace GalteDor
                                 intCount = intCount + DoVerticalExport(fileName);
                                 break;
                             case 2:
-                                intCount = intCount + DoDelimitedExport(fileName, ';');
+                                intCount = intCount + DoDelimitedExport(fileName, new[] { ';' });
                                 break;
                             case 3:
-                                intCount = intCount + DoDelimitedExport(fileName, '\t');
+                                intCount = intCount + DoDelimitedExport(fileName, new[] { '\t' });
                                 break;
                             case 4:
                                 intCount = intCount + DoXMLExport(fileName);

@@ -5,9 +5,7 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Resources;
 using DevExpress.XtraBars;
-using MWS.SMS;
 using SydeTia;
-using MWSWizard;
 using EmailSender;
 using EmailSender.HelpForms;
 using SMSSenderCore;
@@ -16,11 +14,8 @@ using DevExpress.XtraEditors;
 using System.Data.OleDb;
 using DevExpress.XtraGrid.Columns;
 using SMSSenderCore.Utilities;
-using MWS.Updater;
 using MWSRFCMailFst.Net;
-using ShineMessenger.Import;
 using MWSRFCMailFst.Net.MySmtpx;
-using MWSRFCMail.Net;
 
 namespace GalteDor
 {

@@ -199,7 +199,6 @@ namespace GalteDor
                         Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/products.php");
                     } 
                 }
-                LoadSettings();
             }     
         }
 

@@ -15,21 +15,9 @@ using DevExpress.XtraTabbedMdi;
 using DevExpress.Utils;
 using DevExpress.Utils.About;
 using DevExpress.Utils.Frames;
-using QUARITIXWizard;
 using SoftwareLocker;
-using FileImport;
-using XMLTemplateManager;
 using EmailSender;
-using QUARITIXBulkSMSMailLoading;
-using AppUpdate;
-using LumiSoft.Net.AUTH;
-using LumiSoft.Net.IMAP;
-using LumiSoft.Net.IMAP.Client;
-using LumiSoft.Net.IO;
-using LumiSoft.Net.IP;
-using LumiSoft.Net.MIME;
-using LumiSoft.Net.POP3;
-using LumiSoft.Net.DNS.Client;
+using EmailSender.HelpForms;
 using LumiSoft.Net.Mail;
 using LumiSoft.Net.SMTP;
 using LumiSoft.Net.SMTP.Client;
@@ -662,7 +650,7 @@ namespace GalteDor
 
         private void iSelectAll_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // Only tabs 0, 2 and 3 respond. On tab 0 the three single-line edits are tested
+            // Only tabs 0, 1 and 2 respond. On tab 0 the three single-line edits are tested
             // independently, then the else-if chain acts on at most one of the remaining editors.
             if (xtraTabControl1.SelectedTabPageIndex == 0)
             {
@@ -703,12 +691,12 @@ namespace GalteDor
                 }
             }
 
-            if (xtraTabControl1.SelectedTabPageIndex == 2)
+            if (xtraTabControl1.SelectedTabPageIndex == 1)
             {
                 SelectAllRecipient();
             }
 
-            if (xtraTabControl1.SelectedTabPageIndex == 3)
+            if (xtraTabControl1.SelectedTabPageIndex == 2)
             {
                 SelectAllLog();
             }

@@ -1,0 +1,9 @@
+#!/bin/bash
+# Installs what a new Debian machine needs to build, run and test the project.
+set -e
+export DEBIAN_FRONTEND=noninteractive
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v odbcinst >/dev/null \
+   || [ ! -f /usr/include/sql.h ] || ! command -v import >/dev/null; then
+    apt-get update -qq
+    apt-get install -y -qq mono-complete xvfb xauth imagemagick unixodbc unixodbc-dev make gcc >/dev/null
+fi

@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EmailSender;
+using GalteDor;
+using Xunit;
+
+namespace BulkSMS.Tests
+{
+    /// <summary>Reaches the main form's private members and answers the dialogs it opens.</summary>
+    static class G2
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, All).Invoke(o, args);
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, All).GetValue(o);
+        }
+
+        /// <summary>A main window with the 24 recipient columns its Load adds, without the Load (licence) path.</summary>
+        public static frmMainSMSMailEditor Window()
+        {
+            frmMainSMSMailEditor f = new frmMainSMSMailEditor();
+            for (int i = 0; i < 24; i++)
+                Get<ListView>(f, "listViewAddress").Columns.Add("c" + i, 80);
+            return f;
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, All).SetValue(o, value);
+        }
+
+        /// <summary>While it lives, every form other than the main one is handed to answer, or closed.</summary>
+        public static IDisposable Answer(Func<Form, bool> answer = null)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is frmMainSMSMailEditor || !form.Visible)
+                        continue;
+                    if (answer == null || !answer(form))
+                        form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+    }
+
+    public class ProfileTests : IDisposable
+    {
+        readonly frmMainSMSMailEditor f = G2.Window();
+        readonly string dir = Path.Combine(Path.GetTempPath(), "g2-" + Guid.NewGuid().ToString("N"));
+
+        public ProfileTests()
+        {
+            Directory.CreateDirectory(dir);
+            G2.Set(f, "mySetting", new SMSClassSettings());
+            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 3);
+        }
+
+        public void Dispose()
+        {
+            f.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        ListView Rows(frmMainSMSMailEditor form) { return G2.Get<ListView>(form, "listViewAddress"); }
+
+        SMSClassSettings Settings { get { return G2.Get<SMSClassSettings>(f, "mySetting"); } }
+
+        static string Line(string address, string name)
+        {
+            string[] fields = Enumerable.Range(0, 24).Select(i => "f" + i).ToArray();
+            fields[0] = address;
+            fields[2] = name;
+            fields[14] = "7";
+            return string.Join(";", fields);
+        }
+
+        int ImportDelimited(params string[] lines)
+        {
+            string fn = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(fn, lines);
+            return (int)G2.Call(f, "DoDelimitedImport", fn, new[] { ';' });
+        }
+
+        static string[] Cells(ListViewItem lvi)
+        {
+            return lvi.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).Concat(new[] { lvi.Checked.ToString() }).ToArray();
+        }
+
+        string SaveProfile(params string[] addresses)
+        {
+            using (frmMainSMSMailEditor other = G2.Window())
+            {
+                string fn = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".xml");
+                foreach (string a in addresses)
+                    Rows(other).Items.Add(new ListViewItem(new[] { a }.Concat(Enumerable.Repeat("", 23)).ToArray()));
+                G2.Set(other, "_fileTitle", fn);
+                Assert.True((bool)G2.Call(other, "SaveFile"));
+                return fn;
+            }
+        }
+
+        [Fact]
+        public void SavedProfileLoadsBackIntoAnotherWindow()
+        {
+            G2.Get<Control>(f, "txtFromName").Text = "Ann";
+            G2.Get<Control>(f, "txtSubject").Text = "Hello";
+            G2.Get<Control>(f, "TXTMessage").Text = "Hi <=Name>";
+            G2.Get<Control>(f, "TXTBCC").Text = "boss@example.com";
+            Assert.Equal(2, ImportDelimited(Line("5551234567@gw.example", "Bob"), Line("5559876543@gw.example", "Cy")));
+            Rows(f).Items[1].Checked = false;
+            G2.Get<ListView>(f, "listViewNote").Items.Add(new ListViewItem(new[] { "Call Bob", "today", "me", "Bob", "about the offer", "High", "Call" }));
+            string fn = Path.Combine(dir, "profile.xml");
+            G2.Set(f, "_fileTitle", fn);
+
+            Assert.True((bool)G2.Call(f, "SaveFile"));
+            Assert.False(G2.Get<bool>(f, "IfDirty"));
+
+            using (frmMainSMSMailEditor g = G2.Window())
+            {
+                G2.Call(g, "LoadProfile", fn);
+                foreach (string box in new[] { "txtFromName", "txtSubject", "TXTMessage", "TXTBCC" })
+                    Assert.Equal(G2.Get<Control>(f, box).Text, G2.Get<Control>(g, box).Text);
+                Assert.Equal(Rows(f).Items.Cast<ListViewItem>().Select(Cells), Rows(g).Items.Cast<ListViewItem>().Select(Cells));
+                Assert.Equal("about the offer", G2.Get<ListView>(g, "listViewNote").Items[0].SubItems[4].Text);
+                Assert.Equal(fn, G2.Get<string>(g, "_fileTitle"));
+            }
+        }
+
+        [Fact]
+        public void SaveWithoutNameIsFalseWhenTheDialogIsCancelled()
+        {
+            using (G2.Answer())
+                Assert.False((bool)G2.Call(f, "SaveFile"));
+            Assert.Equal("", G2.Get<string>(f, "_fileTitle"));
+        }
+
+        [Fact]
+        public void MergeAppendsTheOtherProfilesRecipients()
+        {
+            ImportDelimited(Line("1@gw.example", "One"));
+            G2.Set(f, "IfDirty", false);
+
+            G2.Call(f, "MergeProfile", SaveProfile("2@gw.example", "3@gw.example"));
+
+            Assert.Equal(new[] { "1@gw.example", "2@gw.example", "3@gw.example" }, Rows(f).Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.True(G2.Get<bool>(f, "IfDirty"));
+        }
+
+        [Fact]
+        public void RecentFilesAreKeptAcrossRunsAndOpenTheirProfile()
+        {
+            string a = SaveProfile("a@gw.example"), b = SaveProfile("b@gw.example");
+            DevExpress.XtraBars.BarListItem list = G2.Get<DevExpress.XtraBars.BarListItem>(f, "liMostRecentFiles");
+            G2.Call(f, "AddToMostRecentFiles", b, list);
+            G2.Call(f, "AddToMostRecentFiles", a, list);
+            G2.Call(f, "AddToMostRecentFiles", b, list);
+            G2.Call(f, "SaveMostRecentFiles", list);
+
+            using (frmMainSMSMailEditor next = G2.Window())
+            {
+                DevExpress.XtraBars.BarListItem nextList = G2.Get<DevExpress.XtraBars.BarListItem>(next, "liMostRecentFiles");
+                G2.Call(next, "InitMostRecentFiles", nextList);
+                Assert.Equal(new[] { b, a }, nextList.Strings.Cast<string>().Take(2));
+
+                G2.Call(next, "liMostRecentFiles_ListItemClick", nextList, new DevExpress.XtraBars.ListItemClickEventArgs(1));
+                Assert.Equal("a@gw.example", Rows(next).Items[0].Text);
+                Assert.Equal(a, nextList.Strings[0]);
+            }
+        }
+
+        [Fact]
+        public void DuplicateImportFollowsTheOptionsRule()
+        {
+            ImportDelimited(Line("1@gw.example", "Old"));
+
+            Assert.Equal(0, ImportDelimited(Line("1@gw.example", "New")));
+            Assert.Equal("Old", Rows(f).Items[0].SubItems[2].Text);
+
+            Settings._ifNoImportDup = false;
+            Settings._ifReplaceDup = true;
+            Assert.Equal(1, ImportDelimited(Line("1@gw.example", "New")));
+            Assert.Equal(new[] { "New", "Updated" }, new[] { Rows(f).Items[0].SubItems[2].Text, Rows(f).Items[0].SubItems[6].Text });
+
+            Settings._ifReplaceDup = false;
+            Settings._ifCreateDup = true;
+            Assert.Equal(1, ImportDelimited(Line("1@gw.example", "Twin")));
+            Assert.Equal(2, Rows(f).Items.Count);
+        }
+
+        [Fact]
+        public void ShortLinesAreSkippedAndLogged()
+        {
+            Assert.Equal(1, ImportDelimited("1@gw.example;Mr;Short", Line("2@gw.example", "Full")));
+            Assert.Equal("2@gw.example", Rows(f).Items.Cast<ListViewItem>().Single().Text);
+            Assert.Contains(G2.Get<ListView>(f, "lvLog").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text.StartsWith("Not enough fields"));
+        }
+
+        [Fact]
+        public void ImportStopsAtTheEditionContactLimit()
+        {
+            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 0);
+            string fn = Path.Combine(dir, "many.txt");
+            File.WriteAllLines(fn, Enumerable.Range(0, 105).Select(i => i + "@gw.example"));
+            string refused = null;
+
+            using (G2.Answer(form => { refused = refused ?? form.Text; return false; }))
+                Assert.Equal(100, (int)G2.Call(f, "DoVerticalEmailImport", fn));
+
+            Assert.Equal(100, Rows(f).Items.Count);
+            Assert.Equal("Maximum number of recipients reached", refused);
+        }
+
+        [Fact]
+        public void XmlExportImportsBackUnchanged()
+        {
+            ImportDelimited(Line("1@gw.example", "One"), Line("2@gw.example", "Two"));
+            string first = Path.Combine(dir, "first.xml"), second = Path.Combine(dir, "second.xml");
+            G2.Set(f, "_blnExportAll", true);
+            Assert.Equal(2, (int)G2.Call(f, "DoXMLExport", first));
+            string[][] before = Rows(f).Items.Cast<ListViewItem>().Select(Cells).ToArray();
+            Rows(f).Items.Clear();
+
+            Assert.Equal(2, (int)G2.Call(f, "DoXMLImport", first));
+            G2.Call(f, "DoXMLExport", second);
+
+            Assert.Equal(before, Rows(f).Items.Cast<ListViewItem>().Select(Cells).ToArray());
+            Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
+        }
+
+        [Fact]
+        public void SelectSentReadsTheStatusColumn()
+        {
+            ImportDelimited(Line("1@gw.example", "One"), Line("2@gw.example", "Two"));
+            Rows(f).Items[1].SubItems[6].Text = "Send completed.";
+
+            G2.Call(f, "menuRecipients_SelectSent_ItemClick", null, null);
+
+            Assert.Equal(new[] { false, true }, Rows(f).Items.Cast<ListViewItem>().Select(i => i.Selected));
+        }
+
+        [Fact]
+        public void EmailBlackListKeepsItsEdit()
+        {
+            using (G2.Answer(form =>
+            {
+                FrmListSMS list = form as FrmListSMS;
+                if (list == null) return false;
+                list.textBox1.Text = "5550000000@gw.example\r\n";
+                ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
+                return true;
+            }))
+                G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
+
+            Assert.Equal(new[] { "5550000000@gw.example" }, Settings.emailBlackList);
+        }
+    }
+}

@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Security;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BulkSMS.Tests.Helpers;
+using EmailSender;
+using GalteDor;
+using netDumbster.smtp;
+using SMSSenderCore.Utilities;
+using Xunit;
+
+namespace BulkSMS.Tests
+{
+    /// <summary>
+    /// Sends through the main window's own Send > Start handler, each delivery mode against servers on 127.0.0.1.
+    /// The settings file is the program's own, so these tests share a collection with the others that write it.
+    /// </summary>
+    [Collection("settings file")]
+    public class SendTests : IDisposable
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        readonly frmMainSMSMailEditor f;
+        readonly string dir = Path.Combine(Path.GetTempPath(), "send-" + Guid.NewGuid().ToString("N"));
+        readonly string savedSettings;
+        readonly List<string> dialogs = new List<string>();
+        readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+
+        public SendTests()
+        {
+            Directory.CreateDirectory(dir);
+            savedSettings = File.Exists(SMSClassSettings.FilePath) ? File.ReadAllText(SMSClassSettings.FilePath) : null;
+            f = new frmMainSMSMailEditor();
+            // The client raises its events through the list view, so they come back on this thread.
+            IntPtr handle = Rows.Handle;
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is frmMainSMSMailEditor || !form.Visible)
+                        continue;
+                    lock (dialogs)
+                        dialogs.Add(form.Text);
+                    if (form.InvokeRequired)
+                        form.BeginInvoke((MethodInvoker)form.Close);
+                    else
+                        form.Close();
+                }
+            };
+            closer.Start();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            f.Dispose();
+            if (savedSettings != null)
+                File.WriteAllText(SMSClassSettings.FilePath, savedSettings);
+            else
+                File.Delete(SMSClassSettings.FilePath);
+            Directory.Delete(dir, true);
+        }
+
+        ListView Rows { get { return Get<ListView>("listViewAddress"); } }
+
+        T Get<T>(string name) { return (T)typeof(frmMainSMSMailEditor).GetField(name, All).GetValue(f); }
+
+        static SMSClassSettings Settings(bool smtp = false, bool ssl = false, bool mapi = false, bool direct = false)
+        {
+            SMSClassSettings s = new SMSClassSettings();
+            s._ifSMTP = smtp;
+            s._ifSendviaGMail = ssl;
+            s._ifSendviaMAPI = mapi;
+            s._ifSendDirect = direct;
+            s._showWelcomeScreen = false;
+            return s;
+        }
+
+        static SMTPServer Server(int port, string user = "", string password = "")
+        {
+            return new SMTPServer { Host = "127.0.0.1", Port = port, User = user, Password = SMSMWSStringAndFileCrypto.Encrypt(password, "YOUR_CRYPTO_KEY") };
+        }
+
+        ListViewItem Row(string address, string name, string mobile = "")
+        {
+            string[] cells = Enumerable.Repeat("", 24).ToArray();
+            cells[0] = address;
+            cells[1] = "Mr";
+            cells[2] = name;
+            cells[6] = "New";
+            cells[16] = mobile;
+            ListViewItem lvi = Rows.Items.Add(new ListViewItem(cells));
+            lvi.Checked = true;
+            return lvi;
+        }
+
+        /// <summary>Saves the settings where the program reads them, fills the sender and message, and clicks Send > Start.</summary>
+        void Send(SMSClassSettings settings)
+        {
+            // The send worker reports its end through the message loop of this thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            settings.Save();
+            typeof(frmMainSMSMailEditor).GetMethod("loadInfo", All).Invoke(f, null);
+            Get<Control>("txtFromName").Text = "Shop";
+            Get<Control>("txtFromEmail").Text = "shop@example.com";
+            Get<Control>("txtSubject").Text = "Hi <=Name>";
+            Get<Control>("TXTMessage").Text = "Dear <=Title> <=Name>, call <=Mobile>";
+            typeof(frmMainSMSMailEditor).GetField("_fileTitle", All).SetValue(f, Path.Combine(dir, "profile.xml"));
+            typeof(frmMainSMSMailEditor).GetMethod("menuSend_StarOrContinue_ItemClick", All).Invoke(f, new object[] { null, null });
+        }
+
+        /// <summary>Runs the message loop until the condition holds and the send has ended (20 s at most).</summary>
+        void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < end && !(done() && !Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1").IsBusy
+                && !Get<LumiSoft.Net.SMTP.Client.SMTP_Client>("client").IsSending))
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        string Log()
+        {
+            return string.Join("\n", Get<ListView>("lvLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+        }
+
+        static void AssertSent(ListViewItem lvi, string status)
+        {
+            Assert.Equal(status, lvi.SubItems[6].Text);
+            Assert.Equal((int)SendingStatus.OK, lvi.ImageIndex);
+            Assert.False(lvi.Checked);
+        }
+
+        [Fact]
+        public void SmtpSendsMergedRowsWithLoginAndSkipsRefusedAddresses()
+        {
+            using (SmtpAnswerer server = new SmtpAnswerer(acceptRcpt: r => !r.StartsWith("5550000000")))
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(server.Port, "sms", "secret") };
+                s.emailBlackList.Add("5551111111@gw.example");
+                s.domainBlackList.Add("@blocked.example");
+                ListViewItem good = Row("5551234567@gw.example", "Ann", "555-0101");
+                ListViewItem black = Row("5551111111@gw.example", "Bob");
+                ListViewItem blockedDomain = Row("5552222222@blocked.example", "Cy");
+                ListViewItem bad = Row("not an address", "Di");
+                ListViewItem refused = Row("5550000000@gw.example", "Ed");
+
+                Send(s);
+                WaitFor(() => good.SubItems[6].Text == "Send completed." && refused.ImageIndex == 6);
+
+                SmtpAnswerer.Received got = Assert.Single(server.Messages);
+                Assert.Equal(new[] { "5551234567@gw.example" }, got.To);
+                Assert.Equal("shop@example.com", got.From);
+                Assert.Equal("sms", got.User);
+                Assert.Equal("secret", got.Password);
+                Assert.Contains("Subject: Hi Ann", got.Data);
+                Assert.Contains("Dear Mr Ann, call 555-0101", got.Data);
+                AssertSent(good, "Send completed.");
+                Assert.Contains("blacklist", black.SubItems[6].Text);
+                Assert.Contains("domain blacklist", blockedDomain.SubItems[6].Text);
+                Assert.Contains("Bad address", bad.SubItems[6].Text);
+                Assert.False(black.Checked || blockedDomain.Checked || bad.Checked);
+                Assert.StartsWith("Failed: 550", refused.SubItems[6].Text);
+                Assert.True(refused.Checked);
+                Assert.Contains(">>> EHLO", Log());
+                Assert.Contains(">>> AUTH LOGIN", Log());
+            }
+        }
+
+        [Fact]
+        public void FailedRowIsSentAgainAfterTheRetryDelay()
+        {
+            int attempts = 0;
+            using (SmtpAnswerer server = new SmtpAnswerer(acceptRcpt: r => Interlocked.Increment(ref attempts) > 1))
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(server.Port) };
+                s._ifRetryFail = true;
+                s._retryFail = 1;
+                ListViewItem row = Row("5551234567@gw.example", "Ann");
+
+                Send(s);
+                WaitFor(() => row.SubItems[6].Text == "Send completed.");
+
+                Assert.Equal(2, attempts);
+                Assert.Single(server.Messages);
+                AssertSent(row, "Send completed.");
+                Assert.Contains("Retry for failed address in 1 second(s)", Log());
+            }
+        }
+
+        [Fact]
+        public void TwoServersWithPerSessionLimitTakeTurns()
+        {
+            using (SimpleSmtpServer one = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+            using (SimpleSmtpServer two = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(one.Configuration.Port), Server(two.Configuration.Port) };
+                foreach (SMTPServer server in s.SMTPServers)
+                {
+                    server.IfLimit = true;
+                    server.NrPerSession = 1;
+                }
+                ListViewItem[] rows = { Row("5550000001@gw.example", "Ann"), Row("5550000002@gw.example", "Bob"),
+                    Row("5550000003@gw.example", "Cy"), Row("5550000004@gw.example", "Di") };
+
+                Send(s);
+                WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
+
+                Assert.Equal(2, one.ReceivedEmailCount);
+                Assert.Equal(2, two.ReceivedEmailCount);
+                Assert.Equal(new[] { "5550000002@gw.example", "5550000004@gw.example" }, one.ReceivedEmail.Select(m => m.ToAddresses[0].ToString()));
+                Assert.Equal("Dear Mr Bob, call", one.ReceivedEmail[0].MessageParts[0].BodyData.Trim());
+            }
+        }
+
+        [Fact]
+        public void SecureServerGetsEachRowOverStartTls()
+        {
+            System.Security.Cryptography.X509Certificates.X509Certificate2 cert = SmtpAnswerer.MakeCertificate();
+            RemoteCertificateValidationCallback trust = (o, c, ch, e) => c != null && c.GetCertHashString() == cert.GetCertHashString();
+            ServicePointManager.ServerCertificateValidationCallback += trust;
+            try
+            {
+                using (SmtpAnswerer server = new SmtpAnswerer(cert))
+                {
+                    SMSClassSettings s = Settings(ssl: true);
+                    SMTPServer plain = Server(server.Port, "sms", "secret");
+                    s.SSSMTPServers = new[] { new SSLSMTPServer { Host = plain.Host, Port = plain.Port, User = plain.User, Password = plain.Password } };
+                    ListViewItem ann = Row("5551234567@gw.example", "Ann");
+                    ListViewItem bob = Row("5559876543@gw.example", "Bob");
+
+                    Send(s);
+                    WaitFor(() => server.Messages.Count == 2 && !bob.Checked);
+
+                    Assert.All(server.Messages, m => Assert.True(m.Tls));
+                    Assert.Equal("secret", server.Messages[0].Password);
+                    Assert.Equal(new[] { "5551234567@gw.example", "5559876543@gw.example" }, server.Messages.Select(m => m.To.Single()));
+                    Assert.Contains("Hi Bob", server.Messages[1].Data);
+                    AssertSent(ann, "Send mail completed");
+                    AssertSent(bob, "Send mail completed");
+                    Assert.Contains("(STARTTLS)", Log());
+                }
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback -= trust;
+            }
+        }
+
+        [Fact]
+        public void MapiModeLeavesOneEmlPerRowInTheOutbox()
+        {
+            string outbox = Path.Combine(dir, "outbox");
+            Environment.SetEnvironmentVariable("SIMPLEMAPI_OUTBOX", outbox);
+            try
+            {
+                ListViewItem ann = Row("5551234567@gw.example", "Ann");
+                ListViewItem bob = Row("5559876543@gw.example", "Bob");
+                Get<Control>("TXTBCC").Text = "boss@example.com";
+
+                Send(Settings(mapi: true));
+                WaitFor(() => !ann.Checked && !bob.Checked);
+
+                string[] files = Directory.GetFiles(outbox, "*.eml").Select(File.ReadAllText).OrderBy(t => t.Contains("Bob")).ToArray();
+                Assert.Equal(2, files.Length);
+                Assert.Contains("To: 5551234567@gw.example", files[0]);
+                Assert.Contains("Subject: Hi Ann", files[0]);
+                Assert.Contains("X-Receiver: 5559876543@gw.example,boss@example.com", files[1]);
+                AssertSent(ann, "Send completed.");
+                AssertSent(bob, "Send completed.");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SIMPLEMAPI_OUTBOX", null);
+            }
+        }
+
+        [Fact]
+        public void DirectModeDeliversToTheMailExchangerFoundInDns()
+        {
+            using (DnsAnswerer dns = new DnsAnswerer(new Dictionary<string, string> { { "gw.example", "mx.gw.example" } }))
+            using (SmtpAnswerer mx = new SmtpAnswerer(port: 25))
+            {
+                SMSClassSettings s = Settings(direct: true);
+                s._dnsServer1 = "127.0.0.1:" + dns.Port;
+                ListViewItem ann = Row("5551234567@gw.example", "Ann");
+                ListViewItem nowhere = Row("5559876543@nomx.example", "Bob");
+
+                Send(s);
+                WaitFor(() => ann.SubItems[6].Text == "Send completed." && nowhere.ImageIndex == 6);
+
+                SmtpAnswerer.Received got = Assert.Single(mx.Messages);
+                Assert.Equal("5551234567@gw.example", got.To.Single());
+                Assert.Contains("Dear Mr Ann", got.Data);
+                Assert.Contains("host:mx.gw.example", Log());
+                Assert.Contains("Non-Existent Domain", nowhere.SubItems[6].Text);
+            }
+        }
+    }
+}
