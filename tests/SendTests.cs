@@ -37,6 +37,7 @@ namespace BulkSMS.Tests
             f = new frmMainSMSMailEditor();
             // The client raises its events through the list view, so they come back on this thread.
             IntPtr handle = Rows.Handle;
+            typeof(frmMainSMSMailEditor).GetMethod("loadInfo", All).Invoke(f, null);
             closer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -56,6 +57,7 @@ namespace BulkSMS.Tests
 
         public void Dispose()
         {
+            Assert.DoesNotContain(f.Text, dialogs);
             closer.Dispose();
             f.Dispose();
             if (savedSettings != null)
@@ -104,7 +106,6 @@ namespace BulkSMS.Tests
             // The send worker reports its end through the message loop of this thread.
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             settings.Save();
-            typeof(frmMainSMSMailEditor).GetMethod("loadInfo", All).Invoke(f, null);
             Get<Control>("txtFromName").Text = "Shop";
             Get<Control>("txtFromEmail").Text = "shop@example.com";
             Get<Control>("txtSubject").Text = "Hi <=Name>";
@@ -128,7 +129,7 @@ namespace BulkSMS.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-            Assert.True(done(), "timed out");
+            Assert.True(done(), "timed out; rows: " + string.Join(" | ", Rows.Items.Cast<ListViewItem>().Select(r => r.Text + "=" + r.SubItems[6].Text + "/" + r.ImageIndex + "/" + r.Checked)) + "; dialogs: " + string.Join(" | ", dialogs) + "; log: " + Log());
         }
 
         string Log()
@@ -150,19 +151,19 @@ namespace BulkSMS.Tests
             {
                 SMSClassSettings s = Settings(smtp: true);
                 s.SMTPServers = new[] { Server(server.Port, "sms", "secret") };
-                s.emailBlackList.Add("5551111111@gw.example");
-                s.domainBlackList.Add("@blocked.example");
-                ListViewItem good = Row("5551234567@gw.example", "Ann", "555-0101");
-                ListViewItem black = Row("5551111111@gw.example", "Bob");
-                ListViewItem blockedDomain = Row("5552222222@blocked.example", "Cy");
+                s.emailBlackList.Add("5551111111@gw.test");
+                s.domainBlackList.Add("@blocked.test");
+                ListViewItem good = Row("5551234567@gw.test", "Ann", "555-0101");
+                ListViewItem black = Row("5551111111@gw.test", "Bob");
+                ListViewItem blockedDomain = Row("5552222222@blocked.test", "Cy");
                 ListViewItem bad = Row("not an address", "Di");
-                ListViewItem refused = Row("5550000000@gw.example", "Ed");
+                ListViewItem refused = Row("5550000000@gw.test", "Ed");
 
                 Send(s);
                 WaitFor(() => good.SubItems[6].Text == "Send completed." && refused.ImageIndex == 6);
 
                 SmtpAnswerer.Received got = Assert.Single(server.Messages);
-                Assert.Equal(new[] { "5551234567@gw.example" }, got.To);
+                Assert.Equal(new[] { "5551234567@gw.test" }, got.To);
                 Assert.Equal("shop@example.com", got.From);
                 Assert.Equal("sms", got.User);
                 Assert.Equal("secret", got.Password);
@@ -190,7 +191,7 @@ namespace BulkSMS.Tests
                 s.SMTPServers = new[] { Server(server.Port) };
                 s._ifRetryFail = true;
                 s._retryFail = 1;
-                ListViewItem row = Row("5551234567@gw.example", "Ann");
+                ListViewItem row = Row("5551234567@gw.test", "Ann");
 
                 Send(s);
                 WaitFor(() => row.SubItems[6].Text == "Send completed.");
@@ -215,16 +216,17 @@ namespace BulkSMS.Tests
                     server.IfLimit = true;
                     server.NrPerSession = 1;
                 }
-                ListViewItem[] rows = { Row("5550000001@gw.example", "Ann"), Row("5550000002@gw.example", "Bob"),
-                    Row("5550000003@gw.example", "Cy"), Row("5550000004@gw.example", "Di") };
+                ListViewItem[] rows = { Row("5550000001@gw.test", "Ann"), Row("5550000002@gw.test", "Bob"),
+                    Row("5550000003@gw.test", "Cy"), Row("5550000004@gw.test", "Di") };
 
                 Send(s);
                 WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
 
                 Assert.Equal(2, one.ReceivedEmailCount);
                 Assert.Equal(2, two.ReceivedEmailCount);
-                Assert.Equal(new[] { "5550000002@gw.example", "5550000004@gw.example" }, one.ReceivedEmail.Select(m => m.ToAddresses[0].ToString()));
-                Assert.Equal("Dear Mr Bob, call", one.ReceivedEmail[0].MessageParts[0].BodyData.Trim());
+                SmtpMessage[] got = one.ReceivedEmail.OrderBy(m => m.ToAddresses[0].ToString()).ToArray();
+                Assert.Equal(new[] { "5550000002@gw.test", "5550000004@gw.test" }, got.Select(m => m.ToAddresses[0].ToString()));
+                Assert.Equal("Dear Mr Bob, call", got[0].MessageParts[0].BodyData.Trim());
             }
         }
 
@@ -241,15 +243,15 @@ namespace BulkSMS.Tests
                     SMSClassSettings s = Settings(ssl: true);
                     SMTPServer plain = Server(server.Port, "sms", "secret");
                     s.SSSMTPServers = new[] { new SSLSMTPServer { Host = plain.Host, Port = plain.Port, User = plain.User, Password = plain.Password } };
-                    ListViewItem ann = Row("5551234567@gw.example", "Ann");
-                    ListViewItem bob = Row("5559876543@gw.example", "Bob");
+                    ListViewItem ann = Row("5551234567@gw.test", "Ann");
+                    ListViewItem bob = Row("5559876543@gw.test", "Bob");
 
                     Send(s);
                     WaitFor(() => server.Messages.Count == 2 && !bob.Checked);
 
                     Assert.All(server.Messages, m => Assert.True(m.Tls));
                     Assert.Equal("secret", server.Messages[0].Password);
-                    Assert.Equal(new[] { "5551234567@gw.example", "5559876543@gw.example" }, server.Messages.Select(m => m.To.Single()));
+                    Assert.Equal(new[] { "5551234567@gw.test", "5559876543@gw.test" }, server.Messages.Select(m => m.To.Single()));
                     Assert.Contains("Hi Bob", server.Messages[1].Data);
                     AssertSent(ann, "Send mail completed");
                     AssertSent(bob, "Send mail completed");
@@ -269,18 +271,18 @@ namespace BulkSMS.Tests
             Environment.SetEnvironmentVariable("SIMPLEMAPI_OUTBOX", outbox);
             try
             {
-                ListViewItem ann = Row("5551234567@gw.example", "Ann");
-                ListViewItem bob = Row("5559876543@gw.example", "Bob");
-                Get<Control>("TXTBCC").Text = "boss@example.com";
+                ListViewItem ann = Row("5551234567@gw.test", "Ann");
+                ListViewItem bob = Row("5559876543@gw.test", "Bob");
+                Get<Control>("TXTBCC").Text = "boss@corp.test";
 
                 Send(Settings(mapi: true));
                 WaitFor(() => !ann.Checked && !bob.Checked);
 
                 string[] files = Directory.GetFiles(outbox, "*.eml").Select(File.ReadAllText).OrderBy(t => t.Contains("Bob")).ToArray();
                 Assert.Equal(2, files.Length);
-                Assert.Contains("To: 5551234567@gw.example", files[0]);
+                Assert.Contains("To: 5551234567@gw.test", files[0]);
                 Assert.Contains("Subject: Hi Ann", files[0]);
-                Assert.Contains("X-Receiver: 5559876543@gw.example,boss@example.com", files[1]);
+                Assert.Contains("X-Receiver: 5559876543@gw.test,boss@corp.test", files[1]);
                 AssertSent(ann, "Send completed.");
                 AssertSent(bob, "Send completed.");
             }
@@ -293,21 +295,21 @@ namespace BulkSMS.Tests
         [Fact]
         public void DirectModeDeliversToTheMailExchangerFoundInDns()
         {
-            using (DnsAnswerer dns = new DnsAnswerer(new Dictionary<string, string> { { "gw.example", "mx.gw.example" } }))
+            using (DnsAnswerer dns = new DnsAnswerer(new Dictionary<string, string> { { "gw.test", "mx.gw.test" } }))
             using (SmtpAnswerer mx = new SmtpAnswerer(port: 25))
             {
                 SMSClassSettings s = Settings(direct: true);
                 s._dnsServer1 = "127.0.0.1:" + dns.Port;
-                ListViewItem ann = Row("5551234567@gw.example", "Ann");
-                ListViewItem nowhere = Row("5559876543@nomx.example", "Bob");
+                ListViewItem ann = Row("5551234567@gw.test", "Ann");
+                ListViewItem nowhere = Row("5559876543@nomx.test", "Bob");
 
                 Send(s);
                 WaitFor(() => ann.SubItems[6].Text == "Send completed." && nowhere.ImageIndex == 6);
 
                 SmtpAnswerer.Received got = Assert.Single(mx.Messages);
-                Assert.Equal("5551234567@gw.example", got.To.Single());
+                Assert.Equal("5551234567@gw.test", got.To.Single());
                 Assert.Contains("Dear Mr Ann", got.Data);
-                Assert.Contains("host:mx.gw.example", Log());
+                Assert.Contains("host:mx.gw.test", Log());
                 Assert.Contains("Non-Existent Domain", nowhere.SubItems[6].Text);
             }
         }

@@ -251,8 +251,7 @@ namespace SydeTia
             string versionNo = Application.ProductName;
             this.wizard1.Help += new System.EventHandler(this.wizard1_Help);
             // Resolves to ApplicationData\VeltaRa\<ProductName>\MassMailingNewsFileImport.txt.
-            // This folder is not created here, and File.CreateText in btnImport_Click needs it to
-            // exist.
+            // btnImport_Click creates the folder before File.CreateText.
             this.fullFilePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\VeltaRa\\" + versionNo + "\\MassMailingNewsFileImport.txt";
             labelLayout.Text = "Match the layout of the import data with the layout of " + Application.ProductName + ".";
         }
@@ -1372,6 +1371,7 @@ namespace SydeTia
                             // Must be set before Format() so the schema says "Delimited(;)" to
                             // match the rewritten copy.
                             txtDelimiter.Text = ";";
+                            Directory.CreateDirectory(fullFilePath.Substring(0, fullFilePath.LastIndexOf(@"\")));
                             using (StreamWriter writer = File.CreateText(fullFilePath))
                             {
                                 writer.Write(myData);

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-	public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+	public enum BarItemVisibility { Always, Never }
 
 	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 	public class ItemClickEventArgs : EventArgs
@@ -50,7 +50,6 @@ namespace DevExpress.XtraBars
 		string caption = "", hint = "";
 		bool enabled = true;
 		BarItemVisibility visibility = BarItemVisibility.Always;
-		Image glyph;
 		int imageIndex = -1;
 
 		public event ItemClickEventHandler ItemClick;
@@ -62,7 +61,6 @@ namespace DevExpress.XtraBars
 		public string Hint { get { return hint; } set { hint = value ?? ""; Update(); } }
 		public bool Enabled { get { return enabled; } set { enabled = value; Update(); } }
 		public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; Update(); } }
-		public Image Glyph { get { return glyph; } set { glyph = value; Update(); } }
 		public int ImageIndex { get { return imageIndex; } set { imageIndex = value; Update(); } }
 
 		internal virtual ToolStripItem CreateLink(bool inMenu)
@@ -79,7 +77,7 @@ namespace DevExpress.XtraBars
 			return t;
 		}
 
-		protected virtual void OnClick()
+		void OnClick()
 		{
 			if (enabled && ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
 		}
@@ -94,12 +92,9 @@ namespace DevExpress.XtraBars
 			t.Text = caption;
 			t.ToolTipText = hint;
 			t.Enabled = enabled;
-			t.Available = visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime;
-			Image img = glyph;
+			t.Available = visibility == BarItemVisibility.Always;
 			ImageList list = Manager == null ? null : Manager.Images as ImageList;
-			if (img == null && list != null && imageIndex >= 0 && imageIndex < list.Images.Count)
-				img = list.Images[imageIndex];
-			t.Image = img;
+			t.Image = list != null && imageIndex >= 0 && imageIndex < list.Images.Count ? list.Images[imageIndex] : null;
 		}
 	}
 
@@ -225,8 +220,12 @@ namespace DevExpress.XtraBars
 		readonly BarAndDockingController controller = new BarAndDockingController();
 		object images;
 
-		public BarManager() { Items = new BarManagerItems(this); controller.Manager = this; }
-		public BarManager(IContainer container) : this() { container.Add(this); }
+		public BarManager(IContainer container)
+		{
+			Items = new BarManagerItems(this);
+			controller.Manager = this;
+			container.Add(this);
+		}
 
 		public Control Form { get; set; }
 		public readonly List<Bar> Bars = new List<Bar>();

@@ -11,7 +11,7 @@ namespace MWS.Wizard
     /// below it, and Help / Back / Next / Finish / Cancel buttons at the bottom. Page indexes are
     /// the order of Pages.
     /// </summary>
-    public class Wizard : UserControl
+    public class Wizard : Panel
     {
         private const int HeaderHeight = 64;
         private const int ButtonBarHeight = 44;

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using EmailSender;
+using GalteDor;
+using SoftwareLocker;
+using Xunit;
+
+namespace BulkSMS.Tests
+{
+    /// <summary>The main window: its start behind the trial dialog, and the compose tab's preview.</summary>
+    [Collection("settings file")]
+    public class MainWindowTests : IDisposable
+    {
+        readonly string savedSettings = File.Exists(SMSClassSettings.FilePath) ? File.ReadAllText(SMSClassSettings.FilePath) : null;
+        readonly string trialFile = "g1-trial-" + Guid.NewGuid().ToString("N") + ".dat";
+
+        public void Dispose()
+        {
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), trialFile));
+            if (savedSettings != null)
+                File.WriteAllText(SMSClassSettings.FilePath, savedSettings);
+        }
+
+        [Fact]
+        public void StartShowsTheTrialThenTheDemoWindowWithItsMenusAndThreeTabs()
+        {
+            List<string> trial = new List<string>();
+            using (frmMainSMSMailEditor f = new frmMainSMSMailEditor())
+            {
+                // A trial of its own file, so the run starts on a first day whatever this machine ran before.
+                G2.Set(f, "t", new TrialMaker("VeltaRa Bulk SMS From PC", trialFile, 30));
+                using (G2.Answer(form =>
+                {
+                    if (form.Controls["buttonTry"] == null)
+                        return false;
+                    trial.Add(form.Controls["labelDaysLeft"].Text);
+                    ((Button)form.Controls["buttonTry"]).PerformClick();
+                    return true;
+                }))
+                {
+                    f.Show();
+                }
+
+                Assert.Equal(new[] { "You have 30 day(s) left in your 30-day trial period." }, trial);
+                Assert.True(f.Visible);
+                Assert.Equal("VeltaRa Bulk SMS From PC Profesional DEMO", f.Text);
+                Assert.Equal("File Edit View Compose Insert Recipients Send Tools Help",
+                    string.Join(" ", f.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text.Replace("&", ""))));
+                Assert.Equal(new[] { "Mail content", "Recipients", "Log" },
+                    G2.Get<XtraTabControl>(f, "xtraTabControl1").TabPages.Cast<TabPage>().Select(p => p.Text));
+            }
+        }
+
+        [Fact]
+        public void PreviewMergesTheFirstSelectedRecipientAndCountsTheMessage()
+        {
+            using (frmMainSMSMailEditor f = G2.Window())
+            {
+                G2.Set(f, "mySetting", new SMSClassSettings());
+                G2.Get<TextBox>(f, "txtFromName").Text = "Corner Shop";
+                G2.Get<TextBox>(f, "txtFromEmail").Text = "shop@example.com";
+                G2.Get<TextBox>(f, "txtSubject").Text = "Hi <=FirstName>";
+                TextBox message = G2.Get<TextBox>(f, "TXTMessage");
+                message.Text = "Dear <=Name>, call <=Phone>.";
+
+                // The list and the tabs keep their selection once their windows exist, as on the shown form.
+                ListView rows = G2.Get<ListView>(f, "listViewAddress");
+                XtraTabControl editor = G2.Get<XtraTabControl>(f, "xtraTabControlEditor");
+                IntPtr listHandle = rows.Handle, tabsHandle = editor.Handle;
+                G2.Call(f, "LoadHT");
+                foreach (string[] r in new[] { new[] { "5551234567@gateway.example", "Alice Smith", "Alice", "555-0001" },
+                    new[] { "5559876543@other.example", "Bob Jones", "Bob", "555-0002" } })
+                {
+                    G2.Call(f, "ImportAddr", r[0], "", r[1], "", "", "", r[2], "", "", "", "", r[3], "", "", "", "", "", "", "", "", "", "");
+                }
+                rows.Items[1].Selected = true;
+
+                editor.SelectedTabPageIndex = 2;
+
+                Assert.Equal("Sender Name:Corner Shop\r\nFrom:shop@example.com\r\nReply address:shop@example.com\r\nCC:\r\nBCC:\r\n"
+                    + "Subject:Hi Bob\r\n\r\n----------------------------------------------------------\r\n\r\nDear Bob Jones, call 555-0002.",
+                    G2.Get<TextBox>(f, "TXTMessagePreview").Text);
+                Assert.Equal("Message preview [30 Characters]", G2.Get<Control>(f, "groupControlMSGPreview").Text);
+
+                // Past 160 characters the preview says the message is too long.
+                message.Text += new string('x', 140);
+                editor.SelectedTabPageIndex = 0;
+                editor.SelectedTabPageIndex = 2;
+                Assert.Equal("Your message is too long...", G2.Get<Label>(f, "labelMessage").Text);
+            }
+        }
+    }
+}
