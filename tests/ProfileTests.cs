@@ -39,18 +39,25 @@ namespace BulkSMS.Tests
             o.GetType().GetField(name, All).SetValue(o, value);
         }
 
-        /// <summary>While it lives, every form other than the main one is handed to answer, or closed.</summary>
+        /// <summary>
+        /// While it lives, each form other than the main one is handed once to answer (or closed),
+        /// posted so that dialogs the answer opens are answered too.
+        /// </summary>
         public static IDisposable Answer(Func<Form, bool> answer = null)
         {
+            HashSet<Form> seen = new HashSet<Form>();
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (form is frmMainSMSMailEditor || !form.Visible)
+                    if (form is frmMainSMSMailEditor || !form.Visible || !seen.Add(form))
                         continue;
-                    if (answer == null || !answer(form))
-                        form.Close();
+                    form.BeginInvoke((Action)delegate
+                    {
+                        if (answer == null || !answer(form))
+                            form.Close();
+                    });
                 }
             };
             timer.Start();

@@ -31,7 +31,6 @@ namespace BulkSMS.Tests
             G2.Set(reg, "MyEncryptedFileName", record);
             MWS.Wizard.Wizard wizard = G2.Get<MWS.Wizard.Wizard>(reg, "wizard1");
             List<string> seen = new List<string>();
-            bool driven = false;
 
             using (G2.Answer(form =>
             {
@@ -40,8 +39,6 @@ namespace BulkSMS.Tests
                     seen.Add(form.Text);
                     return false;
                 }
-                if (driven) return true;
-                driven = true;
                 Click(wizard, "&Next >");
                 seen.Add("licence next " + wizard.NextEnabled);
                 G2.Get<CheckBox>(reg, "CheckEditAcceptContract").Checked = true;

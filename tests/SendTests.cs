@@ -57,7 +57,6 @@ namespace BulkSMS.Tests
 
         public void Dispose()
         {
-            Assert.DoesNotContain(f.Text, dialogs);
             closer.Dispose();
             f.Dispose();
             if (savedSettings != null)

@@ -167,7 +167,7 @@ namespace BulkSMS.Tests
 
                 // As menuHelp_CheckForUpdate_ItemClick: the server's file, then the one shipped beside the program.
                 Assert.True(config.LoadConfig(server.Root + "QUARITIXAppUpdaters/QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml", null, null, null, false));
-                Assert.True(config.LoadLocalConfig(AppDomain.CurrentDomain.BaseDirectory + "\\QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml"));
+                Assert.True(config.LoadLocalConfig(Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location) + "\\QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml"));
                 Assert.Equal(typeof(GalteDor.frmMainSMSMailEditor).Assembly.GetName().Version.ToString(), config.AppCurrentVersion);
                 Assert.Equal(server.Root + "update.zip", config.AppFileURL);
                 Assert.True(new Version(config.AppCurrentVersion) < new Version(config.AvailableVersion));

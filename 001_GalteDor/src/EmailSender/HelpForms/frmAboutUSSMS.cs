@@ -18,7 +18,7 @@ namespace EmailSender.HelpForms
 		public frmAboutUSSMS()
 		{
 			InitializeComponent();
-			labelVersion.Text = "Version " + Application.ProductVersion;
+			labelVersion.Text = "Version " + Application.ProductVersion.Split('+')[0];
 		}
 
 		#region Windows Form Designer generated code

@@ -39,11 +39,11 @@ namespace EmailSender.HelpForms
 			this.SuspendLayout();
 
 			this.labelTitle.AutoSize = true;
-			this.labelTitle.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+			this.labelTitle.Font = new Font("Tahoma", 10F, FontStyle.Bold);
 			this.labelTitle.Location = new Point(12, 12);
 
 			this.labelText.Location = new Point(14, 44);
-			this.labelText.Size = new Size(400, 110);
+			this.labelText.Size = new Size(434, 110);
 			this.labelText.Text = "1. In the Options dialog, choose how the SMS are delivered (SMTP server, secure SMTP, mail client or direct).\r\n"
 				+ "2. Mail content: enter the sender, the subject and the message.\r\n"
 				+ "3. Recipients: add cell numbers with their carrier, or import them from a file.\r\n"
@@ -55,13 +55,13 @@ namespace EmailSender.HelpForms
 			this.checkBoxShowAtStart.Text = "Show this screen at start";
 
 			this.btnClose.DialogResult = DialogResult.OK;
-			this.btnClose.Location = new Point(339, 163);
+			this.btnClose.Location = new Point(373, 163);
 			this.btnClose.Size = new Size(75, 23);
 			this.btnClose.Text = "Close";
 
 			this.AcceptButton = this.btnClose;
 			this.CancelButton = this.btnClose;
-			this.ClientSize = new Size(426, 198);
+			this.ClientSize = new Size(460, 198);
 			this.Controls.Add(this.labelTitle);
 			this.Controls.Add(this.labelText);
 			this.Controls.Add(this.checkBoxShowAtStart);
