@@ -34,7 +34,7 @@ namespace SimpleMapi
         static readonly HashSet<int> s_Sessions = new HashSet<int>();
         static int s_Next;
 
-        public static string OutboxFolder
+        static string OutboxFolder
         {
             get
             {

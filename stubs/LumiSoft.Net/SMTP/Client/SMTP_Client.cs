@@ -45,9 +45,9 @@ namespace LumiSoft.Net.SMTP.Client
         public string Password = "";
         /// <summary>DNS servers for the MX lookup in direct mode ("ip" or "ip:port"); empty uses the system's.</summary>
         public string[] DnsServers = new string[0];
-        /// <summary>Name given in EHLO / HELO.</summary>
-        public string HostName = Dns.GetHostName();
-        public int Timeout = 60000;
+        // Name given in EHLO / HELO.
+        readonly string HostName = Dns.GetHostName();
+        const int Timeout = 60000;
 
         public event SMTP_SendJob_EventHandler NewSendJob;
         public event SMTP_PartOfMessage_EventHandler PartOfMessageIsSent;
