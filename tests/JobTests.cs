@@ -1,0 +1,195 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraVerticalGrid.Rows;
+using EmailSender;
+using GalteDor;
+using SydeTia;
+using Xunit;
+
+namespace BulkSMS.Tests
+{
+    /// <summary>Jobs 4, 7, 18, 19 and 20 run through the main window's own handlers.</summary>
+    [Collection("settings file")]
+    public class JobTests : IDisposable
+    {
+        readonly frmMainSMSMailEditor f = G2.Window();
+        readonly string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
+
+        public JobTests()
+        {
+            Directory.CreateDirectory(dir);
+            G2.Set(f, "mySetting", new SMSClassSettings());
+            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 3);
+        }
+
+        public void Dispose()
+        {
+            f.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        ListView Rows { get { return G2.Get<ListView>(f, "listViewAddress"); } }
+
+        string[] Column(int c) { return Rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[c].Text).ToArray(); }
+
+        /// <summary>Clicks the Yes button of a message box.</summary>
+        static bool Yes(Form box)
+        {
+            Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+            if (yes == null)
+                return false;
+            yes.PerformClick();
+            return true;
+        }
+
+        static void Click(Control root, string text)
+        {
+            root.Controls.Cast<Control>().OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
+        [Fact]
+        public void Job4_RecipientsAddedThroughThePropertiesDialogSortAndDelete()
+        {
+            IntPtr handle = Rows.Handle;
+            foreach (string[] r in new[] { new[] { "5551230001", "Bob" }, new[] { "5551230002", "Ann" }, new[] { "5551230003", "Cy" } })
+            {
+                using (G2.Answer(form =>
+                {
+                    FrmPropertiesSMS p = form as FrmPropertiesSMS;
+                    if (p == null) return false;
+                    p.textBoxCellNumber.Text = r[0];
+                    p.textBoxEmail.Text = "@gw.example";
+                    p.textBoxName.Text = r[1];
+                    ((Button)p.Controls.Find("btnOK", true)[0]).PerformClick();
+                    return true;
+                }))
+                    G2.Call(f, "menuRecipients_AddNewEmail_ItemClick", null, null);
+            }
+            Assert.Equal(new[] { "5551230001@gw.example", "5551230002@gw.example", "5551230003@gw.example" }, Column(0));
+            Assert.Equal(24, Rows.Items[0].SubItems.Count);
+
+            G2.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
+            Assert.Equal(new[] { "Ann", "Bob", "Cy" }, Column(2));
+            G2.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
+            Assert.Equal(new[] { "Cy", "Bob", "Ann" }, Column(2));
+
+            G2.Set(f, "IfDirty", false);
+            Rows.Items[1].Selected = true;
+            using (G2.Answer(Yes))
+                G2.Call(f, "listViewAddress_KeyDown", Rows, new KeyEventArgs(Keys.Delete));
+            Assert.Equal(new[] { "Cy", "Ann" }, Column(2));
+            Assert.True(G2.Get<bool>(f, "IfDirty"));
+        }
+
+        [Fact]
+        public void Job7_CsvWizardFromTheMainWindowImportsTheMappedColumns()
+        {
+            string csv = Path.Combine(dir, "people.txt");
+            File.WriteAllText(csv, "Name;Number;City\nAnn Lee;5551230001@gw.example;Oslo\nBob Ray;5551230002@gw.example;Rome\n");
+            OpenFileDialog open = G2.Get<OpenFileDialog>(f, "openFileDialog2");
+            Func<string, object> part = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(open);
+            Form openForm = (Form)part("form");
+
+            using (G2.Answer(form =>
+            {
+                if (form == openForm)
+                {
+                    ((ComboBox)part("fileNameComboBox")).Text = csv;
+                    ((Button)part("openSaveButton")).PerformClick();
+                    return true;
+                }
+                FrmTextDataProvider wizard = form as FrmTextDataProvider;
+                if (wizard == null) return false;
+                Assert.Equal(csv, wizard.txtCSVFilePath.Text);
+                G2.Get<ComboBox>(wizard, "cmbFormats").SelectedIndex = 1;
+                G2.Get<TextBox>(wizard, "txtDelimiter").Text = ";";
+                G2.Get<Button>(wizard, "btnImport").PerformClick();
+                MWS.Wizard.Wizard pages = G2.Get<MWS.Wizard.Wizard>(wizard, "wizard1");
+                Click(pages, "&Next >");
+                G2.Get<EditorRow>(wizard, "rowColumnEmail").Properties.Value = "Number";
+                G2.Get<EditorRow>(wizard, "rowColumnName").Properties.Value = "Name";
+                G2.Get<EditorRow>(wizard, "rowColumnCity").Properties.Value = "City";
+                Click(pages, "&Finish");
+                return true;
+            }))
+                G2.Call(f, "menuRecipients_ImportFIle_ItemClick", null, null);
+
+            Assert.Equal(new[] { "5551230001@gw.example", "5551230002@gw.example" }, Column(0));
+            Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Column(2));
+            Assert.Equal(new[] { "Oslo", "Rome" }, Column(19));
+            Assert.Equal("2 record(s) imported.  ", G2.Get<StatusBarPanel>(f, "statusBarPanelMsg").Text);
+        }
+
+        [Fact]
+        public void Job18_PaintStyleRenamesTheMenuAndSwitchesTheBarImages()
+        {
+            BarManager bars = G2.Get<BarManager>(f, "barManager1");
+            BarItem office2000 = G2.Get<BarItem>(f, "ipsOffice2000"), office2003 = G2.Get<BarItem>(f, "ipsOffice2003");
+
+            G2.Call(f, "ips_ItemClick", office2000, new ItemClickEventArgs(office2000));
+            Assert.Equal("Office 2000", G2.Get<BarItem>(f, "iPaintStyle").Caption);
+            Assert.Same(G2.Get<ImageList>(f, "imageList2"), bars.Images);
+
+            G2.Call(f, "ips_ItemClick", office2003, new ItemClickEventArgs(office2003));
+            Assert.Equal("Office 2003", G2.Get<BarItem>(f, "iPaintStyle").Caption);
+            Assert.Same(G2.Get<ImageList>(f, "imageList1"), bars.Images);
+        }
+
+        [Fact]
+        public void Job19_LogDeleteSelectedThenDeleteAll()
+        {
+            ListView log = G2.Get<ListView>(f, "lvLog");
+            IntPtr handle = log.Handle;
+            foreach (string s in new[] { "one", "two", "three" })
+                log.Items.Add(new ListViewItem(new[] { "now", s }));
+            log.Items[1].Selected = true;
+
+            G2.Call(f, "menuSend_DeleteSelectedLog_ItemClick", null, null);
+            Assert.Equal(new[] { "one", "three" }, log.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+            using (G2.Answer())
+                G2.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
+            Assert.Equal(2, log.Items.Count);
+
+            using (G2.Answer(Yes))
+                G2.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
+            Assert.Empty(log.Items);
+        }
+
+        [Fact]
+        public void Job20_TemplatesSavedOnExitAreLoadedByTheNextWindow()
+        {
+            string data = Path.GetDirectoryName(Application.UserAppDataPath);
+            string[] kept = { Path.Combine(data, "QUARITIXBulkSMSTemplates.xml"), Path.Combine(data, "QUARITIXBulkSMSRecentFiles.txt"), SMSClassSettings.FilePath };
+            string[] before = kept.Select(p => File.Exists(p) ? File.ReadAllText(p) : null).ToArray();
+            try
+            {
+                G2.Get<ListView>(f, "listViewMessageTemplate").Items.Add(new ListViewItem(new[] { "Promo", "Sale today <=Name>" }));
+                IntPtr handle = f.Handle;
+                CancelEventArgs close = new CancelEventArgs();
+                G2.Call(f, "frmMain_Closing", f, close);
+                Assert.False(close.Cancel);
+
+                using (frmMainSMSMailEditor next = G2.Window())
+                {
+                    G2.Call(next, "LoadTemplateList");
+                    ListViewItem t = G2.Get<ListView>(next, "listViewMessageTemplate").Items.Cast<ListViewItem>().Single();
+                    Assert.Equal(new[] { "Promo", "Sale today <=Name>" }, t.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+                }
+            }
+            finally
+            {
+                for (int i = 0; i < kept.Length; i++)
+                {
+                    if (before[i] != null) File.WriteAllText(kept[i], before[i]);
+                    else File.Delete(kept[i]);
+                }
+            }
+        }
+    }
+}
