@@ -24,7 +24,6 @@ namespace BulkSMS.Tests
         {
             Directory.CreateDirectory(dir);
             G2.Set(f, "mySetting", new SMSClassSettings());
-            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 3);
         }
 
         public void Dispose()

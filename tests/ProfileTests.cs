@@ -25,13 +25,26 @@ namespace BulkSMS.Tests
             return (T)o.GetType().GetField(name, All).GetValue(o);
         }
 
-        /// <summary>A main window with the 24 recipient columns its Load adds, without the Load (licence) path.</summary>
+        static readonly string trialFile = "tests-trial-" + Guid.NewGuid().ToString("N") + ".dat";
+
+        /// <summary>
+        /// A main window started as the program starts it: its Load shows the trial dialog first
+        /// (a trial of its own file, answered with Try), then the demo window; other dialogs are closed.
+        /// </summary>
         public static frmMainSMSMailEditor Window()
         {
             frmMainSMSMailEditor f = new frmMainSMSMailEditor();
-            for (int i = 0; i < 24; i++)
-                Get<ListView>(f, "listViewAddress").Columns.Add("c" + i, 80);
+            Set(f, "t", new SoftwareLocker.TrialMaker("VeltaRa Bulk SMS From PC", trialFile, 30));
+            using (Answer(form => form.Controls["buttonTry"] is Button b && b.Enabled && Click(b)))
+                f.Show();
+            Xunit.Assert.Equal("VeltaRa Bulk SMS From PC Profesional DEMO", f.Text);
             return f;
+        }
+
+        static bool Click(Button b)
+        {
+            b.PerformClick();
+            return true;
         }
 
         public static void Set(object o, string name, object value)
@@ -74,7 +87,6 @@ namespace BulkSMS.Tests
         {
             Directory.CreateDirectory(dir);
             G2.Set(f, "mySetting", new SMSClassSettings());
-            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 3);
         }
 
         public void Dispose()

@@ -34,10 +34,8 @@ namespace BulkSMS.Tests
         {
             Directory.CreateDirectory(dir);
             savedSettings = File.Exists(SMSClassSettings.FilePath) ? File.ReadAllText(SMSClassSettings.FilePath) : null;
-            f = new frmMainSMSMailEditor();
-            // The client raises its events through the list view, so they come back on this thread.
-            IntPtr handle = Rows.Handle;
-            typeof(frmMainSMSMailEditor).GetMethod("loadInfo", All).Invoke(f, null);
+            // Started as the program starts, behind the trial; the client raises its events through the list view.
+            f = G2.Window();
             closer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
