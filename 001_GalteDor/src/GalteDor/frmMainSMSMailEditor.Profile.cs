@@ -133,6 +133,15 @@ namespace GalteDor
             IfDirty = false;
         }
 
+        /// <summary>The texts of a row's first count cells, "" where the row has fewer.</summary>
+        private static string[] Cells(ListViewItem lvi, int count)
+        {
+            string[] c = new string[count];
+            for (int i = 0; i < count; i++)
+                c[i] = i < lvi.SubItems.Count ? lvi.SubItems[i].Text : "";
+            return c;
+        }
+
         /// <summary>
         /// Saves to _fileTitle, asking for a name when there is none. False when the dialog is
         /// cancelled or the file cannot be written.
@@ -158,9 +167,7 @@ namespace GalteDor
             List<Address> addresses = new List<Address>();
             foreach (ListViewItem lvi in listViewAddress.Items)
             {
-                string[] c = new string[24];
-                for (int i = 0; i < c.Length; i++)
-                    c[i] = i < lvi.SubItems.Count ? lvi.SubItems[i].Text : "";
+                string[] c = Cells(lvi, 24);
                 addresses.Add(new Address(c[0], c[1], c[2], c[3], c[4], c[5], c[6], c[7], lvi.Checked, lvi.ImageIndex,
                     c[8], c[9], c[10], c[11], c[12], c[13], c[14], c[15], c[16], c[17], c[18], c[19], c[20], c[21], c[22], c[23]));
             }
@@ -169,9 +176,7 @@ namespace GalteDor
             List<NotesList> notes = new List<NotesList>();
             foreach (ListViewItem lvi in listViewNote.Items)
             {
-                string[] c = new string[7];
-                for (int i = 0; i < c.Length; i++)
-                    c[i] = i < lvi.SubItems.Count ? lvi.SubItems[i].Text : "";
+                string[] c = Cells(lvi, 7);
                 notes.Add(new NotesList(c[0], c[1], c[2], c[3], c[4], c[5], c[6]));
             }
             p._notes = notes.ToArray();
@@ -338,10 +343,7 @@ namespace GalteDor
             List<string[]> rows = new List<string[]>();
             foreach (ListViewItem lvi in listViewMessageTemplate.Items)
             {
-                string[] row = new string[lvi.SubItems.Count];
-                for (int i = 0; i < row.Length; i++)
-                    row[i] = lvi.SubItems[i].Text;
-                rows.Add(row);
+                rows.Add(Cells(lvi, lvi.SubItems.Count));
             }
             try
             {

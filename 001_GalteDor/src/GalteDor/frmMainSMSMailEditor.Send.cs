@@ -5,7 +5,6 @@ using System.Net.Mail;
 using EmailSender;
 using LumiSoft.Net.Mail;
 using MWSRFCMailFst.Net.MySmtpx;
-using SMSSenderCore.Utilities;
 using SimpleMapi;
 
 namespace GalteDor
@@ -90,7 +89,7 @@ namespace GalteDor
             client.SmartHost = server.Host;
             client.Port = server.Port;
             client.UserName = server.User;
-            client.Password = SMSMWSStringAndFileCrypto.Decrypt(server.Password, "YOUR_CRYPTO_KEY");
+            client.Password = smtpPassword;
             client.BeginSend(lvi.Index.ToString(), m.From, rcpts.ToArray(), m.ToByte());
         }
 
@@ -124,7 +123,7 @@ namespace GalteDor
                 {
                     if (m_pRelay != null)
                         m_pRelay.Dispose();
-                    m_pRelay = new MySmtpx(server.Host, server.Port, server.User, SMSMWSStringAndFileCrypto.Decrypt(server.Password, "YOUR_CRYPTO_KEY"));
+                    m_pRelay = new MySmtpx(server.Host, server.Port, server.User, smtpPassword);
                     Log("Session with " + server.Host + ":" + server.Port + (m_pRelay.EnableSsl ? " (STARTTLS)" : ""));
                 }
 
