@@ -46,11 +46,6 @@ namespace BulkSMS.Tests
             return true;
         }
 
-        static void Click(Control root, string text)
-        {
-            root.Controls.Cast<Control>().OfType<Button>().Single(b => b.Text == text).PerformClick();
-        }
-
         [Fact]
         public void Job4_RecipientsAddedThroughThePropertiesDialogSortAndDelete()
         {
@@ -109,11 +104,11 @@ namespace BulkSMS.Tests
                 G2.Get<TextBox>(wizard, "txtDelimiter").Text = ";";
                 G2.Get<Button>(wizard, "btnImport").PerformClick();
                 MWS.Wizard.Wizard pages = G2.Get<MWS.Wizard.Wizard>(wizard, "wizard1");
-                Click(pages, "&Next >");
+                G2.Click(pages, "&Next >");
                 G2.Get<EditorRow>(wizard, "rowColumnEmail").Properties.Value = "Number";
                 G2.Get<EditorRow>(wizard, "rowColumnName").Properties.Value = "Name";
                 G2.Get<EditorRow>(wizard, "rowColumnCity").Properties.Value = "City";
-                Click(pages, "&Finish");
+                G2.Click(pages, "&Finish");
                 return true;
             }))
                 G2.Call(f, "menuRecipients_ImportFIle_ItemClick", null, null);

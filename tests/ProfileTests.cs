@@ -47,6 +47,12 @@ namespace BulkSMS.Tests
             return true;
         }
 
+        /// <summary>Clicks the button of that text among the control's children.</summary>
+        public static void Click(Control root, string text)
+        {
+            root.Controls.Cast<Control>().OfType<Button>().Single(b => b.Text == text).PerformClick();
+        }
+
         public static void Set(object o, string name, object value)
         {
             o.GetType().GetField(name, All).SetValue(o, value);

@@ -18,11 +18,6 @@ namespace BulkSMS.Tests
 
         public void Dispose() { Directory.Delete(dir, true); }
 
-        static void Click(Control root, string text)
-        {
-            root.Controls.Cast<Control>().OfType<Button>().Single(b => b.Text == text).PerformClick();
-        }
-
         [Fact]
         public void TypedKeyIsRefusedAndNoRecordIsWritten()
         {
@@ -39,17 +34,17 @@ namespace BulkSMS.Tests
                     seen.Add(form.Text);
                     return false;
                 }
-                Click(wizard, "&Next >");
+                G2.Click(wizard, "&Next >");
                 seen.Add("licence next " + wizard.NextEnabled);
                 G2.Get<CheckBox>(reg, "CheckEditAcceptContract").Checked = true;
-                Click(wizard, "&Next >");
+                G2.Click(wizard, "&Next >");
                 G2.Get<ComboBox>(reg, "comboBoxEditJobboxVersion").SelectedIndex = 1;
                 string[] parts = { "AB12C", "DE34F", "GH56I", "JK78" };
                 for (int i = 0; i < 4; i++)
                     G2.Get<Control>(reg, "textEditKey" + (i + 1)).Text = parts[i];
                 seen.Add("short key next " + wizard.NextEnabled);
                 G2.Get<Control>(reg, "textEditKey4").Text = "JK78L";
-                Click(wizard, "&Next >");
+                G2.Click(wizard, "&Next >");
                 seen.Add("back on page " + wizard.Pages.IndexOf(wizard.SelectedPage));
                 reg.Close();
                 return true;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Security;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BulkSMS.Tests.Helpers;
@@ -23,7 +22,6 @@ namespace BulkSMS.Tests
     [Collection("settings file")]
     public class SendTests : IDisposable
     {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         readonly frmMainSMSMailEditor f;
         readonly string dir = Path.Combine(Path.GetTempPath(), "send-" + Guid.NewGuid().ToString("N"));
         readonly string savedSettings;
@@ -66,7 +64,7 @@ namespace BulkSMS.Tests
 
         ListView Rows { get { return Get<ListView>("listViewAddress"); } }
 
-        T Get<T>(string name) { return (T)typeof(frmMainSMSMailEditor).GetField(name, All).GetValue(f); }
+        T Get<T>(string name) { return G2.Get<T>(f, name); }
 
         static SMSClassSettings Settings(bool smtp = false, bool ssl = false, bool mapi = false, bool direct = false)
         {
@@ -107,8 +105,8 @@ namespace BulkSMS.Tests
             Get<Control>("txtFromEmail").Text = "shop@example.com";
             Get<Control>("txtSubject").Text = "Hi <=Name>";
             Get<Control>("TXTMessage").Text = "Dear <=Title> <=Name>, call <=Mobile>";
-            typeof(frmMainSMSMailEditor).GetField("_fileTitle", All).SetValue(f, Path.Combine(dir, "profile.xml"));
-            typeof(frmMainSMSMailEditor).GetMethod("menuSend_StarOrContinue_ItemClick", All).Invoke(f, new object[] { null, null });
+            G2.Set(f, "_fileTitle", Path.Combine(dir, "profile.xml"));
+            G2.Call(f, "menuSend_StarOrContinue_ItemClick", null, null);
         }
 
         /// <summary>Runs the message loop until the condition holds and the send has ended (20 s at most).</summary>

@@ -108,13 +108,13 @@ namespace LumiSoft.Net.SMTP.Client
             try
             {
                 List<KeyValuePair<string[], string[]>> targets = new List<KeyValuePair<string[], string[]>>();
+                LookupClient dns = job.UseSmartHost ? null : CreateLookup(job.DnsServers);
                 if (job.UseSmartHost)
                 {
                     targets.Add(new KeyValuePair<string[], string[]>(new string[] { job.SmartHost }, job.To));
                 }
                 else
                 {
-                    LookupClient dns = CreateLookup(job.DnsServers);
                     foreach (IGrouping<string, string> domain in job.To.GroupBy(a => a.Substring(a.IndexOf('@') + 1).ToLowerInvariant()))
                         targets.Add(new KeyValuePair<string[], string[]>(LookupMX(dns, domain.Key), domain.ToArray()));
                 }
@@ -129,7 +129,7 @@ namespace LumiSoft.Net.SMTP.Client
                         TcpClient tcp = new TcpClient();
                         try
                         {
-                            Connect(tcp, target.Key[i], job);
+                            Connect(tcp, target.Key[i], job, dns);
                         }
                         catch (SocketException x)
                         {
@@ -153,14 +153,14 @@ namespace LumiSoft.Net.SMTP.Client
             }
         }
 
-        void Connect(TcpClient tcp, string host, Job job)
+        void Connect(TcpClient tcp, string host, Job job, LookupClient dns)
         {
             tcp.ReceiveTimeout = tcp.SendTimeout = Timeout;
             IPAddress ip;
             if (IPAddress.TryParse(host, out ip) || job.UseSmartHost)
                 tcp.Connect(host, job.Port);
             else
-                tcp.Connect(ResolveHost(CreateLookup(job.DnsServers), host), job.Port);
+                tcp.Connect(ResolveHost(dns, host), job.Port);
         }
 
         void Session(Job job, TcpClient tcp, string host, string[] rcpts)
