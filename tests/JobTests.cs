@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BulkSMS.Tests
 {
-    /// <summary>Jobs 4, 7, 18, 19 and 20 run through the main window's own handlers.</summary>
+    /// <summary>Jobs 4, 7, 16, 18, 19 and 20 run through the main window's own handlers.</summary>
     [Collection("settings file")]
     public class JobTests : IDisposable
     {
@@ -117,6 +117,28 @@ namespace BulkSMS.Tests
             Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Column(2));
             Assert.Equal(new[] { "Oslo", "Rome" }, Column(19));
             Assert.Equal("2 record(s) imported.  ", G2.Get<StatusBarPanel>(f, "statusBarPanelMsg").Text);
+        }
+
+        [Fact]
+        public void Job16_HelpLinkHandsItsPageToTheBrowser()
+        {
+            // A browser stand-in first in PATH records the page it is handed.
+            string url = Path.Combine(dir, "url"), browser = Path.Combine(dir, "xdg-open");
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + url + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                G2.Call(f, "iHelpFAQ_ItemClick", null, null);
+                for (int i = 0; i < 50 && !File.Exists(url); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal("http://www.productsite.example/FAQ/", File.ReadAllText(url).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]

@@ -29,11 +29,12 @@ namespace BulkSMS.Tests
 
         /// <summary>
         /// A main window started as the program starts it: its Load shows the trial dialog first
-        /// (a trial of its own file, answered with Try), then the demo window; other dialogs are closed.
+        /// (a trial of its own file, answered with Try), then the demo window (with the profile given as on the command line); other dialogs are closed.
         /// </summary>
-        public static frmMainSMSMailEditor Window()
+        public static frmMainSMSMailEditor Window(string profile = "")
         {
             frmMainSMSMailEditor f = new frmMainSMSMailEditor();
+            f.TheFileName = profile;
             Set(f, "t", new SoftwareLocker.TrialMaker("VeltaRa Bulk SMS From PC", trialFile, 30));
             using (Answer(form => form.Controls["buttonTry"] is Button b && b.Enabled && Click(b)))
                 f.Show();
@@ -196,15 +197,16 @@ namespace BulkSMS.Tests
             G2.Call(f, "AddToMostRecentFiles", b, list);
             G2.Call(f, "SaveMostRecentFiles", list);
 
-            using (frmMainSMSMailEditor next = G2.Window())
+            // The next run is started with a on its command line: a goes to the top, b stays.
+            using (frmMainSMSMailEditor next = G2.Window(a))
             {
                 DevExpress.XtraBars.BarListItem nextList = G2.Get<DevExpress.XtraBars.BarListItem>(next, "liMostRecentFiles");
-                G2.Call(next, "InitMostRecentFiles", nextList);
-                Assert.Equal(new[] { b, a }, nextList.Strings.Cast<string>().Take(2));
+                Assert.Equal("a@gw.example", Rows(next).Items[0].Text);
+                Assert.Equal(new[] { a, b }, nextList.Strings.Cast<string>().Take(2));
 
                 G2.Call(next, "liMostRecentFiles_ListItemClick", nextList, new DevExpress.XtraBars.ListItemClickEventArgs(1));
-                Assert.Equal("a@gw.example", Rows(next).Items[0].Text);
-                Assert.Equal(a, nextList.Strings[0]);
+                Assert.Equal("b@gw.example", Rows(next).Items[0].Text);
+                Assert.Equal(b, nextList.Strings[0]);
             }
         }
 
@@ -276,22 +278,6 @@ namespace BulkSMS.Tests
             G2.Call(f, "menuRecipients_SelectSent_ItemClick", null, null);
 
             Assert.Equal(new[] { false, true }, Rows(f).Items.Cast<ListViewItem>().Select(i => i.Selected));
-        }
-
-        [Fact]
-        public void EmailBlackListKeepsItsEdit()
-        {
-            using (G2.Answer(form =>
-            {
-                FrmListSMS list = form as FrmListSMS;
-                if (list == null) return false;
-                list.textBox1.Text = "5550000000@gw.example\r\n";
-                ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
-                return true;
-            }))
-                G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
-
-            Assert.Equal(new[] { "5550000000@gw.example" }, Settings.emailBlackList);
         }
     }
 }

@@ -95,12 +95,12 @@ namespace BulkSMS.Tests
             return lvi;
         }
 
-        /// <summary>Saves the settings where the program reads them, fills the sender and message, and clicks Send > Start.</summary>
+        /// <summary>Saves the settings (if any) where the program reads them, fills the sender and message, and clicks Send > Start.</summary>
         void Send(SMSClassSettings settings)
         {
             // The send worker reports its end through the message loop of this thread.
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            settings.Save();
+            settings?.Save();
             Get<Control>("txtFromName").Text = "Shop";
             Get<Control>("txtFromEmail").Text = "shop@example.com";
             Get<Control>("txtSubject").Text = "Hi <=Name>";
@@ -129,7 +129,7 @@ namespace BulkSMS.Tests
 
         string Log()
         {
-            return string.Join("\n", Get<ListView>("lvLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            return string.Join("\n", Get<ListView>("lvLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[i.SubItems.Count - 1].Text));
         }
 
         static void AssertSent(ListViewItem lvi, string status)
@@ -173,6 +173,63 @@ namespace BulkSMS.Tests
                 Assert.True(refused.Checked);
                 Assert.Contains(">>> EHLO", Log());
                 Assert.Contains(">>> AUTH LOGIN", Log());
+            }
+        }
+
+        [Fact]
+        public void LogLinesOfTheSendAreWrittenOnTheWindowsThreadWhileTheLogTabScrolls()
+        {
+            // Under Mono a log scrolled from the send worker can hang the whole window: such a line fails the send here instead.
+            ListView log = Get<ListView>("lvLog");
+            Thread window = Thread.CurrentThread;
+            log.Invalidated += delegate { if (Thread.CurrentThread != window) throw new InvalidOperationException("log written from the send worker"); };
+            using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(server.Configuration.Port) };
+                s._ifLimitPerConn = true;
+                s._limitPerConn = 1;
+                s._perConnDelay = 0;
+                ListViewItem[] rows = Enumerable.Range(0, 12).Select(i => Row("55500000" + (10 + i) + "@gw.test", "N" + i)).ToArray();
+
+                Send(s);
+                Get<DevExpress.XtraTab.XtraTabControl>("xtraTabControl1").SelectedTabPage = Get<DevExpress.XtraTab.XtraTabPage>("xtraTabPageLog");
+                WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
+
+                Assert.Equal(12, server.ReceivedEmailCount);
+                Assert.True(log.Items.Count * log.Items[0].Bounds.Height > log.ClientSize.Height, "the log did not scroll");
+                Assert.Contains("Max SMSs per connection reaches", Log());
+            }
+        }
+
+        [Fact]
+        public void BlacklistEditedBeforeTheSendKeepsItsAddressFromIt()
+        {
+            using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(server.Configuration.Port) };
+                s.Save();
+                G2.Call(f, "LoadSettings");
+                ListViewItem ann = Row("5551234567@gw.test", "Ann");
+                ListViewItem bob = Row("5559876543@gw.test", "Bob");
+                closer.Stop();
+                using (G2.Answer(form =>
+                {
+                    FrmListSMS list = form as FrmListSMS;
+                    if (list == null) return false;
+                    list.textBox1.Text = "5559876543@gw.test\r\n";
+                    ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
+                    return true;
+                }))
+                    G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
+                closer.Start();
+
+                Send(null);
+                WaitFor(() => ann.SubItems[6].Text == "Send completed.");
+
+                Assert.Equal(new[] { "5551234567@gw.test" }, server.ReceivedEmail.Select(m => m.ToAddresses[0].ToString()));
+                Assert.Equal("Not sent: Address in the SMS blacklist", bob.SubItems[6].Text);
             }
         }
 
@@ -237,6 +294,8 @@ namespace BulkSMS.Tests
                 {
                     SMSClassSettings s = Settings(ssl: true);
                     SMTPServer plain = Server(server.Port, "sms", "secret");
+                    // More plain servers than secure ones: the secure rotation counts the secure list.
+                    s.SMTPServers = new[] { plain, Server(server.Port) };
                     s.SSSMTPServers = new[] { new SSLSMTPServer { Host = plain.Host, Port = plain.Port, User = plain.User, Password = plain.Password } };
                     ListViewItem ann = Row("5551234567@gw.test", "Ann");
                     ListViewItem bob = Row("5559876543@gw.test", "Bob");
@@ -248,8 +307,8 @@ namespace BulkSMS.Tests
                     Assert.Equal("secret", server.Messages[0].Password);
                     Assert.Equal(new[] { "5551234567@gw.test", "5559876543@gw.test" }, server.Messages.Select(m => m.To.Single()));
                     Assert.Contains("Hi Bob", server.Messages[1].Data);
-                    AssertSent(ann, "Send mail completed");
-                    AssertSent(bob, "Send mail completed");
+                    AssertSent(ann, "Send completed.");
+                    AssertSent(bob, "Send completed.");
                     Assert.Contains("(STARTTLS)", Log());
                 }
             }

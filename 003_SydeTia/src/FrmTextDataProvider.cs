@@ -258,7 +258,7 @@ namespace SydeTia
 
         private void wizard1_Help(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(Properties.Resources.HowToImport);
+            WebLink.Open(Properties.Resources.HowToImport);
         }
 
         /// <summary>

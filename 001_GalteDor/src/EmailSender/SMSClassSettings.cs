@@ -66,9 +66,10 @@ namespace EmailSender
         [XmlArray("NoSendList")]
         public List<string> noSendList = new List<string>();
 
+        /// <summary>The servers of the chosen delivery method: the secure list when secure SMTP is chosen.</summary>
         public int SMTPServerCount()
         {
-            return SMTPServers.Length;
+            return _ifSendviaGMail ? SSSMTPServers.Length : SMTPServers.Length;
         }
 
         /// <summary>The settings file, one folder above the per-version folder the program deletes on exit.</summary>

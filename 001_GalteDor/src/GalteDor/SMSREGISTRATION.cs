@@ -917,7 +917,7 @@ namespace GalteDor
 
 		private void llblinkLabelWeb_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			Process.Start("http://www.vendor-site.example");
+			SydeTia.WebLink.Open("http://www.vendor-site.example");
 		}
 		/// <summary>
 		/// When the User hit the Cancel button

@@ -416,7 +416,7 @@ namespace GalteDor
             {
                 if (MessageBox.Show(this, "This features is available only on the Buld SMS From PC Profesional Edition. Would you like to upgrade now?", "Feature not available", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    Process.Start("http://www.vendor.example/shop/products.php");
+                    SydeTia.WebLink.Open("http://www.vendor.example/shop/products.php");
                 }
             }
             else

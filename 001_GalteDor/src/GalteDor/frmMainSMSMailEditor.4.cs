@@ -133,7 +133,8 @@ namespace GalteDor
 
                 // This is a static switch, so once the first run starts, cross-thread checks stay
                 // off for every control in the process. The loop below writes to listViewAddress
-                // rows and the log directly from the worker thread.
+                // rows directly from the worker thread; the log and message boxes go through the
+                // window's thread.
                 Control.CheckForIllegalCrossThreadCalls = false;
 
                 // -------------- Begin sending the email ------------------
@@ -238,7 +239,7 @@ namespace GalteDor
                                                 {
                                                     continue;
                                                 }
-                                                MessageBox.Show(" SMTP server is Available 1", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                Invoke((MethodInvoker)delegate { MessageBox.Show(" SMTP server is Available 1", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
                                             }
                                             found = true;
                                             break;
@@ -286,8 +287,8 @@ namespace GalteDor
                                 // Any failure here ends the run. The GetList worker's completion
                                 // shows the server error, sets m_paused and m_stop, and cancels
                                 // backgroundWorker1.
-                                MessageBox.Show(ex.Message);
-                                backgroundWorkerGetList.RunWorkerAsync();
+                                Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
+                                Invoke((MethodInvoker)backgroundWorkerGetList.RunWorkerAsync);
                                 return;
                             }
                         }
@@ -322,7 +323,7 @@ namespace GalteDor
                                                 {
                                                     continue;
                                                 }
-                                                MessageBox.Show(" GMail SMTP server is Available", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                Invoke((MethodInvoker)delegate { MessageBox.Show(" GMail SMTP server is Available", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
                                             }
                                             found = true;
                                             break;
@@ -358,7 +359,7 @@ namespace GalteDor
                                 grps++;
 
                                 ListViewItem sentItem = FindItem(lvitm.Index.ToString());
-                                sentItem.SubItems[6].Text = "Send mail completed";
+                                sentItem.SubItems[6].Text = "Send completed.";
                                 Log("Sending : " + sentItem.SubItems[0].Text);
                                 Log("Done : " + sentItem.SubItems[0].Text);
                                 // Unchecked rows drop out of CheckedItems, so the next run does
@@ -373,10 +374,10 @@ namespace GalteDor
                             }
                             catch (Exception ex)
                             {
-                                MessageBox.Show(ex.Message);
+                                Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
                                 // The GMail worker's completion reports the failure, sets
                                 // m_erroFind and cancels backgroundWorker1.
-                                backgroundWorkerSendViaGMail.RunWorkerAsync();
+                                Invoke((MethodInvoker)backgroundWorkerSendViaGMail.RunWorkerAsync);
                                 return;
                             }
                         }
@@ -408,7 +409,7 @@ namespace GalteDor
             {
                 // Setting e.Cancel and returning means this exception never reaches
                 // RunWorkerCompleted as e.Error.
-                MessageBox.Show(ex.Message);
+                Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
                 backgroundWorker1.CancelAsync();
                 e.Cancel = true;
                 return;

@@ -196,9 +196,10 @@ namespace GalteDor
                 {
                     if(MessageBox.Show(this,"This features is available only on non Free Editions. Would you like to upgrade now?", "Feature not available", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/products.php");
+                        SydeTia.WebLink.Open("http://www.softvendor.example/shop/products.php");
                     } 
                 }
+                SaveRecipientFieldsSettings();
             }     
         }
 
@@ -226,9 +227,10 @@ namespace GalteDor
                 {
                     if(MessageBox.Show(this,"This features is available only on non Free Editions. Would you like to upgrade now?", "Feature not available", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/products.php");
+                        SydeTia.WebLink.Open("http://www.softvendor.example/shop/products.php");
                     } 
                 }
+                SaveRecipientFieldsSettings();
             }     
         }
 
@@ -256,9 +258,10 @@ namespace GalteDor
                 {
                     if(MessageBox.Show(this,"This features is available only on non Free Editions. Would you like to upgrade now?", "Feature not available", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/products.php");
+                        SydeTia.WebLink.Open("http://www.softvendor.example/shop/products.php");
                     } 
                 }
+                SaveRecipientFieldsSettings();
             }     
         }
 
@@ -286,9 +289,10 @@ namespace GalteDor
                 {
                     if(MessageBox.Show(this,"This features is available only on non Free Editions. Would you like to upgrade now?", "Feature not available", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/products.php");
+                        SydeTia.WebLink.Open("http://www.softvendor.example/shop/products.php");
                     } 
                 }
+                SaveRecipientFieldsSettings();
             }
         }
 
@@ -761,22 +765,22 @@ namespace GalteDor
 
         private void iHElp_SendFeedBAck_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/support.php");
+            SydeTia.WebLink.Open("http://www.softvendor.example/shop/support.php");
         }
 
         private void iHelp_Help_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start("http://www.softvendor.example/shop/support.php");
+            SydeTia.WebLink.Open("http://www.softvendor.example/shop/support.php");
         }
 
         private void iHelpFAQ_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start("http://www.productsite.example/FAQ/");
+            SydeTia.WebLink.Open("http://www.productsite.example/FAQ/");
         }
 
         private void iOnlineHelp_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.Diagnostics.Process p = System.Diagnostics.Process.Start("http://www.productsite.example/FAQ/categories/Online-User-Guide/");
+            SydeTia.WebLink.Open("http://www.productsite.example/FAQ/categories/Online-User-Guide/");
         }
 		#endregion
 		

@@ -123,10 +123,11 @@ namespace GalteDor
 
             _fileTitle = fn;
             // A profile named on the command line joins the recent files like one opened from
-            // the menu.
+            // the menu; the start has not read them yet.
             if (OpenFileWhenOnLoad)
             {
                 OpenFileWhenOnLoad = false;
+                InitMostRecentFiles(liMostRecentFiles);
                 AddToMostRecentFiles(fn, liMostRecentFiles);
             }
             statusBarPanelTotal.Text = "Total: " + listViewAddress.Items.Count.ToString();

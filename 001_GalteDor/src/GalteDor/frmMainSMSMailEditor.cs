@@ -711,7 +711,7 @@ namespace GalteDor
             proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 
 
-            proc.Start();
+            SydeTia.WebLink.Open(proc.StartInfo.FileName);
         }
 
 		private void iAbout_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -999,6 +999,12 @@ namespace GalteDor
         /// <param name="pMsg">String to log.</param>
         private void Log(string pMsg)
         {
+            // The send worker logs too: its lines are appended (and scrolled to) on the window's thread.
+            if (lvLog.InvokeRequired)
+            {
+                lvLog.Invoke(new Action<string>(Log), pMsg);
+                return;
+            }
             // The lock is on the list view itself, so other code locking lvLog serialises with
             // these appends.
             lock (lvLog)

@@ -130,7 +130,7 @@ namespace BulkSMSMailLoader
         private void linkLabelDetails_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             base.TopMost = false;
-            Process.Start("http://www.updates.example/bulksmsupdate.htm");
+            SydeTia.WebLink.Open("http://www.updates.example/bulksmsupdate.htm");
         }
 
         private void buttonOk_Click(object sender, EventArgs e)
@@ -150,7 +150,7 @@ namespace BulkSMSMailLoader
             }
             else if (this.rbDownloadAndInstallWebPage.Checked)
             {
-                Process.Start("http://www.updates.example/bulksmsupdate.htm");
+                SydeTia.WebLink.Open("http://www.updates.example/bulksmsupdate.htm");
                 base.Close();
             }
             else
