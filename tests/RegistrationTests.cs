@@ -106,11 +106,15 @@ namespace BulkSMS.Tests
                 Assert.Equal(new[] { "You have 30 day(s) left in your 30-day trial period.", "try True" }, seen);
                 Assert.True(File.Exists(file));
 
-                File.WriteAllText(file, DateTime.Today.AddDays(-31).ToString("yyyy-MM-dd"));
-                seen.Clear();
-                Assert.Equal(TrialMaker.RunTypes.Expired, Run(trial, "buttonExit", seen));
-                Assert.Equal("try False", seen[1]);
-                Assert.True(trial.DemoIsOver);
+                // Past its 30 days, and a first-run date after today: no day left, Exit gives Expired.
+                foreach (int days in new[] { -31, 1 })
+                {
+                    File.WriteAllText(file, DateTime.Today.AddDays(days).ToString("yyyy-MM-dd"));
+                    seen.Clear();
+                    Assert.Equal(TrialMaker.RunTypes.Expired, Run(trial, "buttonExit", seen));
+                    Assert.Equal(new[] { "Your trial period is over. Register the product to keep using it.", "try False" }, seen);
+                    Assert.True(trial.DemoIsOver);
+                }
 
                 Assert.Equal(TrialMaker.RunTypes.Trial, Run(trial, "buttonRegister", seen));
                 Assert.True(trial.RegisterNow);

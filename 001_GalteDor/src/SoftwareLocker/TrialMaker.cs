@@ -46,7 +46,7 @@ namespace SoftwareLocker
 
         /// <summary>
         /// Days left from the first-run date in the file, which the first call writes. A file that
-        /// cannot be read as a date leaves no day.
+        /// cannot be read as a date, or holds a date after today, leaves no day.
         /// </summary>
         private int DaysLeft()
         {
@@ -62,7 +62,7 @@ namespace SoftwareLocker
                 return 0;
             }
             int left = trialDays - (DateTime.Today - firstRun).Days;
-            return Math.Max(0, Math.Min(trialDays, left));
+            return firstRun > DateTime.Today ? 0 : Math.Max(0, left);
         }
 
         /// <summary>
