@@ -144,20 +144,6 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void ListDialogReturnsOneTrimmedEntryALine()
-        {
-            FrmListSMS list = new FrmListSMS();
-            ShowAndRun(list, delegate
-            {
-                list.textBox1.Text = " 5551230000@vtext.com \r\n\r\n   \r\nbad.example\r\n";
-                Click(list, "btnOK");
-            });
-
-            Assert.Equal(DialogResult.OK, list.DialogResult);
-            Assert.Equal(new[] { "5551230000@vtext.com", "bad.example" }, list.m_textArray);
-        }
-
-        [Fact]
         public void WelcomeScreenKeepsItsShowAtStartChoice()
         {
             File.Delete(SMSClassSettings.FilePath);

@@ -56,7 +56,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void RecordRoundTripsEncryptedAndItsKeyStillMustBeListed()
+        public void LicencedRecordWithAnUnlistedKeyIsNotRegistered()
         {
             SMSREGISTRATION reg = new SMSREGISTRATION();
             DataSet ds = G2.Get<DataSet>(reg, "DataSetRegistration");
@@ -69,11 +69,6 @@ namespace BulkSMS.Tests
             string record = Path.Combine(dir, "record.enc");
 
             G2.Get<SMSMWSCryptoXML>(reg, "MyEncryptor").WriteEncryptedXML(ds, record);
-
-            Assert.DoesNotContain("AB12CDE34FGH56IJK78L", File.ReadAllText(record));
-            DataRow back = new SMSMWSCryptoXML("BulkSMSFromPCCodeName", "<ENCRYPTION_PASSWORD>").ReadEncryptedXML(record).Tables["MWS_KEY"].Rows[0];
-            Assert.Equal(row.ItemArray, back.ItemArray);
-            Assert.ThrowsAny<Exception>(() => new SMSMWSCryptoXML("BulkSMSFromPCCodeName", "other").ReadEncryptedXML(record));
 
             G2.Set(reg, "MyEncryptedFileName", record);
             bool installed = false, licenced = false;

@@ -105,10 +105,10 @@ namespace BulkSMS.Tests
         [Fact]
         public void CommaFile_IsReadThroughASemicolonCopy()
         {
-            // The working copy goes to a folder the main program's settings create; make it here.
+            // The wizard creates the working copy's folder itself.
             string copy = Get<string>("fullFilePath").Replace('\\', '/');
-            bool made = !Directory.Exists(Path.GetDirectoryName(copy));
-            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            if (Directory.Exists(Path.GetDirectoryName(copy)))
+                Directory.Delete(Path.GetDirectoryName(copy), true);
             string path = Write("list.csv", "Name,Email\nEve Kim,eve@example.com\n");
 
             DataTable stocks = Import(path, 1, ",");
@@ -117,9 +117,7 @@ namespace BulkSMS.Tests
             Assert.Equal("eve@example.com", stocks.Rows[0]["Email"].ToString());
             Assert.Equal("Name;Email\nEve Kim;eve@example.com\n", File.ReadAllText(copy));
             Assert.Equal(",", Get<TextBox>("txtDelimiter").Text);
-            File.Delete(copy);
-            if (made)
-                Directory.Delete(Path.GetDirectoryName(copy));
+            Directory.Delete(Path.GetDirectoryName(copy), true);
         }
 
         [Fact]

@@ -155,35 +155,28 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void UpdateCheckFindsTheNewerVersionAndDownloadsItsSetup()
+        public void UpdateCheckFromTheMenuSaysWhenTheUpdateServerCannotBeReached()
         {
-            Dictionary<string, byte[]> files = new Dictionary<string, byte[]> { { "/setup.exe", setup } };
-            using (Server server = new Server(files, 0))
+            // The vendor's URL goes through the proxy setting, here a closed port on 127.0.0.1. (Under the test host
+            // Application.StartupPath is the host's folder, which has no local update file, so only this branch is reached.)
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + FreePort());
+            List<string> seen = new List<string>();
+            try
             {
-                files["/QUARITIXAppUpdaters/QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml"] = System.Text.Encoding.UTF8.GetBytes(
-                    "<AutoUpdateConfig><AvailableVersion>1.2.0.0</AvailableVersion><AppFileURL>" + server.Root + "update.zip</AppFileURL>" +
-                    "<ManualDownloader>" + server.Root + "setup.exe</ManualDownloader></AutoUpdateConfig>");
-                AutoUpdateConfig config = new AutoUpdateConfig();
-
-                // As menuHelp_CheckForUpdate_ItemClick: the server's file, then the one shipped beside the program.
-                Assert.True(config.LoadConfig(server.Root + "QUARITIXAppUpdaters/QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml", null, null, null, false));
-                Assert.True(config.LoadLocalConfig(Path.GetDirectoryName(typeof(UpdaterTests).Assembly.Location) + "\\QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml"));
-                Assert.Equal(typeof(GalteDor.frmMainSMSMailEditor).Assembly.GetName().Version.ToString(), config.AppCurrentVersion);
-                Assert.Equal(server.Root + "update.zip", config.AppFileURL);
-                Assert.True(new Version(config.AppCurrentVersion) < new Version(config.AvailableVersion));
-
-                string target = Path.Combine(dir, "BulkSMS1.2.0.0.exe");
-                SingleDownloaderForm download = new SingleDownloaderForm(config.ManualDownloader, target);
-                WithDownloadForm(() => download.ShowDialog(), f =>
+                using (GalteDor.frmMainSMSMailEditor f = G2.Window())
+                using (G2.Answer(form =>
                 {
-                    Button ok = FormButton(f, "OK");
-                    if (ok.Enabled)
-                        ok.PerformClick();
-                });
-
-                Assert.Equal(DialogResult.OK, download.DialogResult);
-                Assert.Equal(setup, File.ReadAllBytes(target));
+                    seen.Add(form.Text + ": " + G2.Get<string>(form, "msgbox_text"));
+                    return false;
+                }))
+                    G2.Call(f, "menuHelp_CheckForUpdate_ItemClick", null, null);
             }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+            Assert.Equal(new[] { "No Updates: Ours servers are not available for now. Please make sure you are connected to the Internet and try again." }, seen);
         }
 
         [Fact]
