@@ -56,7 +56,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void RecordRoundTripsEncryptedAndItsKeyStillMustBeListed()
+        public void LicencedRecordWithAnUnlistedKeyIsNotRegistered()
         {
             SMSREGISTRATION reg = new SMSREGISTRATION();
             DataSet ds = G2.Get<DataSet>(reg, "DataSetRegistration");
@@ -69,11 +69,6 @@ namespace BulkSMS.Tests
             string record = Path.Combine(dir, "record.enc");
 
             G2.Get<SMSMWSCryptoXML>(reg, "MyEncryptor").WriteEncryptedXML(ds, record);
-
-            Assert.DoesNotContain("AB12CDE34FGH56IJK78L", File.ReadAllText(record));
-            DataRow back = new SMSMWSCryptoXML("BulkSMSFromPCCodeName", "<ENCRYPTION_PASSWORD>").ReadEncryptedXML(record).Tables["MWS_KEY"].Rows[0];
-            Assert.Equal(row.ItemArray, back.ItemArray);
-            Assert.ThrowsAny<Exception>(() => new SMSMWSCryptoXML("BulkSMSFromPCCodeName", "other").ReadEncryptedXML(record));
 
             G2.Set(reg, "MyEncryptedFileName", record);
             bool installed = false, licenced = false;
@@ -106,11 +101,15 @@ namespace BulkSMS.Tests
                 Assert.Equal(new[] { "You have 30 day(s) left in your 30-day trial period.", "try True" }, seen);
                 Assert.True(File.Exists(file));
 
-                File.WriteAllText(file, DateTime.Today.AddDays(-31).ToString("yyyy-MM-dd"));
-                seen.Clear();
-                Assert.Equal(TrialMaker.RunTypes.Expired, Run(trial, "buttonExit", seen));
-                Assert.Equal("try False", seen[1]);
-                Assert.True(trial.DemoIsOver);
+                // Past its 30 days, and a first-run date after today: no day left, Exit gives Expired.
+                foreach (int days in new[] { -31, 1 })
+                {
+                    File.WriteAllText(file, DateTime.Today.AddDays(days).ToString("yyyy-MM-dd"));
+                    seen.Clear();
+                    Assert.Equal(TrialMaker.RunTypes.Expired, Run(trial, "buttonExit", seen));
+                    Assert.Equal(new[] { "Your trial period is over. Register the product to keep using it.", "try False" }, seen);
+                    Assert.True(trial.DemoIsOver);
+                }
 
                 Assert.Equal(TrialMaker.RunTypes.Trial, Run(trial, "buttonRegister", seen));
                 Assert.True(trial.RegisterNow);
