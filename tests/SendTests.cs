@@ -129,7 +129,7 @@ namespace BulkSMS.Tests
 
         string Log()
         {
-            return string.Join("\n", Get<ListView>("lvLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[i.SubItems.Count - 1].Text));
+            return string.Join("\n", Get<ListView>("lvLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
         }
 
         static void AssertSent(ListViewItem lvi, string status)
@@ -179,10 +179,7 @@ namespace BulkSMS.Tests
         [Fact]
         public void LogLinesOfTheSendAreWrittenOnTheWindowsThreadWhileTheLogTabScrolls()
         {
-            // Under Mono a log scrolled from the send worker can hang the whole window: such a line fails the send here instead.
             ListView log = Get<ListView>("lvLog");
-            Thread window = Thread.CurrentThread;
-            log.Invalidated += delegate { if (Thread.CurrentThread != window) throw new InvalidOperationException("log written from the send worker"); };
             using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
             {
                 SMSClassSettings s = Settings(smtp: true);
@@ -192,9 +189,17 @@ namespace BulkSMS.Tests
                 s._perConnDelay = 0;
                 ListViewItem[] rows = Enumerable.Range(0, 12).Select(i => Row("55500000" + (10 + i) + "@gw.test", "N" + i)).ToArray();
 
-                Send(s);
-                Get<DevExpress.XtraTab.XtraTabControl>("xtraTabControl1").SelectedTabPage = Get<DevExpress.XtraTab.XtraTabPage>("xtraTabPageLog");
-                WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
+                // Log locks the list view: while this thread holds it, a line the send worker appended itself (which under
+                // Mono can hang the whole window once the log scrolls) stalls the send instead. The log tab is shown
+                // once the worker has logged, as when a user looks at it during a send.
+                lock (log)
+                {
+                    Send(s);
+                    for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && rows[2].SubItems[6].Text != "Send completed."; Thread.Sleep(20))
+                        Application.DoEvents();
+                    Get<DevExpress.XtraTab.XtraTabControl>("xtraTabControl1").SelectedTabPage = Get<DevExpress.XtraTab.XtraTabPage>("xtraTabPageLog");
+                    WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
+                }
 
                 Assert.Equal(12, server.ReceivedEmailCount);
                 Assert.True(log.Items.Count * log.Items[0].Bounds.Height > log.ClientSize.Height, "the log did not scroll");

@@ -1000,9 +1000,9 @@ namespace GalteDor
         private void Log(string pMsg)
         {
             // The send worker logs too: its lines are appended (and scrolled to) on the window's thread.
-            if (lvLog.InvokeRequired)
+            if (InvokeRequired)
             {
-                lvLog.Invoke(new Action<string>(Log), pMsg);
+                Invoke(new Action<string>(Log), pMsg);
                 return;
             }
             // The lock is on the list view itself, so other code locking lvLog serialises with
