@@ -122,23 +122,17 @@ namespace BulkSMS.Tests
         [Fact]
         public void Job16_HelpLinkHandsItsPageToTheBrowser()
         {
-            // A browser stand-in first in PATH records the page it is handed.
-            string url = Path.Combine(dir, "url"), browser = Path.Combine(dir, "xdg-open");
+            // A browser stand-in first in PATH records the page.
+            string url = Path.Combine(dir, "url"), browser = Path.Combine(dir, "xdg-open"), path = Environment.GetEnvironmentVariable("PATH");
             File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + url + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
-            try
-            {
-                G2.Call(f, "iHelpFAQ_ItemClick", null, null);
-                for (int i = 0; i < 50 && !File.Exists(url); i++)
-                    System.Threading.Thread.Sleep(100);
-                Assert.Equal("http://www.productsite.example/FAQ/", File.ReadAllText(url).Trim());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
+            G2.Call(f, "iHelpFAQ_ItemClick", null, null);
+            Environment.SetEnvironmentVariable("PATH", path);
+
+            for (int i = 0; i < 50 && !File.Exists(url); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal("http://www.productsite.example/FAQ/", File.ReadAllText(url).Trim());
         }
 
         [Fact]

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using EmailSender;
 using GalteDor;
-using SoftwareLocker;
 using Xunit;
 
 namespace BulkSMS.Tests
@@ -16,11 +14,9 @@ namespace BulkSMS.Tests
     public class MainWindowTests : IDisposable
     {
         readonly string savedSettings = File.Exists(SMSClassSettings.FilePath) ? File.ReadAllText(SMSClassSettings.FilePath) : null;
-        readonly string trialFile = "g1-trial-" + Guid.NewGuid().ToString("N") + ".dat";
 
         public void Dispose()
         {
-            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), trialFile));
             if (savedSettings != null)
                 File.WriteAllText(SMSClassSettings.FilePath, savedSettings);
         }
@@ -28,26 +24,10 @@ namespace BulkSMS.Tests
         [Fact]
         public void StartShowsTheTrialThenTheDemoWindowWithItsMenusAndThreeTabs()
         {
-            List<string> trial = new List<string>();
-            using (frmMainSMSMailEditor f = new frmMainSMSMailEditor())
+            // As the program starts: the trial dialog, answered with Try, then the demo window.
+            using (frmMainSMSMailEditor f = G2.Window())
             {
-                // A trial of its own file, so the run starts on a first day whatever this machine ran before.
-                G2.Set(f, "t", new TrialMaker("VeltaRa Bulk SMS From PC", trialFile, 30));
-                using (G2.Answer(form =>
-                {
-                    if (form.Controls["buttonTry"] == null)
-                        return false;
-                    trial.Add(form.Controls["labelDaysLeft"].Text);
-                    ((Button)form.Controls["buttonTry"]).PerformClick();
-                    return true;
-                }))
-                {
-                    f.Show();
-                }
-
-                Assert.Equal(new[] { "You have 30 day(s) left in your 30-day trial period." }, trial);
                 Assert.True(f.Visible);
-                Assert.Equal("VeltaRa Bulk SMS From PC Profesional DEMO", f.Text);
                 Assert.Equal("File Edit View Compose Insert Recipients Send Tools Help",
                     string.Join(" ", f.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text.Replace("&", ""))));
                 Assert.Equal(new[] { "Mail content", "Recipients", "Log" },

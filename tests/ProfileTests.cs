@@ -29,7 +29,7 @@ namespace BulkSMS.Tests
 
         /// <summary>
         /// A main window started as the program starts it: its Load shows the trial dialog first
-        /// (a trial of its own file, answered with Try), then the demo window (with the profile given as on the command line); other dialogs are closed.
+        /// (a trial of its own file, answered with Try), then the demo window (with the command line's profile); other dialogs are closed.
         /// </summary>
         public static frmMainSMSMailEditor Window(string profile = "")
         {

@@ -146,15 +146,28 @@ namespace BulkSMS.Tests
             {
                 SMSClassSettings s = Settings(smtp: true);
                 s.SMTPServers = new[] { Server(server.Port, "sms", "secret") };
-                s.emailBlackList.Add("5551111111@gw.test");
                 s.domainBlackList.Add("@blocked.test");
                 ListViewItem good = Row("5551234567@gw.test", "Ann", "555-0101");
                 ListViewItem black = Row("5551111111@gw.test", "Bob");
                 ListViewItem blockedDomain = Row("5552222222@blocked.test", "Cy");
                 ListViewItem bad = Row("not an address", "Di");
                 ListViewItem refused = Row("5550000000@gw.test", "Ed");
+                s.Save();
+                G2.Call(f, "LoadSettings");
+                // The blacklist edited through its dialog just before the send, which reads the settings again.
+                closer.Stop();
+                using (G2.Answer(form =>
+                {
+                    FrmListSMS list = form as FrmListSMS;
+                    if (list == null) return false;
+                    list.textBox1.Text = "5551111111@gw.test\r\n";
+                    ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
+                    return true;
+                }))
+                    G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
+                closer.Start();
 
-                Send(s);
+                Send(null);
                 WaitFor(() => good.SubItems[6].Text == "Send completed." && refused.ImageIndex == 6);
 
                 SmtpAnswerer.Received got = Assert.Single(server.Messages);
@@ -165,7 +178,7 @@ namespace BulkSMS.Tests
                 Assert.Contains("Subject: Hi Ann", got.Data);
                 Assert.Contains("Dear Mr Ann, call 555-0101", got.Data);
                 AssertSent(good, "Send completed.");
-                Assert.Contains("blacklist", black.SubItems[6].Text);
+                Assert.Equal("Not sent: Address in the SMS blacklist", black.SubItems[6].Text);
                 Assert.Contains("domain blacklist", blockedDomain.SubItems[6].Text);
                 Assert.Contains("Bad address", bad.SubItems[6].Text);
                 Assert.False(black.Checked || blockedDomain.Checked || bad.Checked);
@@ -189,9 +202,8 @@ namespace BulkSMS.Tests
                 s._perConnDelay = 0;
                 ListViewItem[] rows = Enumerable.Range(0, 12).Select(i => Row("55500000" + (10 + i) + "@gw.test", "N" + i)).ToArray();
 
-                // Log locks the list view: while this thread holds it, a line the send worker appended itself (which under
-                // Mono can hang the whole window once the log scrolls) stalls the send instead. The log tab is shown
-                // once the worker has logged, as when a user looks at it during a send.
+                // Log locks the list view: held here, a line the worker appended itself (under Mono a hang once the log
+                // scrolls) stalls the send. The log tab is shown once the worker has logged.
                 lock (log)
                 {
                     Send(s);
@@ -204,37 +216,6 @@ namespace BulkSMS.Tests
                 Assert.Equal(12, server.ReceivedEmailCount);
                 Assert.True(log.Items.Count * log.Items[0].Bounds.Height > log.ClientSize.Height, "the log did not scroll");
                 Assert.Contains("Max SMSs per connection reaches", Log());
-            }
-        }
-
-        [Fact]
-        public void BlacklistEditedBeforeTheSendKeepsItsAddressFromIt()
-        {
-            using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
-            {
-                SMSClassSettings s = Settings(smtp: true);
-                s.SMTPServers = new[] { Server(server.Configuration.Port) };
-                s.Save();
-                G2.Call(f, "LoadSettings");
-                ListViewItem ann = Row("5551234567@gw.test", "Ann");
-                ListViewItem bob = Row("5559876543@gw.test", "Bob");
-                closer.Stop();
-                using (G2.Answer(form =>
-                {
-                    FrmListSMS list = form as FrmListSMS;
-                    if (list == null) return false;
-                    list.textBox1.Text = "5559876543@gw.test\r\n";
-                    ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
-                    return true;
-                }))
-                    G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
-                closer.Start();
-
-                Send(null);
-                WaitFor(() => ann.SubItems[6].Text == "Send completed.");
-
-                Assert.Equal(new[] { "5551234567@gw.test" }, server.ReceivedEmail.Select(m => m.ToAddresses[0].ToString()));
-                Assert.Equal("Not sent: Address in the SMS blacklist", bob.SubItems[6].Text);
             }
         }
 
@@ -299,7 +280,7 @@ namespace BulkSMS.Tests
                 {
                     SMSClassSettings s = Settings(ssl: true);
                     SMTPServer plain = Server(server.Port, "sms", "secret");
-                    // More plain servers than secure ones: the secure rotation counts the secure list.
+                    // More plain servers than secure ones.
                     s.SMTPServers = new[] { plain, Server(server.Port) };
                     s.SSSMTPServers = new[] { new SSLSMTPServer { Host = plain.Host, Port = plain.Port, User = plain.User, Password = plain.Password } };
                     ListViewItem ann = Row("5551234567@gw.test", "Ann");

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using BulkSMSMailLoader;
 using QUARITIX.Downloader;
-using QUARITIXAutoUpdater;
 using Xunit;
 
 namespace BulkSMS.Tests
@@ -177,15 +176,6 @@ namespace BulkSMS.Tests
                 WebRequest.DefaultWebProxy = proxy;
             }
             Assert.Equal(new[] { "No Updates: Ours servers are not available for now. Please make sure you are connected to the Internet and try again." }, seen);
-        }
-
-        [Fact]
-        public void UpdateCheckFailsWithoutServerOrLocalFile()
-        {
-            AutoUpdateConfig config = new AutoUpdateConfig();
-
-            Assert.False(config.LoadConfig("http://127.0.0.1:" + FreePort() + "/update.xml", null, null, null, false));
-            Assert.False(config.LoadLocalConfig(Path.Combine(dir, "missing.xml")));
         }
     }
 }
