@@ -704,14 +704,7 @@ namespace GalteDor
 
         private void iWeb_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            Process proc = new Process();
-
-            proc.StartInfo.FileName = "http://www.sms-vendor.example";
-            proc.StartInfo.Verb = "Open";
-            proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
-
-
-            SydeTia.WebLink.Open(proc.StartInfo.FileName);
+            SydeTia.WebLink.Open("http://www.sms-vendor.example");
         }
 
 		private void iAbout_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
