@@ -37,7 +37,7 @@ namespace BulkSMS.Tests
         string[] Column(int c) { return Rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[c].Text).ToArray(); }
 
         /// <summary>Clicks the Yes button of a message box.</summary>
-        static bool Yes(Form box)
+        internal static bool Yes(Form box)
         {
             Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
             if (yes == null)
@@ -71,6 +71,26 @@ namespace BulkSMS.Tests
             Assert.Equal(new[] { "Ann", "Bob", "Cy" }, Column(2));
             G2.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
             Assert.Equal(new[] { "Cy", "Bob", "Ann" }, Column(2));
+
+            // The properties dialog keeps a sent row as it is: Cancel changes nothing, OK keeps its status.
+            ListViewItem sent = Rows.Items[0];
+            sent.SubItems[6].Text = "Send completed.";
+            sent.Checked = false;
+            sent.ImageIndex = (int)SendingStatus.OK;
+            sent.Selected = true;
+            using (G2.Answer())
+                G2.Call(f, "RecipientProperties");
+            Assert.False(sent.Checked);
+            Assert.Equal((int)SendingStatus.OK, sent.ImageIndex);
+            using (G2.Answer(form =>
+            {
+                if (!(form is FrmPropertiesSMS)) return false;
+                ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+                return true;
+            }))
+                G2.Call(f, "RecipientProperties");
+            Assert.Equal("Send completed.", sent.SubItems[6].Text);
+            sent.Selected = false;
 
             G2.Set(f, "IfDirty", false);
             Rows.Items[1].Selected = true;
@@ -174,10 +194,7 @@ namespace BulkSMS.Tests
         [Fact]
         public void Job20_TemplatesSavedOnExitAreLoadedByTheNextWindow()
         {
-            string data = Path.GetDirectoryName(Application.UserAppDataPath);
-            string[] kept = { Path.Combine(data, "QUARITIXBulkSMSTemplates.xml"), Path.Combine(data, "QUARITIXBulkSMSRecentFiles.txt"), SMSClassSettings.FilePath };
-            string[] before = kept.Select(p => File.Exists(p) ? File.ReadAllText(p) : null).ToArray();
-            try
+            using (G2.KeepClosingFiles())
             {
                 G2.Get<ListView>(f, "listViewMessageTemplate").Items.Add(new ListViewItem(new[] { "Promo", "Sale today <=Name>" }));
                 IntPtr handle = f.Handle;
@@ -190,14 +207,6 @@ namespace BulkSMS.Tests
                     G2.Call(next, "LoadTemplateList");
                     ListViewItem t = G2.Get<ListView>(next, "listViewMessageTemplate").Items.Cast<ListViewItem>().Single();
                     Assert.Equal(new[] { "Promo", "Sale today <=Name>" }, t.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-                }
-            }
-            finally
-            {
-                for (int i = 0; i < kept.Length; i++)
-                {
-                    if (before[i] != null) File.WriteAllText(kept[i], before[i]);
-                    else File.Delete(kept[i]);
                 }
             }
         }

@@ -59,6 +59,29 @@ namespace BulkSMS.Tests
             o.GetType().GetField(name, All).SetValue(o, value);
         }
 
+        /// <summary>The files a window writes when it closes (templates, recent files, settings), put back on Dispose.</summary>
+        public static IDisposable KeepClosingFiles()
+        {
+            string data = Path.GetDirectoryName(Application.UserAppDataPath);
+            string[] kept = { Path.Combine(data, "QUARITIXBulkSMSTemplates.xml"), Path.Combine(data, "QUARITIXBulkSMSRecentFiles.txt"), SMSClassSettings.FilePath };
+            string[] before = kept.Select(p => File.Exists(p) ? File.ReadAllText(p) : null).ToArray();
+            return new Restore(delegate
+            {
+                for (int i = 0; i < kept.Length; i++)
+                {
+                    if (before[i] != null) File.WriteAllText(kept[i], before[i]);
+                    else File.Delete(kept[i]);
+                }
+            });
+        }
+
+        sealed class Restore : IDisposable
+        {
+            readonly Action restore;
+            public Restore(Action restore) { this.restore = restore; }
+            public void Dispose() { restore(); }
+        }
+
         /// <summary>
         /// While it lives, each form other than the main one is handed once to answer (or closed),
         /// posted so that dialogs the answer opens are answered too.

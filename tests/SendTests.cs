@@ -242,13 +242,15 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void TwoServersWithPerSessionLimitTakeTurns()
+        public void TwoServersWithPerSessionLimitTakeTurnsAndADisabledOneIsSkipped()
         {
+            using (SimpleSmtpServer off = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
             using (SimpleSmtpServer one = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
             using (SimpleSmtpServer two = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
             {
                 SMSClassSettings s = Settings(smtp: true);
-                s.SMTPServers = new[] { Server(one.Configuration.Port), Server(two.Configuration.Port) };
+                s.SMTPServers = new[] { Server(off.Configuration.Port), Server(one.Configuration.Port), Server(two.Configuration.Port) };
+                s.SMTPServers[0].Enabled = false;
                 foreach (SMTPServer server in s.SMTPServers)
                 {
                     server.IfLimit = true;
@@ -260,11 +262,12 @@ namespace BulkSMS.Tests
                 Send(s);
                 WaitFor(() => rows.All(r => r.SubItems[6].Text == "Send completed."));
 
+                Assert.Equal(0, off.ReceivedEmailCount);
                 Assert.Equal(2, one.ReceivedEmailCount);
                 Assert.Equal(2, two.ReceivedEmailCount);
                 SmtpMessage[] got = one.ReceivedEmail.OrderBy(m => m.ToAddresses[0].ToString()).ToArray();
-                Assert.Equal(new[] { "5550000002@gw.test", "5550000004@gw.test" }, got.Select(m => m.ToAddresses[0].ToString()));
-                Assert.Equal("Dear Mr Bob, call", got[0].MessageParts[0].BodyData.Trim());
+                Assert.Equal(new[] { "5550000001@gw.test", "5550000003@gw.test" }, got.Select(m => m.ToAddresses[0].ToString()));
+                Assert.Equal("Dear Mr Ann, call", got[0].MessageParts[0].BodyData.Trim());
             }
         }
 
@@ -296,11 +299,61 @@ namespace BulkSMS.Tests
                     AssertSent(ann, "Send completed.");
                     AssertSent(bob, "Send completed.");
                     Assert.Contains("(STARTTLS)", Log());
+                    // Under the per-connection limit both rows go through one session.
+                    Assert.Single(Log().Split('\n'), l => l.StartsWith("Session with"));
                 }
             }
             finally
             {
                 ServicePointManager.ServerCertificateValidationCallback -= trust;
+            }
+        }
+
+        [Fact]
+        public void SecureServerFailureIsReportedAsAFailure()
+        {
+            System.Net.Sockets.TcpListener unused = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            int port = ((IPEndPoint)unused.LocalEndpoint).Port;
+            unused.Stop();
+            SMSClassSettings s = Settings(ssl: true);
+            s.SSSMTPServers = new[] { new SSLSMTPServer { Host = "127.0.0.1", Port = port, Password = Server(port).Password } };
+            ListViewItem ann = Row("5551234567@gw.test", "Ann");
+
+            Send(s);
+            WaitFor(() => dialogs.Contains("Error while sendind E-mails"));
+
+            Assert.DoesNotContain("Success", dialogs);
+            Assert.False(G2.Get<bool>(f, "m_erroFind"));
+            Assert.Equal(6, ann.ImageIndex);
+        }
+
+        [Fact]
+        public void ClosingWhileSendingStopsTheJobs()
+        {
+            using (G2.KeepClosingFiles())
+            using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+            {
+                SMSClassSettings s = Settings(smtp: true);
+                s.SMTPServers = new[] { Server(server.Configuration.Port) };
+                s._ifLimitPerConn = true;
+                s._limitPerConn = 1;
+                s._perConnDelay = 1;
+                ListViewItem[] rows = Enumerable.Range(0, 4).Select(i => Row("55500000" + (10 + i) + "@gw.test", "N" + i)).ToArray();
+
+                Send(s);
+                for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && rows[0].SubItems[6].Text != "Send completed."; Thread.Sleep(20))
+                    Application.DoEvents();
+                G2.Set(f, "IfDirty", false);
+                closer.Stop();
+                System.ComponentModel.CancelEventArgs close = new System.ComponentModel.CancelEventArgs();
+                using (G2.Answer(JobTests.Yes))
+                    G2.Call(f, "frmMain_Closing", f, close);
+                closer.Start();
+                WaitFor(() => true);
+
+                Assert.False(close.Cancel);
+                Assert.InRange(server.ReceivedEmailCount, 1, 2);
             }
         }
 
@@ -316,6 +369,9 @@ namespace BulkSMS.Tests
                 Get<Control>("TXTBCC").Text = "boss@corp.test";
 
                 Send(Settings(mapi: true));
+                // The send changes rows on the window's thread only: while that thread is busy, they stay queued.
+                Thread.Sleep(1500);
+                Assert.All(new[] { ann, bob }, r => Assert.Equal("Queued", r.SubItems[6].Text));
                 WaitFor(() => !ann.Checked && !bob.Checked);
 
                 string[] files = Directory.GetFiles(outbox, "*.eml").Select(File.ReadAllText).OrderBy(t => t.Contains("Bob")).ToArray();

@@ -443,7 +443,7 @@ namespace GalteDor
 
             string theFullMessage = MessageHead + theHtmlPageContent + MessageFoot;
 
-            return theHtmlPageContent;
+            return theFullMessage;
         }
 
         #endregion

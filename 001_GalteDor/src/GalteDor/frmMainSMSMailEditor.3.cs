@@ -82,8 +82,6 @@ namespace GalteDor
                     frmP.textBoxJobTitle.Text = lvi.SubItems[3].Text;
                     frmP.textBoxCompany.Text = lvi.SubItems[4].Text;
                     frmP.textBoxMemo.Text = lvi.SubItems[5].Text;
-                    lvi.Checked = frmP.checkBoxIncludeNextEmail.Checked;
-                    lvi.ImageIndex = 0;
 
                     frmP.textBoxFirstName.Text = lvi.SubItems[8].Text;
                     frmP.textBoxLastName.Text = lvi.SubItems[9].Text;
@@ -109,7 +107,7 @@ namespace GalteDor
                     frmP.textBoxSiteWeb.Text = lvi.SubItems[23].Text;
 
 
-                    if (frmP.textBoxStatus.Text.Trim() == string.Empty)
+                    if (lvi.SubItems[6].Text.Trim() == string.Empty)
                     {
                         frmP.textBoxStatus.Text = "New";
                     }
@@ -157,6 +155,7 @@ namespace GalteDor
                         lvi.SubItems[22].Text = frmP.textBoxCountry.Text;
                         lvi.SubItems[23].Text = frmP.textBoxSiteWeb.Text;
                         lvi.Checked = frmP.checkBoxIncludeNextEmail.Checked;
+                        lvi.ImageIndex = 0;
                         IfDirty = true;
 
                     }
@@ -425,7 +424,7 @@ namespace GalteDor
 
                 // This filter has five entries in a different order from the import filter, so the
                 // same index selects a different format on export than on import.
-                saveFileDialog2.Filter = "Vertical text files(*.txt)|*.txt|Comma delimited text files(*.txt)|*.txt|Tab delimited text files(*.txt)|*.txt|XML files(*.xml)|*.xml|Email address only(*.txt)|*.txt";
+                saveFileDialog2.Filter = "Vertical text files(*.txt)|*.txt|Semicolon delimited text files(*.txt)|*.txt|Tab delimited text files(*.txt)|*.txt|XML files(*.xml)|*.xml|Email address only(*.txt)|*.txt";
 
                 this.saveFileDialog2.FilterIndex = 1;
 
@@ -721,7 +720,8 @@ namespace GalteDor
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(this, ex.Message);
+                return;
             }
 
 
@@ -918,7 +918,7 @@ namespace GalteDor
 
                                     Limitcount = (x.IfLimit) ? x.NrPerSession : Limitcount;
 
-                                    if ((x.Enabled) || (LimitcountPerSession >= Limitcount))
+                                    if ((!x.Enabled) || (LimitcountPerSession >= Limitcount))
                                     {
                                         LimitcountPerSession = 0;
 
@@ -940,7 +940,7 @@ namespace GalteDor
 
                                                     if (mySetting.SMTPServers[NextSMTPsvrNumber].NrPerSession > 0)
                                                     {
-                                                        MessageBox.Show(" SMTP server is Available 1", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                        Log(" SMTP server is Available 1");
 
                                                         blnServersUnused = true;
                                                         break;
@@ -991,6 +991,11 @@ namespace GalteDor
 
                                                 NextSMTPsvrNumber++;
                                             }
+                                            if (blnServersUnused)
+                                            {
+                                                SMTPsvrNumber = NextSMTPsvrNumber;
+                                                x = mySetting.SMTPServers[NextSMTPsvrNumber];
+                                            }
                                         }
                                     }
 
@@ -1002,6 +1007,7 @@ namespace GalteDor
                                 }
                                 catch (Exception ex)
                                 {
+                                    MessageBox.Show(ex.Message);
                                     backgroundWorkerGetList.RunWorkerAsync();
                                     return;
                                 }
@@ -1021,7 +1027,7 @@ namespace GalteDor
 
                                         Limitcount = (x.IfLimit) ? x.NrPerSession : Limitcount;
 
-                                        if ((x.Enabled) || (LimitcountPerSession >= Limitcount))
+                                        if ((!x.Enabled) || (LimitcountPerSession >= Limitcount))
                                         {
                                             LimitcountPerSession = 0;
 
@@ -1039,7 +1045,7 @@ namespace GalteDor
 
                                                         if (mySetting.SSSMTPServers[NextSMTPsvrNumber].NrPerSession > 0)
                                                         {
-                                                            MessageBox.Show(" GMail SMTP server is Available", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                            Log(" GMail SMTP server is Available");
                                                             blnServersUnused = true;
                                                             break;
 
@@ -1086,6 +1092,11 @@ namespace GalteDor
 
                                                     NextSMTPsvrNumber++;
                                                 }
+                                                if (blnServersUnused)
+                                                {
+                                                    SMTPsvrNumber = NextSMTPsvrNumber;
+                                                    x = mySetting.SSSMTPServers[NextSMTPsvrNumber];
+                                                }
                                             }
                                         }
                                         // The secure path passes LimitcountPerSession + 1, which
@@ -1098,6 +1109,7 @@ namespace GalteDor
                                     }
                                     catch (Exception ex)
                                     {
+                                        MessageBox.Show(ex.Message);
                                         backgroundWorkerSendViaGMail.RunWorkerAsync();
                                         return;
                                     }
@@ -1115,8 +1127,9 @@ namespace GalteDor
                 if (mySetting._ifSendviaMAPI)
                     SendViaMapiComplete();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
 

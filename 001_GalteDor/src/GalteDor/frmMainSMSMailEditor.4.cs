@@ -132,9 +132,8 @@ namespace GalteDor
 
 
                 // This is a static switch, so once the first run starts, cross-thread checks stay
-                // off for every control in the process. The loop below writes to listViewAddress
-                // rows directly from the worker thread; the log and message boxes go through the
-                // window's thread.
+                // off for every control in the process. The loop below changes listViewAddress
+                // rows, the log and message boxes through the window's thread.
                 Control.CheckForIllegalCrossThreadCalls = false;
 
                 // -------------- Begin sending the email ------------------
@@ -147,11 +146,11 @@ namespace GalteDor
                     // are skipped.
                     _cntQueued -= 1;
                     // check the address format
-                    if (CheckAddress(lvitm))
+                    if ((bool)Invoke(new Func<ListViewItem, bool>(CheckAddress), lvitm))
                     {
                         if (m_stop == true)
                         {
-                            Stopped();
+                            Invoke((MethodInvoker)Stopped);
                             backgroundWorker1.CancelAsync();
                             return;
                         }
@@ -170,7 +169,7 @@ namespace GalteDor
                         // the run before another message goes out.
                         if (m_stop)
                         {
-                            Stopped();
+                            Invoke((MethodInvoker)Stopped);
                             backgroundWorker1.CancelAsync();
                             return;
                         }
@@ -186,16 +185,19 @@ namespace GalteDor
                             return;
                         }
 
-                        lvitm.ImageIndex = 1;
+                        Invoke((MethodInvoker)delegate
+                        {
+                            lvitm.ImageIndex = 1;
 
-                        // Column 6 is the status column. ImportAddr writes "New" or "Updated"
-                        // there, and pause or stop rewrite only rows that still read "Queued".
-                        lvitm.SubItems[6].Text = "Start sending";
+                            // Column 6 is the status column. ImportAddr writes "New" or "Updated"
+                            // there, and pause or stop rewrite only rows that still read "Queued".
+                            lvitm.SubItems[6].Text = "Start sending";
+                        });
                         _cntActive += 1;
 
                         if (mySetting._ifSendviaMAPI)
                         {
-                            SendViaMapi(lvitm);
+                            Invoke(new Action<ListViewItem>(SendViaMapi), lvitm);
                         }
                         else if (mySetting._ifSMTP)
                         {
@@ -219,7 +221,7 @@ namespace GalteDor
                                 // NrPerSession 50, maxPerServer is 50.
                                 int maxPerServer = mySetting._ifLimitPerConn ? mySetting._limitPerConn : 65520;
                                 maxPerServer = server.IfLimit ? server.NrPerSession : maxPerServer;
-                                if (server.Enabled || grps >= maxPerServer)
+                                if (!server.Enabled || grps >= maxPerServer)
                                 {
                                     // grps counts sends to the current server and restarts
                                     // whenever a server search runs.
@@ -239,7 +241,7 @@ namespace GalteDor
                                                 {
                                                     continue;
                                                 }
-                                                Invoke((MethodInvoker)delegate { MessageBox.Show(" SMTP server is Available 1", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
+                                                Log(" SMTP server is Available 1");
                                             }
                                             found = true;
                                             break;
@@ -286,9 +288,11 @@ namespace GalteDor
                             {
                                 // Any failure here ends the run. The GetList worker's completion
                                 // shows the server error, sets m_paused and m_stop, and cancels
-                                // backgroundWorker1.
+                                // backgroundWorker1, which waits for that before it ends.
                                 Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
                                 Invoke((MethodInvoker)backgroundWorkerGetList.RunWorkerAsync);
+                                while (!backgroundWorker1.CancellationPending)
+                                    System.Threading.Thread.Sleep(100);
                                 return;
                             }
                         }
@@ -308,7 +312,7 @@ namespace GalteDor
 
                                 int maxPerServer = mySetting._ifLimitPerConn ? mySetting._limitPerConn : 65520;
                                 maxPerServer = sslServer.IfLimit ? sslServer.NrPerSession : maxPerServer;
-                                if (sslServer.Enabled || grps >= maxPerServer)
+                                if (!sslServer.Enabled || grps >= maxPerServer)
                                 {
                                     grps = 0;
                                     bool found = false;
@@ -323,7 +327,7 @@ namespace GalteDor
                                                 {
                                                     continue;
                                                 }
-                                                Invoke((MethodInvoker)delegate { MessageBox.Show(" GMail SMTP server is Available", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
+                                                Log(" GMail SMTP server is Available");
                                             }
                                             found = true;
                                             break;
@@ -359,12 +363,12 @@ namespace GalteDor
                                 grps++;
 
                                 ListViewItem sentItem = FindItem(lvitm.Index.ToString());
-                                sentItem.SubItems[6].Text = "Send completed.";
+                                Invoke((MethodInvoker)delegate { sentItem.SubItems[6].Text = "Send completed."; });
                                 Log("Sending : " + sentItem.SubItems[0].Text);
                                 Log("Done : " + sentItem.SubItems[0].Text);
                                 // Unchecked rows drop out of CheckedItems, so the next run does
                                 // not include them.
-                                sentItem.Checked = false;
+                                Invoke((MethodInvoker)delegate { sentItem.Checked = false; });
                                 // Polls every 100 ms until the relay reports at least one sent
                                 // message, or until pause or stop.
                                 while (int.Parse(m_pRelay.Sent.ToString()) == 0 && !m_stop && !m_paused)
@@ -376,8 +380,11 @@ namespace GalteDor
                             {
                                 Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
                                 // The GMail worker's completion reports the failure, sets
-                                // m_erroFind and cancels backgroundWorker1.
+                                // m_erroFind and cancels backgroundWorker1, which waits for that
+                                // before it ends.
                                 Invoke((MethodInvoker)backgroundWorkerSendViaGMail.RunWorkerAsync);
+                                while (!backgroundWorker1.CancellationPending)
+                                    System.Threading.Thread.Sleep(100);
                                 return;
                             }
                         }
@@ -389,7 +396,7 @@ namespace GalteDor
                         // The MAPI completion runs once per row, right after that row's send.
                         if (mySetting._ifSendviaMAPI)
                         {
-                            SendViaMapiComplete();
+                            Invoke((MethodInvoker)SendViaMapiComplete);
                         }
                     }
 
@@ -408,8 +415,9 @@ namespace GalteDor
             catch (Exception ex)
             {
                 // Setting e.Cancel and returning means this exception never reaches
-                // RunWorkerCompleted as e.Error.
+                // RunWorkerCompleted as e.Error; m_erroFind has it report the failure.
                 Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
+                m_erroFind = true;
                 backgroundWorker1.CancelAsync();
                 e.Cancel = true;
                 return;
@@ -946,9 +954,8 @@ namespace GalteDor
             // Read the Address XML file.
             try
             {
-                TextReader reader = new StreamReader(fn);
-                extData = (smsExternalData)deserializer.Deserialize(reader);
-                reader.Close();
+                using (TextReader reader = new StreamReader(fn))
+                    extData = (smsExternalData)deserializer.Deserialize(reader);
             }
             catch (Exception ex)
             {
@@ -1054,7 +1061,7 @@ namespace GalteDor
         }
 
         /// <summary>
-        /// Writes only columns 0 to 5, joined by separator[0].
+        /// Writes the 24 columns, joined by separator[0], as the delimited import reads them.
         /// </summary>
         private int DoDelimitedExport(string fn, char[] separator)
         {
@@ -1073,6 +1080,8 @@ namespace GalteDor
                         s = s + lvitm.SubItems[3].Text + separator[0];
                         s = s + lvitm.SubItems[4].Text + separator[0];
                         s = s + lvitm.SubItems[5].Text;
+                        for (int i = 6; i < 24; i++)
+                            s = s + separator[0] + lvitm.SubItems[i].Text;
                         writer.WriteLine(s);
                         cnt++;
                     }
@@ -1129,7 +1138,7 @@ namespace GalteDor
                 {
                     if (_blnExportAll || lvitm.Selected)
                     {
-                        s = lvitm.Text + "\n\r";
+                        s = lvitm.Text;
                         writer.WriteLine(s);
                         cnt++;
                     }

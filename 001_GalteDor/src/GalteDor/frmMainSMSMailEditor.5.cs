@@ -680,6 +680,7 @@ namespace GalteDor
                     }
                     progressBarControl1.EditValue = (((i) * 100) / nbOfEmailExtracted);
                     //check for cancel action
+                    Application.DoEvents();
                     if(CancelImport == true)
                     {
                         aReader.Close();

@@ -142,14 +142,17 @@ namespace GalteDor
                 m_pRelay.Send(mail);
 
                 _cntActive--;
-                lvi.ImageIndex = (int)SendingStatus.OK;
-                m_cntSuccess++;
-                DispStatus();
+                Invoke((MethodInvoker)delegate
+                {
+                    lvi.ImageIndex = (int)SendingStatus.OK;
+                    m_cntSuccess++;
+                    DispStatus();
+                });
             }
             catch (Exception ex)
             {
                 _cntActive--;
-                SendMailFail(lvi, ex.Message);
+                Invoke((MethodInvoker)delegate { SendMailFail(lvi, ex.Message); });
                 throw;
             }
         }

@@ -720,7 +720,7 @@ namespace GalteDor
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{    
 
-            // While sending is busy, Yes asks about saving the profile only when it is dirty.
+            // While sending is busy, Yes stops the jobs and asks about saving the profile only when it is dirty.
             // Cancel in either dialog sets e.Cancel and keeps the window open.
             if (m_busy)
             {
@@ -777,6 +777,15 @@ namespace GalteDor
                                     break;
                             }
 
+                        }
+                        else
+                        {
+                            backgroundWorker1.CancelAsync();
+                            if (m_pRelay != null)
+                            {
+                                m_pRelay.Dispose();
+                                m_pRelay = null;
+                            }
                         }
 
                         break;
@@ -890,9 +899,9 @@ namespace GalteDor
 
                 textWriter.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
         #endregion
@@ -978,6 +987,8 @@ namespace GalteDor
             // The transform must be reset before returning, or later painting on this Graphics
             // stays rotated.
             e.Graphics.ResetTransform();
+            brush.Dispose();
+            font.Dispose();
             // Handled stops the default bar painting from drawing over this one.
             e.Handled = true;
         }

@@ -11,9 +11,11 @@ namespace GalteDor.Resources
         {
             // Resource names are case-sensitive and namespace-prefixed. A wrong name gives a null
             // stream, and the constructor then throws.
-            Stream iconStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("QUARITIXMassMailingNews.Resources." + iconName);
-            Icon icon = new Icon(iconStream);
-            return icon;
+            using (Stream iconStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("QUARITIXMassMailingNews.Resources." + iconName))
+            {
+                Icon icon = new Icon(iconStream);
+                return icon;
+            }
         }
 
         static public Image GetImage(String imageName)
