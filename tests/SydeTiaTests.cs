@@ -121,6 +121,33 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
+        public void Upload_RereadsTheFileAsImported_AndSaysWhyItFailed()
+        {
+            // C:\conString.txt names a closed port, so the rows are read again and the connection then fails.
+            string con = Path.GetFullPath(@"C:\conString.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(con));
+            File.WriteAllText(con, "Server=127.0.0.1,1;Database=db;User Id=u;Password=p;Connect Timeout=2");
+            Import(Write("list.txt", "Name;Email;Mobile\nAnn Lee;ann@example.com;5551230001\n"), 1, ";");
+
+            try { Call("btnUpload_Click"); }
+            finally { File.Delete(con); Directory.Delete(Path.GetDirectoryName(con)); }
+
+            Assert.Equal(3, form.DataSetFileImport.Tables["Stocks"].Columns.Count);
+            Assert.Single(boxes);
+        }
+
+        [Fact]
+        public void SenderTally_TakesAnAddressEndingAtTheAt()
+        {
+            Write("a.eml", "From: Ann <ann@>\r\n\r\nHello\r\n");
+
+            typeof(FrmTextDataProvider).Assembly.GetType("SydeTia.OutlookExpressAddressBookImport")
+                .GetMethod("ProcessDirectory").Invoke(null, new object[] { dir });
+
+            Assert.Equal("ann@;1\r\n", File.ReadAllText(Path.Combine(dir, "resultat.csv")));
+        }
+
+        [Fact]
         public void EmptyPath_IsRefused()
         {
             DataTable stocks = Import("", 1, ";");

@@ -137,6 +137,8 @@ namespace SydeTia
         /// written.
         /// </summary>
         string strFormat = "CSVDelimited";
+        // A schema.ini the user already had in the file's folder, kept while the wizard's own is read.
+        byte[] userSchema;
         public System.Windows.Forms.TextBox txtCSVFilePath;
         private System.Windows.Forms.Button btnImport;
 
@@ -1237,15 +1239,17 @@ namespace SydeTia
         /// <summary>
         /// Writes schema.ini next to the data file so the text driver reads these settings for the
         /// section named after the file. FileMode.Create overwrites any schema.ini already in that
-        /// folder. For "list.txt" with a header it writes "[list.txt]", "ColNameHeader=True",
-        /// "Format=Delimited(;)", "MaxScanRows=25" and "CharacterSet=OEM".
+        /// folder; ConnectCSV puts back one that was there. For "list.txt" with a header it writes
+        /// "[list.txt]", "ColNameHeader=True", "Format=Delimited(;)", "MaxScanRows=25" and
+        /// "CharacterSet=65001" (UTF-8, as the comma working copy is written).
         /// </summary>
         private void writeSchema()
         {
             try
             {
+                userSchema = File.Exists(TextFilePath + @"\schema.ini") ? File.ReadAllBytes(TextFilePath + @"\schema.ini") : null;
                 FileStream SchemaFile = new FileStream(TextFilePath + @"\schema.ini", FileMode.Create, FileAccess.Write);
-                StreamWriter SchemaWriter = new StreamWriter(SchemaFile, System.Text.Encoding.UTF8);
+                StreamWriter SchemaWriter = new StreamWriter(SchemaFile, new System.Text.UTF8Encoding(false));
 
                 string strHeader = "[" + strCSVFile + "]";
                 // bool.ToString() yields "True" or "False".
@@ -1253,7 +1257,7 @@ namespace SydeTia
                 string strFM = "Format=" + strFormat;
                 // The text driver samples this many rows to guess column types.
                 string strMaxScanRows = "MaxScanRows=25";
-                string strCharSet = "CharacterSet=OEM";
+                string strCharSet = "CharacterSet=65001";
 
                 SchemaWriter.WriteLine(strHeader.ToString() + '\n' + strCS.ToString() + '\n'
                     + strFM.ToString() + '\n' + strMaxScanRows.ToString() + '\n' + strCharSet.ToString());
@@ -1272,7 +1276,8 @@ namespace SydeTia
         /// Each call starts a new DataSet, fills "Stocks", rebinds the preview grid and rebuilds
         /// the combo items, so the mapping choices always reflect the last file read. On failure
         /// the message is shown and an empty DataSet is returned. The finally block always deletes
-        /// schema.ini, so every call must be preceded by writeSchema.
+        /// schema.ini (putting back the one writeSchema found), so every call must be preceded by
+        /// writeSchema.
         /// </summary>
         public System.Data.DataSet ConnectCSV(string filetable)
         {
@@ -1320,6 +1325,11 @@ namespace SydeTia
                 if (File.Exists(TextFilePath + @"\schema.ini"))
                 {
                     File.Delete(TextFilePath + @"\schema.ini");
+                }
+                if (userSchema != null)
+                {
+                    File.WriteAllBytes(TextFilePath + @"\schema.ini", userSchema);
+                    userSchema = null;
                 }
             }
             return DataSetFileImport;
@@ -1445,13 +1455,16 @@ namespace SydeTia
 
         private void btnUpload_Click(object sender, System.EventArgs e)
         {
+            SqlConnection myConnection = null;
             try
             {
 
-                SqlConnection myConnection = new SqlConnection(ReadConFile().Trim());
+                myConnection = new SqlConnection(ReadConFile().Trim());
                 SqlCommand woorddetConsignmentItemInsert = new SqlCommand();
                 SqlCommand updatelocations = new SqlCommand();
                 System.Data.DataSet dsUpload = new System.Data.DataSet();
+                // The import's ConnectCSV deleted schema.ini, so it is written again for this read.
+                writeSchema();
                 dsUpload = ConnectCSV(strCSVFile);
 
                 woorddetConsignmentItemInsert.Connection = myConnection;
@@ -1464,14 +1477,15 @@ namespace SydeTia
                 for (int i = 0; i <= dsUpload.Tables["Stocks"].Rows.Count - 1; i++)
                 {
 
+                    woorddetConsignmentItemInsert.Parameters.Clear();
+                    woorddetConsignmentItemInsert.CommandText = "Insert  into Test (srno,["
+                    + dsUpload.Tables["Stocks"].Columns[0].ColumnName.Trim().Replace("]", "]]") + "])  values(" + (i + 1) + ",@value)";
+                    woorddetConsignmentItemInsert.Parameters.AddWithValue("@value",
+                        Convert.ToString(dsUpload.Tables["Stocks"].Rows[i].ItemArray.GetValue(0)));
+                    woorddetConsignmentItemInsert.ExecuteNonQuery();
+
                     for (int j = 1; j <= dsUpload.Tables["Stocks"].Columns.Count - 1; j++)
                     {
-
-                        woorddetConsignmentItemInsert.Parameters.Clear();
-                        woorddetConsignmentItemInsert.CommandText = "Insert  into Test (srno,["
-                        + dsUpload.Tables["Stocks"].Columns[0].ColumnName.Trim().Replace("]", "]]") + "])  values(" + (i + 1) + ",@value)";
-                        woorddetConsignmentItemInsert.Parameters.AddWithValue("@value",
-                            Convert.ToString(dsUpload.Tables["Stocks"].Rows[i].ItemArray.GetValue(0)));
 
                         updatelocations.Parameters.Clear();
                         updatelocations.CommandText = "Update Test set ["
@@ -1479,7 +1493,6 @@ namespace SydeTia
                         updatelocations.Parameters.AddWithValue("@value",
                             Convert.ToString(dsUpload.Tables["Stocks"].Rows[i].ItemArray.GetValue(j)));
 
-                        woorddetConsignmentItemInsert.ExecuteNonQuery();
                         updatelocations.ExecuteNonQuery();
 
                     }
@@ -1489,8 +1502,16 @@ namespace SydeTia
 
                 myConnection.Close();
             }
-            catch
+            catch (Exception err)
             {
+                MessageBox.Show(err.Message);
+            }
+            finally
+            {
+                if (myConnection != null)
+                {
+                    myConnection.Close();
+                }
             }
         }
 

@@ -91,6 +91,8 @@ namespace SydeTia
                         {
                             startIndex = j;
                         }
+                        // An address that ends at the '@' keeps endIndex there.
+                        endIndex = atIndex;
                         for (int j = atIndex + 1; j != line.Length && (line[j] != '>' && line[j] != ' '); j++)
                         {
                             endIndex = j;
