@@ -201,8 +201,9 @@ namespace BulkSMSMailLoader
                 this.lblStatus.Text = "Searching for new files on server...";
                 this.DownloadToPath();
             }
-            catch
+            catch (Exception exception)
             {
+                MessageBox.Show(this, exception.Message, "New Updates", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 base.Close();
             }
         }
