@@ -131,7 +131,7 @@ namespace BulkSMS.Tests
                 G2.Click(pages, "&Finish");
                 return true;
             }))
-                G2.Call(f, "menuRecipients_ImportFIle_ItemClick", null, null);
+                G2.Call(f, "menuRecipients_ImportFile_ItemClick", null, null);
 
             Assert.Equal(new[] { "5551230001@gw.example", "5551230002@gw.example" }, Column(0));
             Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Column(2));

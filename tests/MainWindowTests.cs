@@ -51,7 +51,7 @@ namespace BulkSMS.Tests
                 ListView rows = G2.Get<ListView>(f, "listViewAddress");
                 XtraTabControl editor = G2.Get<XtraTabControl>(f, "xtraTabControlEditor");
                 IntPtr listHandle = rows.Handle, tabsHandle = editor.Handle;
-                G2.Call(f, "LoadHT");
+                G2.Call(f, "LoadAddressIndex");
                 foreach (string[] r in new[] { new[] { "5551234567@gateway.example", "Alice Smith", "Alice", "555-0001" },
                     new[] { "5559876543@other.example", "Bob Jones", "Bob", "555-0002" } })
                 {

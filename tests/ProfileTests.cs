@@ -157,7 +157,7 @@ namespace BulkSMS.Tests
                 string fn = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".xml");
                 foreach (string a in addresses)
                     Rows(other).Items.Add(new ListViewItem(new[] { a }.Concat(Enumerable.Repeat("", 23)).ToArray()));
-                G2.Set(other, "_fileTitle", fn);
+                G2.Set(other, "_profilePath", fn);
                 Assert.True((bool)G2.Call(other, "SaveFile"));
                 return fn;
             }
@@ -174,7 +174,7 @@ namespace BulkSMS.Tests
             Rows(f).Items[1].Checked = false;
             G2.Get<ListView>(f, "listViewNote").Items.Add(new ListViewItem(new[] { "Call Bob", "today", "me", "Bob", "about the offer", "High", "Call" }));
             string fn = Path.Combine(dir, "profile.xml");
-            G2.Set(f, "_fileTitle", fn);
+            G2.Set(f, "_profilePath", fn);
 
             Assert.True((bool)G2.Call(f, "SaveFile"));
             Assert.False(G2.Get<bool>(f, "IfDirty"));
@@ -186,7 +186,7 @@ namespace BulkSMS.Tests
                     Assert.Equal(G2.Get<Control>(f, box).Text, G2.Get<Control>(g, box).Text);
                 Assert.Equal(Rows(f).Items.Cast<ListViewItem>().Select(Cells), Rows(g).Items.Cast<ListViewItem>().Select(Cells));
                 Assert.Equal("about the offer", G2.Get<ListView>(g, "listViewNote").Items[0].SubItems[4].Text);
-                Assert.Equal(fn, G2.Get<string>(g, "_fileTitle"));
+                Assert.Equal(fn, G2.Get<string>(g, "_profilePath"));
             }
         }
 
@@ -195,7 +195,7 @@ namespace BulkSMS.Tests
         {
             using (G2.Answer())
                 Assert.False((bool)G2.Call(f, "SaveFile"));
-            Assert.Equal("", G2.Get<string>(f, "_fileTitle"));
+            Assert.Equal("", G2.Get<string>(f, "_profilePath"));
         }
 
         [Fact]

@@ -105,8 +105,8 @@ namespace BulkSMS.Tests
             Get<Control>("txtFromEmail").Text = "shop@example.com";
             Get<Control>("txtSubject").Text = "Hi <=Name>";
             Get<Control>("TXTMessage").Text = "Dear <=Title> <=Name>, call <=Mobile>";
-            G2.Set(f, "_fileTitle", Path.Combine(dir, "profile.xml"));
-            G2.Call(f, "menuSend_StarOrContinue_ItemClick", null, null);
+            G2.Set(f, "_profilePath", Path.Combine(dir, "profile.xml"));
+            G2.Call(f, "menuSend_StartOrContinue_ItemClick", null, null);
         }
 
         /// <summary>Runs the message loop until the condition holds and the send has ended (20 s at most).</summary>
@@ -324,7 +324,7 @@ namespace BulkSMS.Tests
             WaitFor(() => dialogs.Contains("Error while sendind E-mails"));
 
             Assert.DoesNotContain("Success", dialogs);
-            Assert.False(G2.Get<bool>(f, "m_erroFind"));
+            Assert.False(G2.Get<bool>(f, "m_errorFound"));
             Assert.Equal(6, ann.ImageIndex);
         }
 

@@ -42,19 +42,19 @@ namespace GalteDor
         private DevExpress.XtraBars.BarButtonItem mnuFileNew, mnuFileOpen, iOpen, mnuFileMerge, mnuFileSave, menuFile_SaveASProfile,
             iprintPreview, iExit;
         private DevExpress.XtraBars.BarButtonItem iUndo, iRedo, iCut, iCopy, iPaste, iClear, iSelectAll, iEditSelectedRecipient;
-        private DevExpress.XtraBars.BarButtonItem menuView_MAilConttent, menuView_Recipients, menuView_Log, iToolBox_ShowSenderInfoPanel,
+        private DevExpress.XtraBars.BarButtonItem menuView_MailContent, menuView_Recipients, menuView_Log, iToolBox_ShowSenderInfoPanel,
             menuView_EmailBlackList, menuView_NameBlackList, menuView_DomainBlackList, menuView_NoSendList,
             ipsDefault, ipsOffice2000, ipsOfficeXP, ipsOffice2003, ipsWindowsXP;
-        private DevExpress.XtraBars.BarButtonItem menuComposeEmail_LoadEmail, MenuInser_Symbol, menuInsert_NamedAnchor;
+        private DevExpress.XtraBars.BarButtonItem menuComposeEmail_LoadEmail, menuInsert_Symbol, menuInsert_NamedAnchor;
         private DevExpress.XtraBars.BarButtonItem menuRecipients_AddNewEmail, menuRecipients_ContactProperties, menuRecipients_DeleteSelectedEmail,
             menuRecipients_SelectDuplicates, menuRecipients_SelectUnsent, menuRecipients_SelectSent, menuRecipients_SelectFailed,
             menuRecipients_SelectBadEmail, menuRecipients_SelectAll, menuRecipients_InverseSelect, menuRecipients_CheckSelect,
             menuRecipients_UncheckSelect, menuRecipients_Find, menuRecipients_FindNext, menuRecipients_ImportExtFiles,
-            menuRecipients_ImportFIle, menuRecipients_ExtractionEmailFromTxt, menuRecipients_ImportTxtOption,
+            menuRecipients_ImportFile, menuRecipients_ExtractionEmailFromTxt, menuRecipients_ImportTxtOption,
             menuRecipients_ExportSelectedToFile, menuRecipients_ExportAllToFile;
-        private DevExpress.XtraBars.BarButtonItem menuSend_StarOrContinue, menuSend_PauseSendingEmail, menuSend_StopSendingEmail,
-            menuSend_DeleteLog, menuSend_DeleteSelectedLog, barButtonItem19;
-        private DevExpress.XtraBars.BarButtonItem iHelp_Help, iOnlineHelp, iHelpFAQ, iHElp_SendFeedBAck, iWeb, menuHelp_CheckForUpdate,
+        private DevExpress.XtraBars.BarButtonItem menuSend_StartOrContinue, menuSend_PauseSendingEmail, menuSend_StopSendingEmail,
+            menuSend_DeleteLog, menuSend_DeleteSelectedLog, menuTools_Options;
+        private DevExpress.XtraBars.BarButtonItem iHelp_Help, iOnlineHelp, iHelpFAQ, iHelp_SendFeedback, iWeb, menuHelp_CheckForUpdate,
             menuHelp_ActivateProduct, menuHelp_About, iAbout;
         private System.Windows.Forms.StatusBar statusBar1;
         private System.Windows.Forms.StatusBarPanel statusBarPanelStatus, statusBarPanelMsg, statusBarPanelTotal, statusBarPanelTotalRecipients;
@@ -62,7 +62,7 @@ namespace GalteDor
         private DevExpress.XtraTab.XtraTabPage xtraTabPageMailContent, xtraTabPageRecipients, xtraTabPageLog;
         private DevExpress.XtraEditors.PanelControl panelControlSenderInfo, panelControlHeader;
         private System.Windows.Forms.Label labelFromName, labelFromEmail, labelReply, labelSubject, labelCC, labelBCC;
-        private DevExpress.XtraEditors.TextEdit txtFromName, txtFromEmail, txtReply, txtSubject, TXTCopy, TXTBCC;
+        private DevExpress.XtraEditors.TextEdit txtFromName, txtFromEmail, txtReply, txtSubject, TXTCC, TXTBCC;
         private DevExpress.XtraTab.XtraTabControl xtraTabControlEditor;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageMessage, xtraTabPageTemplates, xtraTabPagePreview, xtraTabPageNotes;
         private System.Windows.Forms.TextBox TXTMessage, TXTMessagePreview;
@@ -134,7 +134,7 @@ namespace GalteDor
             this.txtFromEmail = new DevExpress.XtraEditors.TextEdit();
             this.txtReply = new DevExpress.XtraEditors.TextEdit();
             this.txtSubject = new DevExpress.XtraEditors.TextEdit();
-            this.TXTCopy = new DevExpress.XtraEditors.TextEdit();
+            this.TXTCC = new DevExpress.XtraEditors.TextEdit();
             this.TXTBCC = new DevExpress.XtraEditors.TextEdit();
             this.xtraTabControlEditor = new DevExpress.XtraTab.XtraTabControl();
             this.xtraTabPageMessage = new DevExpress.XtraTab.XtraTabPage();
@@ -201,8 +201,8 @@ namespace GalteDor
             this.iEditSelectedRecipient = NewItem("&Edit selected recipient...", new ItemClickEventHandler(this.menuRecipients_ContactProperties_ItemClick));
             this.iEditSelectedRecipient.Enabled = false;
 
-            this.menuView_MAilConttent = NewItem("&Mail content", new ItemClickEventHandler(this.menuView_MAilConttent_ItemClick));
-            this.menuView_MAilConttent.Enabled = false;
+            this.menuView_MailContent = NewItem("&Mail content", new ItemClickEventHandler(this.menuView_MailContent_ItemClick));
+            this.menuView_MailContent.Enabled = false;
             this.menuView_Recipients = NewItem("&Recipients", new ItemClickEventHandler(this.menuView_Recipients_ItemClick));
             this.menuView_Log = NewItem("&Log", new ItemClickEventHandler(this.menuView_Log_ItemClick));
             this.iToolBox_ShowSenderInfoPanel = NewItem("Hide sender info panel", new ItemClickEventHandler(this.iToolBox_ShowSenderInfoPanel_ItemClick));
@@ -225,8 +225,8 @@ namespace GalteDor
             this.iPaintStyle = NewSubItem("&Paint style", L(this.ipsDefault), L(this.ipsOffice2000), L(this.ipsOfficeXP), L(this.ipsOffice2003), L(this.ipsWindowsXP));
 
             this.menuComposeEmail_LoadEmail = NewItem("&Load text file as SMS...", new ItemClickEventHandler(this.menuComposeEmail_LoadEmail_ItemClick));
-            this.MenuInser_Symbol = NewItem("Symbol", null);
-            this.MenuInser_Symbol.Visibility = BarItemVisibility.Never;
+            this.menuInsert_Symbol = NewItem("Symbol", null);
+            this.menuInsert_Symbol.Visibility = BarItemVisibility.Never;
             this.menuInsert_NamedAnchor = NewItem("Named anchor", null);
             this.menuInsert_NamedAnchor.Visibility = BarItemVisibility.Never;
 
@@ -245,7 +245,7 @@ namespace GalteDor
             this.menuRecipients_Find = NewItem("&Find...", new ItemClickEventHandler(this.menuRecipients_Find_ItemClick));
             this.menuRecipients_FindNext = NewItem("Find &next", new ItemClickEventHandler(this.menuRecipients_FindNext_ItemClick));
             this.menuRecipients_ImportExtFiles = NewItem("From &external files...", new ItemClickEventHandler(this.menuRecipients_ImportExtFiles_ItemClick));
-            this.menuRecipients_ImportFIle = NewItem("From a &CSV / text file (wizard)...", new ItemClickEventHandler(this.menuRecipients_ImportFIle_ItemClick));
+            this.menuRecipients_ImportFile = NewItem("From a &CSV / text file (wizard)...", new ItemClickEventHandler(this.menuRecipients_ImportFile_ItemClick));
             this.menuRecipients_ExtractionEmailFromTxt = NewItem("E&xtract addresses from a text file...", new ItemClickEventHandler(this.menuRecipients_ExtractionEmailFromTxt_ItemClick));
             this.menuRecipients_ImportTxtOption = NewItem("Import &options...", new ItemClickEventHandler(this.menuRecipients_ImportTxtOption_ItemClick));
             this.menuRecipients_ExportSelectedToFile = NewItem("&Selected recipients...", new ItemClickEventHandler(this.menuRecipients_ExportSelectedToFile_ItemClick));
@@ -258,23 +258,23 @@ namespace GalteDor
             {
                 item.Enabled = false;
             }
-            this.barSubItemImport = NewSubItem("&Import", L(this.menuRecipients_ImportExtFiles), L(this.menuRecipients_ImportFIle),
+            this.barSubItemImport = NewSubItem("&Import", L(this.menuRecipients_ImportExtFiles), L(this.menuRecipients_ImportFile),
                 L(this.menuRecipients_ExtractionEmailFromTxt), G(this.menuRecipients_ImportTxtOption));
             this.barSubItemExport = NewSubItem("&Export", L(this.menuRecipients_ExportSelectedToFile), L(this.menuRecipients_ExportAllToFile));
 
-            this.menuSend_StarOrContinue = NewItem("&Start / Continue", new ItemClickEventHandler(this.menuSend_StarOrContinue_ItemClick));
+            this.menuSend_StartOrContinue = NewItem("&Start / Continue", new ItemClickEventHandler(this.menuSend_StartOrContinue_ItemClick));
             this.menuSend_PauseSendingEmail = NewItem("&Pause", new ItemClickEventHandler(this.menuSend_PauseSendingEmail_ItemClick));
             this.menuSend_PauseSendingEmail.Enabled = false;
             this.menuSend_StopSendingEmail = NewItem("S&top", new ItemClickEventHandler(this.menuSend_StopSendingEmail_ItemClick));
             this.menuSend_StopSendingEmail.Enabled = false;
             this.menuSend_DeleteLog = NewItem("&Delete log", new ItemClickEventHandler(this.menuSend_DeleteLog_ItemClick));
             this.menuSend_DeleteSelectedLog = NewItem("Delete &selected log", new ItemClickEventHandler(this.menuSend_DeleteSelectedLog_ItemClick));
-            this.barButtonItem19 = NewItem("&Options...", new ItemClickEventHandler(this.barButtonItem19_ItemClick));
+            this.menuTools_Options = NewItem("&Options...", new ItemClickEventHandler(this.menuTools_Options_ItemClick));
 
             this.iHelp_Help = NewItem("&Help", new ItemClickEventHandler(this.iHelp_Help_ItemClick));
             this.iOnlineHelp = NewItem("&Online user guide", new ItemClickEventHandler(this.iOnlineHelp_ItemClick));
             this.iHelpFAQ = NewItem("&FAQ", new ItemClickEventHandler(this.iHelpFAQ_ItemClick));
-            this.iHElp_SendFeedBAck = NewItem("Send &feedback", new ItemClickEventHandler(this.iHElp_SendFeedBAck_ItemClick));
+            this.iHelp_SendFeedback = NewItem("Send &feedback", new ItemClickEventHandler(this.iHelp_SendFeedback_ItemClick));
             this.iWeb = NewItem("&Web site", new ItemClickEventHandler(this.iWeb_ItemClick));
             this.menuHelp_CheckForUpdate = NewItem("&Check for updates...", new ItemClickEventHandler(this.menuHelp_CheckForUpdate_ItemClick));
             this.menuHelp_ActivateProduct = NewItem("&Activate product...", new ItemClickEventHandler(this.menuHelp_ActivateProduct_ItemClick));
@@ -294,7 +294,7 @@ namespace GalteDor
                 this.menuInsertFields.LinksPersistInfo.Add(L(item));
                 this.iToolInsertField.LinksPersistInfo.Add(L(item));
             }
-            this.menuInsertFields.LinksPersistInfo.Add(L(this.MenuInser_Symbol));
+            this.menuInsertFields.LinksPersistInfo.Add(L(this.menuInsert_Symbol));
             this.menuInsertFields.LinksPersistInfo.Add(L(this.menuInsert_NamedAnchor));
             //
             // the menus
@@ -303,7 +303,7 @@ namespace GalteDor
                 L(this.menuFile_SaveASProfile), G(this.iFileRecentFiles), G(this.iprintPreview), G(this.iExit));
             this.barSubItemEdit = NewSubItem("&Edit", L(this.iUndo), L(this.iRedo), G(this.iCut), L(this.iCopy), L(this.iPaste), L(this.iClear),
                 G(this.iSelectAll), G(this.iEditSelectedRecipient));
-            this.barSubItemView = NewSubItem("&View", L(this.menuView_MAilConttent), L(this.menuView_Recipients), L(this.menuView_Log),
+            this.barSubItemView = NewSubItem("&View", L(this.menuView_MailContent), L(this.menuView_Recipients), L(this.menuView_Log),
                 G(this.iToolBox_ShowSenderInfoPanel), G(this.menuView_EmailBlackList), L(this.menuView_NameBlackList),
                 L(this.menuView_DomainBlackList), L(this.menuView_NoSendList), G(this.iPaintStyle));
             this.barSubItemCompose = NewSubItem("&Compose", L(this.menuComposeEmail_LoadEmail));
@@ -313,10 +313,10 @@ namespace GalteDor
                 G(this.menuRecipients_SelectAll), L(this.menuRecipients_InverseSelect), G(this.menuRecipients_CheckSelect),
                 L(this.menuRecipients_UncheckSelect), G(this.menuRecipients_Find), L(this.menuRecipients_FindNext),
                 G(this.barSubItemImport), L(this.barSubItemExport));
-            this.barSubItemSend = NewSubItem("&Send", L(this.menuSend_StarOrContinue), L(this.menuSend_PauseSendingEmail),
+            this.barSubItemSend = NewSubItem("&Send", L(this.menuSend_StartOrContinue), L(this.menuSend_PauseSendingEmail),
                 L(this.menuSend_StopSendingEmail), G(this.menuSend_DeleteLog), L(this.menuSend_DeleteSelectedLog));
-            this.barSubItemTools = NewSubItem("&Tools", L(this.barButtonItem19));
-            this.barSubItemHelp = NewSubItem("&Help", L(this.iHelp_Help), L(this.iOnlineHelp), L(this.iHelpFAQ), L(this.iHElp_SendFeedBAck),
+            this.barSubItemTools = NewSubItem("&Tools", L(this.menuTools_Options));
+            this.barSubItemHelp = NewSubItem("&Help", L(this.iHelp_Help), L(this.iOnlineHelp), L(this.iHelpFAQ), L(this.iHelp_SendFeedback),
                 L(this.iWeb), G(this.menuHelp_CheckForUpdate), L(this.menuHelp_ActivateProduct), G(this.menuHelp_About), L(this.iAbout));
             foreach (BarSubItem menu in new BarSubItem[] { this.barSubItemFile, this.barSubItemEdit, this.barSubItemView, this.barSubItemCompose,
                 this.menuInsertFields, this.barSubItemRecipients, this.barSubItemSend, this.barSubItemTools, this.barSubItemHelp })
@@ -334,7 +334,7 @@ namespace GalteDor
             this.barTools.BarName = "Tools";
             this.barTools.Text = "Tools";
             this.barTools.LinksPersistInfo.AddRange(new LinkPersistInfo[] { L(this.mnuFileNew), L(this.iOpen), L(this.mnuFileSave),
-                G(this.iToolInsertField), G(this.menuSend_StarOrContinue), L(this.menuSend_PauseSendingEmail), L(this.menuSend_StopSendingEmail) });
+                G(this.iToolInsertField), G(this.menuSend_StartOrContinue), L(this.menuSend_PauseSendingEmail), L(this.menuSend_StopSendingEmail) });
             //
             // barManager1
             //
@@ -386,15 +386,15 @@ namespace GalteDor
             this.panelControlHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelControlHeader.Size = new System.Drawing.Size(904, 86);
             this.panelControlHeader.Controls.AddRange(new System.Windows.Forms.Control[] { this.labelSubject, this.txtSubject,
-                this.labelCC, this.TXTCopy, this.labelBCC, this.TXTBCC });
+                this.labelCC, this.TXTCC, this.labelBCC, this.TXTBCC });
             this.labelSubject.Text = "Subject:";
             this.labelSubject.SetBounds(8, 10, 100, 20);
             this.txtSubject.SetBounds(112, 8, 780, 20);
             this.txtSubject.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.labelCC.Text = "CC:";
             this.labelCC.SetBounds(8, 36, 100, 20);
-            this.TXTCopy.SetBounds(112, 34, 780, 20);
-            this.TXTCopy.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.TXTCC.SetBounds(112, 34, 780, 20);
+            this.TXTCC.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.labelBCC.Text = "BCC:";
             this.labelBCC.SetBounds(8, 62, 100, 20);
             this.TXTBCC.SetBounds(112, 60, 780, 20);

@@ -120,13 +120,6 @@ namespace GalteDor
             // changes it.
             this._cntActive--;
 
-            string failAddress = "";
-
-            foreach (string address in e.AffectedEmails)
-            {
-                failAddress = failAddress + address + ";";
-            }
-
             Log("Error sending to " + e.JobID + ": " + e.ErrorText);
 
             ListViewItem _listViewItem = this.FindItem(e.JobID);
@@ -136,13 +129,6 @@ namespace GalteDor
 
         private void SendMailNewSendJob(object sender, SendJob_EventArgs e)
         {
-            string _toList = "";
-
-            foreach (string _to in e.To)
-            {
-                _toList = _toList + _to + ";";
-            }
-
             Log("Sending...Job ID:" + e.JobID + " host:" + e.SmartHost);
 
             ListViewItem _listViewItem = this.FindItem(e.JobID);
@@ -184,7 +170,7 @@ namespace GalteDor
         /// </summary>
         /// <param name="sender">Invoker.</param>
         /// <param name="e">Event data.</param>
-        private void iDictionnaire_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void iDictionary_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
 
         }
@@ -194,7 +180,7 @@ namespace GalteDor
         /// </summary>
         /// <param name="sender">Invoker.</param>
         /// <param name="e">Event data.</param>
-        private void iSynonyme_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void iSynonym_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
 
         }
@@ -236,9 +222,9 @@ namespace GalteDor
             {
                 this.txtSubject.Undo();
             }
-            else if (this.TXTCopy.EditorContainsFocus)
+            else if (this.TXTCC.EditorContainsFocus)
             {
-                this.TXTCopy.Undo();
+                this.TXTCC.Undo();
             }
             else if (this.TXTBCC.EditorContainsFocus)
             {
@@ -274,9 +260,9 @@ namespace GalteDor
             {
                 this.txtSubject.Cut();
             }
-            else if (this.TXTCopy.EditorContainsFocus)
+            else if (this.TXTCC.EditorContainsFocus)
             {
-                this.TXTCopy.Cut();
+                this.TXTCC.Cut();
             }
             else if (this.TXTBCC.EditorContainsFocus)
             {
@@ -339,9 +325,9 @@ namespace GalteDor
             {
                 this.txtSubject.Copy();
             }
-            else if (this.TXTCopy.EditorContainsFocus)
+            else if (this.TXTCC.EditorContainsFocus)
             {
-                this.TXTCopy.Copy();
+                this.TXTCC.Copy();
             }
             else if (this.TXTBCC.EditorContainsFocus)
             {
@@ -386,9 +372,9 @@ namespace GalteDor
             {
                 this.txtSubject.Paste();
             }
-            else if (this.TXTCopy.EditorContainsFocus)
+            else if (this.TXTCC.EditorContainsFocus)
             {
-                this.TXTCopy.Paste();
+                this.TXTCC.Paste();
             }
             else if (this.TXTBCC.EditorContainsFocus)
             {
@@ -689,7 +675,7 @@ namespace GalteDor
                 }
 
                 // CC and BCC are shown untrimmed and are not merged with recipient data.
-                _sb.Append("CC:" + TXTCopy.Text + "\r\n");
+                _sb.Append("CC:" + TXTCC.Text + "\r\n");
                 _sb.Append("BCC:" + TXTBCC.Text + "\r\n");
                 _sb.Append("Subject:" + _subject + "\r\n");
                 _sb.Append("\r\n");
@@ -727,7 +713,7 @@ namespace GalteDor
 
         }
 
-        private void MyHthmlCodeEditBox_TextChanged(object sender, System.EventArgs e)
+        private void MyHtmlCodeEditBox_TextChanged(object sender, System.EventArgs e)
         {
 
         }
@@ -789,7 +775,7 @@ namespace GalteDor
 
             this.listViewAddress.Items.Clear();
 
-            _fileTitle = "";
+            _profilePath = "";
 
             this.IfDirty = false;
 
@@ -874,10 +860,10 @@ namespace GalteDor
         /// <param name="e">Event data.</param>
         private void menuFile_SaveASProfile_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // Cancelling the dialog leaves _fileTitle unchanged and saves nothing.
+            // Cancelling the dialog leaves _profilePath unchanged and saves nothing.
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                _fileTitle = saveFileDialog1.FileName;
+                _profilePath = saveFileDialog1.FileName;
                 SaveFile();
             }
         }
@@ -934,7 +920,7 @@ namespace GalteDor
                 this.IfDirty = true;
             }
         }      
-        #region Added For the Demo Version
+        #region Demo version limits
         /// <summary>
         /// Don't accept more contacts than the current version allows
         /// </summary>

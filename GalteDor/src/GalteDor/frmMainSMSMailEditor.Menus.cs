@@ -25,13 +25,13 @@ namespace GalteDor
                 case 0:
                     {
                         this.menuView_Recipients.Enabled = true;
-                        this.menuView_MAilConttent.Enabled = false;
+                        this.menuView_MailContent.Enabled = false;
                         this.menuView_Log.Enabled = true;
                         this.iToolInsertField.Enabled = true;
                         this.iEditSelectedRecipient.Enabled = false;
                         
                         EnableEmailEditingMenuItem();
-                        UnableRecipientMenuItem();
+                        DisableRecipientMenuItem();
 
                         //check for Preview Tab to regenerate the preview mail merge if current email has been modified
                         if(xtraTabControlEditor.SelectedTabPageIndex == 2)
@@ -44,13 +44,13 @@ namespace GalteDor
                     }
                 case 1:
                     {
-                        UnableEmailEditingMenuItem();
+                        DisableEmailEditingMenuItem();
                         EnableRecipientMenuItem();
 
                         this.iToolInsertField.Enabled = false;
 
                         this.menuView_Recipients.Enabled = true;
-                        this.menuView_MAilConttent.Enabled = true;
+                        this.menuView_MailContent.Enabled = true;
                         this.menuView_Log.Enabled = true;
                         this.iEditSelectedRecipient.Enabled = true;
 
@@ -61,11 +61,11 @@ namespace GalteDor
                 case 2:
                     {
                         
-                        UnableEmailEditingMenuItem();
-                        UnableRecipientMenuItem();
+                        DisableEmailEditingMenuItem();
+                        DisableRecipientMenuItem();
 
                         this.menuView_Recipients.Enabled = true;
-                        this.menuView_MAilConttent.Enabled = true;
+                        this.menuView_MailContent.Enabled = true;
                         this.menuView_Log.Enabled = false;
                         this.iToolInsertField.Enabled = false;
 
@@ -78,7 +78,7 @@ namespace GalteDor
             }
         }
 
-        private void UnableEmailEditingMenuItem()
+        private void DisableEmailEditingMenuItem()
         {
             this.menuComposeEmail_LoadEmail.Enabled = false;
             this.iUndo.Enabled = false;
@@ -89,7 +89,7 @@ namespace GalteDor
             this.iPaste.Enabled = false;
             this.iSelectAll.Enabled = false;
             this.menuInsertFields.Enabled = false;
-            this.MenuInser_Symbol.Enabled = false;             
+            this.menuInsert_Symbol.Enabled = false;             
             this.menuInsert_NamedAnchor.Enabled = false;
             this.iToolBox_ShowSenderInfoPanel.Enabled = false;
         }
@@ -105,12 +105,12 @@ namespace GalteDor
             this.iPaste.Enabled = true;
             this.iSelectAll.Enabled = true;
             this.menuInsertFields.Enabled = true;
-            this.MenuInser_Symbol.Enabled = true;           
+            this.menuInsert_Symbol.Enabled = true;           
             this.menuInsert_NamedAnchor.Enabled = true;
             this.iToolBox_ShowSenderInfoPanel.Enabled = true;
         }
 
-        private void UnableRecipientMenuItem()
+        private void DisableRecipientMenuItem()
         {
             this.menuRecipients_CheckSelect.Enabled = false;
             this.menuRecipients_ContactProperties.Enabled = false;
@@ -152,14 +152,14 @@ namespace GalteDor
 
         #endregion
 
-        #region Function use to navigate in the software version >2006
+        #region View menu navigation
 
         private void menuView_Recipients_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             xtraTabControl1.SelectedTabPage = xtraTabPageRecipients;
         }
 
-        private void menuView_MAilConttent_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void menuView_MailContent_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             xtraTabControl1.SelectedTabPage = xtraTabPageMailContent;
         }
@@ -174,20 +174,20 @@ namespace GalteDor
 
         private void menuView_EmailBlackList_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            EmailSender.FrmListSMS formBlackList = new FrmListSMS();
-            formBlackList.Text = "SMS BlackList";
-            formBlackList.label1.Text = "When sending SMS, SMS addresses list here will be ignored.";
+            EmailSender.FrmListSMS listForm = new FrmListSMS();
+            listForm.Text = "SMS BlackList";
+            listForm.label1.Text = "When sending SMS, SMS addresses list here will be ignored.";
             foreach(string array in mySetting.emailBlackList)
             {
-                formBlackList.textBox1.Text = formBlackList.textBox1.Text + array + "\r\n";
+                listForm.textBox1.Text = listForm.textBox1.Text + array + "\r\n";
             }    
-            if(formBlackList.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if(listForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //clear the array that contains the info
                 mySetting.emailBlackList.Clear();
                 if(MASS_MAILING_NEWS_CURRENT_VERSION != 0)
                 {
-                    foreach(string arr in formBlackList.m_textArray)
+                    foreach(string arr in listForm.m_textArray)
                     {
                         mySetting.emailBlackList.Add(arr);
                     }
@@ -205,20 +205,20 @@ namespace GalteDor
 
         private void menuView_NameBlackList_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            EmailSender.FrmListSMS formBlackList = new FrmListSMS();
-            formBlackList.Text = "Name BlackList";
-            formBlackList.label1.Text = "When sending SMS, if the name part of the SMS address in the list, will be ignored.";
+            EmailSender.FrmListSMS listForm = new FrmListSMS();
+            listForm.Text = "Name BlackList";
+            listForm.label1.Text = "When sending SMS, if the name part of the SMS address in the list, will be ignored.";
             foreach(string array in mySetting.nameBlackList)
             {
-                formBlackList.textBox1.Text = formBlackList.textBox1.Text + array + "\r\n";
+                listForm.textBox1.Text = listForm.textBox1.Text + array + "\r\n";
             }    
-            if(formBlackList.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if(listForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //clear the array that contains the info
                 mySetting.nameBlackList.Clear();
                 if(MASS_MAILING_NEWS_CURRENT_VERSION != 0)
                 {
-                    foreach(string arr in formBlackList.m_textArray)
+                    foreach(string arr in listForm.m_textArray)
                     {
                         mySetting.nameBlackList.Add(arr);
                     }
@@ -236,20 +236,20 @@ namespace GalteDor
 
         private void menuView_DomainBlackList_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            EmailSender.FrmListSMS formBlackList = new FrmListSMS();
-            formBlackList.Text = "Domain BlackList";
-            formBlackList.label1.Text = "When sending SMS, if the domain part of the SMS address in the list, will be ignored.";
+            EmailSender.FrmListSMS listForm = new FrmListSMS();
+            listForm.Text = "Domain BlackList";
+            listForm.label1.Text = "When sending SMS, if the domain part of the SMS address in the list, will be ignored.";
             foreach(string array in mySetting.domainBlackList)
             {
-                formBlackList.textBox1.Text = formBlackList.textBox1.Text + array + "\r\n";
+                listForm.textBox1.Text = listForm.textBox1.Text + array + "\r\n";
             }    
-            if(formBlackList.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if(listForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //clear the array that contains the info
                 mySetting.domainBlackList.Clear();
                 if(MASS_MAILING_NEWS_CURRENT_VERSION != 0)
                 {
-                    foreach(string arr in formBlackList.m_textArray)
+                    foreach(string arr in listForm.m_textArray)
                     {
                         mySetting.domainBlackList.Add(arr);
                     }
@@ -267,20 +267,20 @@ namespace GalteDor
 
         private void menuView_NoSendList_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            EmailSender.FrmListSMS formBlackList = new FrmListSMS();
-            formBlackList.Text = "Email No-Send List";
-            formBlackList.label1.Text = "When sending SMS, SMS addresses list here will be ignored.";
+            EmailSender.FrmListSMS listForm = new FrmListSMS();
+            listForm.Text = "Email No-Send List";
+            listForm.label1.Text = "When sending SMS, SMS addresses list here will be ignored.";
             foreach(string array in mySetting.noSendList)
             {
-                formBlackList.textBox1.Text = formBlackList.textBox1.Text + array + "\r\n";
+                listForm.textBox1.Text = listForm.textBox1.Text + array + "\r\n";
             }    
-            if(formBlackList.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if(listForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //clear the array that contains the info
                 mySetting.noSendList.Clear();
                 if(MASS_MAILING_NEWS_CURRENT_VERSION != 0)
                 {
-                    foreach(string arr in formBlackList.m_textArray)
+                    foreach(string arr in listForm.m_textArray)
                     {
                         mySetting.noSendList.Add(arr);
                     }
@@ -296,7 +296,7 @@ namespace GalteDor
             }
         }
 
-        private void barButtonItem19_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void menuTools_Options_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             EmailSender.smsFrmOptions frm = new smsFrmOptions(MASS_MAILING_NEWS_CURRENT_VERSION);
             frm.tabControlOptions.SelectedIndex = 1;
@@ -335,7 +335,7 @@ namespace GalteDor
 		
 		#region Importing portion
 
-        private void menuRecipients_ImportFIle_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void menuRecipients_ImportFile_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             Application.DoEvents();
             int recordCounter = 0 ;
@@ -348,11 +348,11 @@ namespace GalteDor
                 statusBarPanelStatus.Text = "Busy";
                 xtraTabControl1.SelectedTabPageIndex = 1;
                 LoadSettings();
-                _ht.Clear();
-                SydeTia.FrmTextDataProvider frmforms = new SydeTia.FrmTextDataProvider(); 
-                frmforms.txtCSVFilePath.Text = openFileDialog2.FileName;
+                _addressIndex.Clear();
+                SydeTia.FrmTextDataProvider importWizard = new SydeTia.FrmTextDataProvider(); 
+                importWizard.txtCSVFilePath.Text = openFileDialog2.FileName;
 
-                if(frmforms.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if(importWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     CancelImport = false;
                     System.Windows.Forms.ListViewItem lstViewItem = new ListViewItem();
@@ -360,11 +360,11 @@ namespace GalteDor
                     popupContainerControl1.Show();
                     try
                     {
-                        NombredeContactAImporter = frmforms.DataSetFileImport.Tables["Stocks"].Rows.Count;
-                        for(int i = 0; i <= NombredeContactAImporter; i++)
+                        rowsToImport = importWizard.DataSetFileImport.Tables["Stocks"].Rows.Count;
+                        for(int i = 0; i <= rowsToImport; i++)
                         {
                             //if we successfully reach the end of the file, exit this loop
-                            if(i == NombredeContactAImporter)
+                            if(i == rowsToImport)
                             {
                                 popupContainerControl1.Hide();
                                 break;
@@ -403,96 +403,96 @@ namespace GalteDor
                                 string cWebSite = "";
 
                                 // rField = current column
-                                for(int rField=0; rField < frmforms.DataSetFileImport.Tables["Stocks"].Columns.Count; rField++)
+                                for(int rField=0; rField < importWizard.DataSetFileImport.Tables["Stocks"].Columns.Count; rField++)
                                 {
-                                    string columnName =frmforms.DataSetFileImport.Tables["Stocks"].Columns[rField].ColumnName.Trim();
-                                    string cellDataValue = frmforms.DataSetFileImport.Tables["Stocks"].Rows[i].ItemArray.GetValue(rField).ToString();
+                                    string columnName =importWizard.DataSetFileImport.Tables["Stocks"].Columns[rField].ColumnName.Trim();
+                                    string cellDataValue = importWizard.DataSetFileImport.Tables["Stocks"].Rows[i].ItemArray.GetValue(rField).ToString();
                                     
-                                    if(columnName == frmforms.Email)
+                                    if(columnName == importWizard.Email)
                                     {
                                         cEmail = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Title)
+                                    if(columnName == importWizard.Title)
                                     {
                                         cTitle = cellDataValue;
                                     }
-                                    if(columnName == frmforms.ContactName)
+                                    if(columnName == importWizard.ContactName)
                                     {
                                         cContactName = cellDataValue;
                                     }
-                                    if(columnName == frmforms.JobTitle)
+                                    if(columnName == importWizard.JobTitle)
                                     {
                                         cJobTitle = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Company)
+                                    if(columnName == importWizard.Company)
                                     {
                                         cCompany = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Memo)
+                                    if(columnName == importWizard.Memo)
                                     {
                                         cMemo = cellDataValue;
                                     }
-                                    if(columnName == frmforms.FirstName)
+                                    if(columnName == importWizard.FirstName)
                                     {
                                         cFirstName = cellDataValue;
                                     }
-                                    if(columnName == frmforms.LastName)
+                                    if(columnName == importWizard.LastName)
                                     {
                                         cLastName = cellDataValue;
                                     }
-                                    if(columnName == frmforms.NickName)
+                                    if(columnName == importWizard.NickName)
                                     {
                                         cNickName = cellDataValue;
                                     }
-                                    if(columnName == frmforms.GroupClassification)
+                                    if(columnName == importWizard.GroupClassification)
                                     {
                                         cGroupClassification = cellDataValue;
                                     }
-                                    if(columnName == frmforms.HomePhone)
+                                    if(columnName == importWizard.HomePhone)
                                     {
                                         cHomePhone = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Phone)
+                                    if(columnName == importWizard.Phone)
                                     {
                                         cPhone = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Extension)
+                                    if(columnName == importWizard.Extension)
                                     {
                                         cExtension = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Fax)
+                                    if(columnName == importWizard.Fax)
                                     {
                                         cFax = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Mobile)
+                                    if(columnName == importWizard.Mobile)
                                     {
                                         cMobile = cellDataValue;
                                     }
-                                    if(columnName == frmforms.OtherPhone)
+                                    if(columnName == importWizard.OtherPhone)
                                     {
                                         cOtherPhone = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Address)
+                                    if(columnName == importWizard.Address)
                                     {
                                         cAddress = cellDataValue;
                                     }
-                                    if(columnName == frmforms.City)
+                                    if(columnName == importWizard.City)
                                     {
                                         cCity = cellDataValue;
                                     }
-                                    if(columnName == frmforms.State)
+                                    if(columnName == importWizard.State)
                                     {
                                         cState = cellDataValue;
                                     }
-                                    if(columnName == frmforms.ZipCode)
+                                    if(columnName == importWizard.ZipCode)
                                     {
                                         cZipCode = cellDataValue;
                                     }
-                                    if(columnName == frmforms.Country)
+                                    if(columnName == importWizard.Country)
                                     {
                                         cCountry = cellDataValue;
                                     }
-                                    if(columnName == frmforms.WebSite)
+                                    if(columnName == importWizard.WebSite)
                                     {
                                         cWebSite = cellDataValue;
                                     }
@@ -504,7 +504,7 @@ namespace GalteDor
                                     recordCounter++;
                                 }
 
-                                progressBarControl1.EditValue = (((i) * 100) / NombredeContactAImporter);
+                                progressBarControl1.EditValue = (((i) * 100) / rowsToImport);
 
                                     Application.DoEvents();
 								if(CancelImport == true)
@@ -522,7 +522,7 @@ namespace GalteDor
 								}
 						}// loop through each recipient
 					}
-					catch(Exception imp0rt)
+					catch(Exception ex)
 					{
                         // if an error occured while reading the file, reset the progressbar, close the popup and show an error message
 						progressBarControl1.EditValue = 0;
@@ -535,17 +535,17 @@ namespace GalteDor
 				popupContainerControl1.Hide();
 				this.Focus();
                 //check for duplicate
-                _ht.Clear();
+                _addressIndex.Clear();
                 foreach(System.Windows.Forms.ListViewItem itm in listViewAddress.Items)
                 {
-                    if(_ht.ContainsKey(itm.Text))
+                    if(_addressIndex.ContainsKey(itm.Text))
                     {
                         itm.Selected = true;
                     }
                     else
                     {
                         itm.Selected = false;
-                        _ht.Add(itm.Text, itm.Index);
+                        _addressIndex.Add(itm.Text, itm.Index);
                     }
                 }
 
@@ -624,10 +624,10 @@ namespace GalteDor
 				statusBarPanelStatus.Text = "Busy";
 				try
 				{
-					foreach(string fileNa in openFileDialog2.FileNames)
+					foreach(string fileName in openFileDialog2.FileNames)
 					{
 						xtraTabControl1.SelectedTabPageIndex = 1;
-						recordCounter += EmailExtractor(fileNa);
+						recordCounter += EmailExtractor(fileName);
 					}
 					MessageBox.Show(recordCounter + " record(s) imported.", mOldFormTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
@@ -645,7 +645,7 @@ namespace GalteDor
 
         private int EmailExtractor(string fn)
         {
-            LoadHT();
+            LoadAddressIndex();
             CancelImport = false;
             int recordCounter = 0;
 
@@ -669,7 +669,7 @@ namespace GalteDor
                     {
                         aReader.Close();
                         popupContainerControl1.Hide();
-                        UnloadHT();
+                        UnloadAddressIndex();
                         return recordCounter;
                     }
                     // read each email address in the file
@@ -685,14 +685,14 @@ namespace GalteDor
                     {
                         aReader.Close();
                         popupContainerControl1.Hide();
-                        UnloadHT();
+                        UnloadAddressIndex();
                         return recordCounter;
                     }
                 }// loop through each recipient
                 aReader.Close();
                 popupContainerControl1.Hide();
             }// file open
-            UnloadHT();
+            UnloadAddressIndex();
             return  recordCounter;
         }
 
@@ -764,7 +764,7 @@ namespace GalteDor
 
         #region Help Menu Online Assistance
 
-        private void iHElp_SendFeedBAck_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void iHelp_SendFeedback_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             SydeTia.WebLink.Open("http://www.softvendor.example/shop/support.php");
         }

@@ -9,9 +9,9 @@ namespace GalteDor
         private string mOldFormTitle = "";
 
         // Mail left queued by an earlier session; the folder is deleted at start and on close.
-        private string userMailToSendAppParth = Path.Combine(Application.UserAppDataPath, "UserMailToSend");
+        private string userMailToSendAppPath = Path.Combine(Application.UserAppDataPath, "UserMailToSend");
 
         // Rows of the CSV wizard's data set being imported.
-        private int NombredeContactAImporter;
+        private int rowsToImport;
     }
 }

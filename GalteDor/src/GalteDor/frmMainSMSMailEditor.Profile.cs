@@ -14,7 +14,7 @@ namespace GalteDor
         #region Profile, settings and licence state
 
         private bool IfDirty;
-        private string _fileTitle = "";
+        private string _profilePath = "";
         public string TheFileName = "";
         private bool OpenFileWhenOnLoad;
         private SMSClassSettings mySetting;
@@ -23,7 +23,7 @@ namespace GalteDor
         private bool AppIsInTrialMode;
         private bool IsAlreadyInstalled;
         private bool IsAlreadyLicenced;
-        private Hashtable _ht = new Hashtable();
+        private Hashtable _addressIndex = new Hashtable();
         private bool _blnExportAll;
         private bool CancelImport;
         private string m_FindWhat = "";
@@ -97,7 +97,7 @@ namespace GalteDor
             txtReply.Text = p._reply;
             txtSubject.Text = p._subject;
             TXTMessage.Text = p._message;
-            TXTCopy.Text = p._cc;
+            TXTCC.Text = p._cc;
             TXTBCC.Text = p._bcc;
 
             listViewAddress.BeginUpdate();
@@ -121,7 +121,7 @@ namespace GalteDor
                 }
             }
 
-            _fileTitle = fn;
+            _profilePath = fn;
             // A profile named on the command line joins the recent files like one opened from
             // the menu; the start has not read them yet.
             if (OpenFileWhenOnLoad)
@@ -144,16 +144,16 @@ namespace GalteDor
         }
 
         /// <summary>
-        /// Saves to _fileTitle, asking for a name when there is none. False when the dialog is
+        /// Saves to _profilePath, asking for a name when there is none. False when the dialog is
         /// cancelled or the file cannot be written.
         /// </summary>
         private bool SaveFile()
         {
-            if (_fileTitle == "")
+            if (_profilePath == "")
             {
                 if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                     return false;
-                _fileTitle = saveFileDialog1.FileName;
+                _profilePath = saveFileDialog1.FileName;
             }
 
             ClassFile p = new ClassFile();
@@ -162,7 +162,7 @@ namespace GalteDor
             p._reply = txtReply.Text;
             p._subject = txtSubject.Text;
             p._message = TXTMessage.Text;
-            p._cc = TXTCopy.Text;
+            p._cc = TXTCC.Text;
             p._bcc = TXTBCC.Text;
 
             List<Address> addresses = new List<Address>();
@@ -185,7 +185,7 @@ namespace GalteDor
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ClassFile));
-                using (TextWriter writer = new StreamWriter(_fileTitle))
+                using (TextWriter writer = new StreamWriter(_profilePath))
                 {
                     serializer.Serialize(writer, p);
                 }

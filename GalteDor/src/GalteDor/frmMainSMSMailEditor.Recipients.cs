@@ -49,9 +49,7 @@ namespace GalteDor
                     ListViewItem lvi = this.listViewAddress.SelectedItems[0];
 
                     FrmPropertiesSMS frmP = new FrmPropertiesSMS();
-                    string strText = "";
-
-                    strText = lvi.Text;
+                    string strText = lvi.Text;
                     matches = System.Text.RegularExpressions.Regex.Matches(strText, "([a-zA-Z0-9_\\-\\.]+)@"
       , System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
                     int intCounter2 = matches.Count;
@@ -60,7 +58,7 @@ namespace GalteDor
                     // last match wins. When there is no match, the field keeps its default text.
                     for (int intCounter = 0; intCounter <= intCounter2 - 1; intCounter++)
                     {
-                        frmP.textBoxCellNumber.Text = matches[intCounter].Value.ToString().Replace("@", "");
+                        frmP.textBoxCellNumber.Text = matches[intCounter].Value.Replace("@", "");
                     }
 
                     // This pattern keeps the "@" together with the domain, for example
@@ -73,7 +71,7 @@ namespace GalteDor
 
                     for (int intCounter = 0; intCounter <= intCounter2 - 1; intCounter++)
                     {
-                        frmP.textBoxEmail.Text = matches[intCounter].Value.ToString();
+                        frmP.textBoxEmail.Text = matches[intCounter].Value;
                     }
 
 
@@ -155,7 +153,7 @@ namespace GalteDor
                         lvi.SubItems[22].Text = frmP.textBoxCountry.Text;
                         lvi.SubItems[23].Text = frmP.textBoxSiteWeb.Text;
                         lvi.Checked = frmP.checkBoxIncludeNextEmail.Checked;
-                        lvi.ImageIndex = 0;
+                        lvi.ImageIndex = (int)SendingStatus.Waiting;
                         IfDirty = true;
 
                     }
@@ -200,16 +198,16 @@ namespace GalteDor
         /// <summary>
         /// Selects every row whose item text already appeared in an earlier row and deselects first
         /// occurrences. For example, with texts A, B, A, A, the third and fourth rows end up
-        /// selected. The ContainsKey check prevents Add from throwing on a repeated key, and _ht is
+        /// selected. The ContainsKey check prevents Add from throwing on a repeated key, and _addressIndex is
         /// cleared on both sides so it holds nothing between calls.
         /// </summary>
         private void menuRecipients_SelectDuplicates_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            _ht.Clear();
+            _addressIndex.Clear();
 
             foreach (ListViewItem lvi in listViewAddress.Items)
             {
-                if (_ht.ContainsKey(lvi.Text))
+                if (_addressIndex.ContainsKey(lvi.Text))
                 {
                     lvi.Selected = true;
 
@@ -217,11 +215,11 @@ namespace GalteDor
                 else
                 {
                     lvi.Selected = false;
-                    _ht.Add(lvi.Text, lvi.Index);
+                    _addressIndex.Add(lvi.Text, lvi.Index);
                 }
             }
 
-            _ht.Clear();
+            _addressIndex.Clear();
         }
         #endregion
 
@@ -380,11 +378,11 @@ namespace GalteDor
 
         #region Save Address List
         /// <summary>
-        /// Auto-save does nothing while _fileTitle is empty.
+        /// Auto-save does nothing while _profilePath is empty.
         /// </summary>
         private void tmrSaveFile_Tick(object sender, System.EventArgs e)
         {
-            if (_fileTitle != "")
+            if (_profilePath != "")
             {
                 SaveFile();
             }
@@ -571,7 +569,7 @@ namespace GalteDor
                 switch (result)
                 {
                     case DialogResult.Yes:
-                        OpenTextASMessage();
+                        OpenTextAsMessage();
                         break;
                     case DialogResult.No:
                         break;
@@ -581,11 +579,11 @@ namespace GalteDor
             }
             else
             {
-                OpenTextASMessage();
+                OpenTextAsMessage();
             }
         }
 
-        private void OpenTextASMessage()
+        private void OpenTextAsMessage()
         {
             this.openFileDialog2.Filter = "Text files(*.txt)|*.txt|All Files(*)|*";
 
@@ -646,7 +644,7 @@ namespace GalteDor
             if (txtFromName.Text.Trim() == string.Empty)
             {
                 MessageBox.Show(this, "The Sender Name can't be empty. Operation cancelled", "Sender Name is empty", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                menuSend_StarOrContinue.Enabled = true;
+                menuSend_StartOrContinue.Enabled = true;
                 menuSend_PauseSendingEmail.Enabled = false;
                 menuSend_StopSendingEmail.Enabled = false;
                 this.xtraTabControl1.SelectedTabPage = xtraTabPageMailContent;
@@ -655,7 +653,7 @@ namespace GalteDor
             else if (txtFromEmail.Text.Trim() == string.Empty)
             {
                 MessageBox.Show(this, "The Sender Email adress can't be empty. Operation cancelled", "Sender Email is empty", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                menuSend_StarOrContinue.Enabled = true;
+                menuSend_StartOrContinue.Enabled = true;
                 menuSend_PauseSendingEmail.Enabled = false;
                 menuSend_StopSendingEmail.Enabled = false;
                 this.xtraTabControl1.SelectedTabPage = xtraTabPageMailContent;
@@ -671,7 +669,7 @@ namespace GalteDor
         /// sender. Only server 0 of the SMTP list or the secure list is consulted. When neither
         /// SMTP nor secure SMTP is selected, sender information is always required.
         /// </summary>
-        private void menuSend_StarOrContinue_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void menuSend_StartOrContinue_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
 
 
@@ -737,7 +735,7 @@ namespace GalteDor
                 catch (WebException vx)
                 {
                     MessageBox.Show(this, "You are not connected to the Internet. Please check your connection and try again", "Operation cancelled", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    menuSend_StarOrContinue.Enabled = true;
+                    menuSend_StartOrContinue.Enabled = true;
                     menuSend_PauseSendingEmail.Enabled = false;
                     menuSend_StopSendingEmail.Enabled = false;
                     Log("Internet Connection status =false");
@@ -787,7 +785,7 @@ namespace GalteDor
                 foreach (ListViewItem lvi in this.listViewAddress.CheckedItems)
                 {
                     lvi.SubItems[6].Text = "Queued";
-                    lvi.ImageIndex = 0;
+                    lvi.ImageIndex = (int)SendingStatus.Waiting;
                 }
             }
             // _cntQueued is taken from all checked rows on both paths, so on resume it also counts
@@ -834,7 +832,7 @@ namespace GalteDor
             m_stop = false;
             m_paused = false;
             this.menuSend_PauseSendingEmail.Enabled = true;
-            this.menuSend_StarOrContinue.Enabled = false;
+            this.menuSend_StartOrContinue.Enabled = false;
             this.menuSend_StopSendingEmail.Enabled = true;
             this.backgroundWorker1.RunWorkerAsync();
 
@@ -887,7 +885,7 @@ namespace GalteDor
                         }
 
                         nPerConn++;
-                        lvi.ImageIndex = 1;
+                        lvi.ImageIndex = (int)SendingStatus.Active;
                         lvi.SubItems[6].Text = "Start sending";
                         _cntActive++;
 

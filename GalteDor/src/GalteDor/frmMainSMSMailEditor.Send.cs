@@ -24,7 +24,7 @@ namespace GalteDor
         private bool m_busy;
         private bool m_stop;
         private bool m_paused;
-        private bool m_erroFind;
+        private bool m_errorFound;
         private int m_MapiSession;
 
         // The merge tokens by list view column (the order menuRecipients_AddNewEmail_ItemClick adds them in);
@@ -67,7 +67,7 @@ namespace GalteDor
             m.FromName = fromServer ? server.SenderName : txtFromName.Text.Trim();
             m.ReplyTo = fromServer ? server.ReplyEmail : txtReply.Text.Trim();
             m.To.Add(lvi.Text.Trim());
-            m.Cc.AddRange(SplitAddresses(TXTCopy.Text));
+            m.Cc.AddRange(SplitAddresses(TXTCC.Text));
             bcc.AddRange(SplitAddresses(TXTBCC.Text));
             m.Subject = MergeForRecipient(txtSubject.Text, lvi, server);
             m.Body = MergeForRecipient(TXTMessage.Text, lvi, server);

@@ -33,27 +33,27 @@ namespace GalteDor
                 MessageBox.Show(this, "Error: it's possible that you need to send the unsended SMS(s). ", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 StopSendingEmailNow();
             }
-            else if (!m_stop && !m_paused && !m_stop && !m_erroFind)
+            else if (!m_stop && !m_paused && !m_stop && !m_errorFound)
             {
                 MessageBox.Show(this, "Job Completed", "Success", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 SetBusy(false);
                 menuSend_PauseSendingEmail.Enabled = false;
                 menuSend_StopSendingEmail.Enabled = false;
-                menuSend_StarOrContinue.Enabled = true;
+                menuSend_StartOrContinue.Enabled = true;
             }
 
             // Not an else branch: after a failure report, the flags and menus are reset so Start
-            // can be used again. m_erroFind is cleared last so the next run starts without it.
-            if (m_erroFind)
+            // can be used again. m_errorFound is cleared last so the next run starts without it.
+            if (m_errorFound)
             {
                 m_paused = false;
                 m_stop = false;
                 SetBusy(false);
                 menuSend_PauseSendingEmail.Enabled = false;
                 menuSend_StopSendingEmail.Enabled = false;
-                menuSend_StarOrContinue.Enabled = true;
+                menuSend_StartOrContinue.Enabled = true;
                 MessageBox.Show(this, "Error: Some SMSs couldn't be send. Check your recipients Status for details. And Try again. You may need to restart Bulk SMS From PC.", "Error while sendind E-mails", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                m_erroFind = false;
+                m_errorFound = false;
             }
         }
 
@@ -63,7 +63,7 @@ namespace GalteDor
         }
 
         /// <summary>
-        /// Marks the run as failed through m_erroFind and clears m_paused and m_stop. Only the
+        /// Marks the run as failed through m_errorFound and clears m_paused and m_stop. Only the
         /// worker cancellation is requested here.
         /// </summary>
         private void backgroundWorkerSendViaSMTP_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -71,10 +71,10 @@ namespace GalteDor
             MessageBox.Show(this, "Cannot find an available SMTP server. Please check your settings and try again.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             menuSend_PauseSendingEmail.Enabled = false;
             menuSend_StopSendingEmail.Enabled = false;
-            menuSend_StarOrContinue.Enabled = true;
+            menuSend_StartOrContinue.Enabled = true;
             m_paused = false;
             m_stop = false;
-            m_erroFind = true;
+            m_errorFound = true;
             backgroundWorker1.CancelAsync();
         }
 
@@ -83,24 +83,24 @@ namespace GalteDor
             MessageBox.Show(this, "Cannot find an available SSL SMTP server. Please check your settings and try again.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             menuSend_PauseSendingEmail.Enabled = false;
             menuSend_StopSendingEmail.Enabled = false;
-            menuSend_StarOrContinue.Enabled = true;
+            menuSend_StartOrContinue.Enabled = true;
             m_paused = false;
             m_stop = false;
-            m_erroFind = true;
+            m_errorFound = true;
             backgroundWorker1.CancelAsync();
         }
 
 
         /// <summary>
         /// Unlike the two handlers above, this leaves m_paused and m_stop set and does not set
-        /// m_erroFind.
+        /// m_errorFound.
         /// </summary>
         private void backgroundWorkerGetList_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             MessageBox.Show(this, "Cannot find an available SMTP server. Please check your settings and try again.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             menuSend_PauseSendingEmail.Enabled = false;
             menuSend_StopSendingEmail.Enabled = false;
-            menuSend_StarOrContinue.Enabled = true;
+            menuSend_StartOrContinue.Enabled = true;
             m_paused = true;
             m_stop = true;
             backgroundWorker1.CancelAsync();
@@ -125,10 +125,10 @@ namespace GalteDor
             int perConnSleep = mySetting._perConnDelay * 1000;
             try
             {
-                bool binded = false;
+                bool passwordDecrypted = false;
                 int thisConn = 0;
                 int srvId = 0;
-                int grps = 0;
+                int sentOnServer = 0;
 
 
                 // This is a static switch, so once the first run starts, cross-thread checks stay
@@ -187,7 +187,7 @@ namespace GalteDor
 
                         Invoke((MethodInvoker)delegate
                         {
-                            lvitm.ImageIndex = 1;
+                            lvitm.ImageIndex = (int)SendingStatus.Active;
 
                             // Column 6 is the status column. ImportAddr writes "New" or "Updated"
                             // there, and pause or stop rewrite only rows that still read "Queued".
@@ -207,12 +207,12 @@ namespace GalteDor
                                 // starts at 0 for each run, so the first send always goes to the
                                 // first server in the list.
                                 EmailSender.SMTPServer server = mySetting.SMTPServers[srvId];
-                                // binded stays true for the rest of the run, so smtpPassword is
+                                // passwordDecrypted stays true for the rest of the run, so smtpPassword is
                                 // decrypted once, from the server in use at the first send.
-                                if (!binded)
+                                if (!passwordDecrypted)
                                 {
                                     smtpPassword = SMSMWSStringAndFileCrypto.Decrypt(server.Password, "YOUR_CRYPTO_KEY");
-                                    binded = true;
+                                    passwordDecrypted = true;
                                 }
 
                                 // The per-server NrPerSession overrides the global per-connection
@@ -221,11 +221,11 @@ namespace GalteDor
                                 // NrPerSession 50, maxPerServer is 50.
                                 int maxPerServer = mySetting._ifLimitPerConn ? mySetting._limitPerConn : 65520;
                                 maxPerServer = server.IfLimit ? server.NrPerSession : maxPerServer;
-                                if (!server.Enabled || grps >= maxPerServer)
+                                if (!server.Enabled || sentOnServer >= maxPerServer)
                                 {
-                                    // grps counts sends to the current server and restarts
+                                    // sentOnServer counts sends to the current server and restarts
                                     // whenever a server search runs.
-                                    grps = 0;
+                                    sentOnServer = 0;
                                     bool found = false;
                                     int idx;
                                     // The search starts after the current server and takes the
@@ -275,7 +275,7 @@ namespace GalteDor
                                 }
 
                                 SendViaSMTP(lvitm, server);
-                                grps++;
+                                sentOnServer++;
                                 // Waits for the client to report it has finished, checking every
                                 // 100 ms. Pause or stop ends the wait early, with the message
                                 // possibly still in flight.
@@ -304,17 +304,17 @@ namespace GalteDor
                             try
                             {
                                 EmailSender.SSLSMTPServer sslServer = mySetting.SSSMTPServers[srvId];
-                                if (!binded)
+                                if (!passwordDecrypted)
                                 {
                                     smtpPassword = SMSMWSStringAndFileCrypto.Decrypt(sslServer.Password, "YOUR_CRYPTO_KEY");
-                                    binded = true;
+                                    passwordDecrypted = true;
                                 }
 
                                 int maxPerServer = mySetting._ifLimitPerConn ? mySetting._limitPerConn : 65520;
                                 maxPerServer = sslServer.IfLimit ? sslServer.NrPerSession : maxPerServer;
-                                if (!sslServer.Enabled || grps >= maxPerServer)
+                                if (!sslServer.Enabled || sentOnServer >= maxPerServer)
                                 {
-                                    grps = 0;
+                                    sentOnServer = 0;
                                     bool found = false;
                                     int idx;
                                     for (idx = srvId + 1; idx < mySetting.SMTPServerCount(); idx++)
@@ -357,10 +357,10 @@ namespace GalteDor
                                     }
                                 }
 
-                                // grps + 1 is the position of this message within the current
+                                // sentOnServer + 1 is the position of this message within the current
                                 // server's session, counting the message itself.
-                                SendViaSMTPSSLorNormal(lvitm, sslServer, grps + 1);
-                                grps++;
+                                SendViaSMTPSSLorNormal(lvitm, sslServer, sentOnServer + 1);
+                                sentOnServer++;
 
                                 ListViewItem sentItem = FindItem(lvitm.Index.ToString());
                                 Invoke((MethodInvoker)delegate { sentItem.SubItems[6].Text = "Send completed."; });
@@ -371,7 +371,7 @@ namespace GalteDor
                                 Invoke((MethodInvoker)delegate { sentItem.Checked = false; });
                                 // Polls every 100 ms until the relay reports at least one sent
                                 // message, or until pause or stop.
-                                while (int.Parse(m_pRelay.Sent.ToString()) == 0 && !m_stop && !m_paused)
+                                while (m_pRelay.Sent == 0 && !m_stop && !m_paused)
                                 {
                                     System.Threading.Thread.Sleep(100);
                                 }
@@ -380,7 +380,7 @@ namespace GalteDor
                             {
                                 Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
                                 // The GMail worker's completion reports the failure, sets
-                                // m_erroFind and cancels backgroundWorker1, which waits for that
+                                // m_errorFound and cancels backgroundWorker1, which waits for that
                                 // before it ends.
                                 Invoke((MethodInvoker)backgroundWorkerSendViaGMail.RunWorkerAsync);
                                 while (!backgroundWorker1.CancellationPending)
@@ -415,9 +415,9 @@ namespace GalteDor
             catch (Exception ex)
             {
                 // Setting e.Cancel and returning means this exception never reaches
-                // RunWorkerCompleted as e.Error; m_erroFind has it report the failure.
+                // RunWorkerCompleted as e.Error; m_errorFound has it report the failure.
                 Invoke((MethodInvoker)delegate { MessageBox.Show(ex.Message); });
-                m_erroFind = true;
+                m_errorFound = true;
                 backgroundWorker1.CancelAsync();
                 e.Cancel = true;
                 return;
@@ -480,7 +480,7 @@ namespace GalteDor
         {
             Log("Pausing");
             menuSend_PauseSendingEmail.Enabled = false;
-            menuSend_StarOrContinue.Enabled = true;
+            menuSend_StartOrContinue.Enabled = true;
             menuSend_StopSendingEmail.Enabled = true;
             backgroundWorker1.CancelAsync();
             m_paused = true;
@@ -515,7 +515,7 @@ namespace GalteDor
             m_stop = true;
             menuSend_PauseSendingEmail.Enabled = false;
             menuSend_StopSendingEmail.Enabled = false;
-            menuSend_StarOrContinue.Enabled = true;
+            menuSend_StartOrContinue.Enabled = true;
             backgroundWorker1.CancelAsync();
             Log("Stopping");
             statusBarPanelMsg.Text = "Stopping";
@@ -570,11 +570,11 @@ namespace GalteDor
         #region "Import/Export Data"
 
         /// <summary>
-        /// Adds or updates one contact and returns true when the row is counted as imported. _ht
-        /// must already hold email to row index, which LoadHT provides. With a duplicate email,
+        /// Adds or updates one contact and returns true when the row is counted as imported. _addressIndex
+        /// must already hold email to row index, which LoadAddressIndex provides. With a duplicate email,
         /// replace overwrites the existing row in place and no-import is applied afterwards. If
         /// both are set, the row is still overwritten but returns false and is not re-checked.
-        /// Create adds a second row with the same email, while _ht keeps the first row's index.
+        /// Create adds a second row with the same email, while _addressIndex keeps the first row's index.
         /// </summary>
         private bool ImportAddr(string email, string title, string contact, string jobTitle, string company,string memo,
                     string firstName, string lastName, string nickName, string group, string homePhone,
@@ -585,18 +585,18 @@ namespace GalteDor
             bool imported = false;
             bool additem = false;
 
-            if (!_ht.ContainsKey(email))
+            if (!_addressIndex.ContainsKey(email))
             {
                 // Count before Add is the index the new row will get. With 3 rows, the new row is
                 // index 3.
-                _ht.Add(email, listViewAddress.Items.Count);
+                _addressIndex.Add(email, listViewAddress.Items.Count);
                 additem = true;
             }
             else
             {
                 if (mySetting._ifReplaceDup == true)
                 {
-                    int idx = (int)_ht[email];
+                    int idx = (int)_addressIndex[email];
                     lvitm = listViewAddress.Items[idx];
                     lvitm.SubItems[1].Text = title;
                     lvitm.SubItems[2].Text = contact;
@@ -676,7 +676,7 @@ namespace GalteDor
                 // Imported rows are checked and given image 0, so they are included in the next
                 // send. DoEvents keeps the window responsive during long imports.
                 lvitm.Checked = true;
-                lvitm.ImageIndex = 0;
+                lvitm.ImageIndex = (int)SendingStatus.Waiting;
                 lvitm.EnsureVisible();
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -687,33 +687,33 @@ namespace GalteDor
         /// <summary>
         /// When the list already holds duplicate emails, the first row's index is kept.
         /// </summary>
-        private void LoadHT()
+        private void LoadAddressIndex()
         {
-            _ht.Clear();
+            _addressIndex.Clear();
             foreach (System.Windows.Forms.ListViewItem item in listViewAddress.Items)
             {
-                if (!_ht.ContainsKey(item.Text))
+                if (!_addressIndex.ContainsKey(item.Text))
                 {
-                    _ht.Add(item.Text, item.Index);
+                    _addressIndex.Add(item.Text, item.Index);
                 }
             }
         }
 
-        private void UnloadHT()
+        private void UnloadAddressIndex()
         {
-            _ht.Clear();
+            _addressIndex.Clear();
         }
 
         /// <summary>
         /// Records are separated by empty lines. In the first line of a record, the text after the
         /// first space becomes the company, or the whole line if there is no space: "1. Acme Ltd"
         /// gives "Acme Ltd". The following "Label: value" lines run to the next empty line or the
-        /// end of file. Each import returns through UnloadHT, including the early exit at the
+        /// end of file. Each import returns through UnloadAddressIndex, including the early exit at the
         /// contact limit.
         /// </summary>
         private int DoVerticalImport(string fn)
         {
-            LoadHT();
+            LoadAddressIndex();
 
             int cnt = 0;
             FileStream fs = new FileStream(fn, FileMode.Open, FileAccess.Read);
@@ -851,19 +851,19 @@ namespace GalteDor
                     }
                     else
                     {
-                        UnloadHT();
+                        UnloadAddressIndex();
                         return cnt;
                     }
                 }
             }
 
-            UnloadHT();
+            UnloadAddressIndex();
             return cnt;
         }
 
         private int DoDelimitedImport(string fn, char[] separator)
         {
-            LoadHT();
+            LoadAddressIndex();
 
             int cnt = 0;
 
@@ -931,19 +931,19 @@ namespace GalteDor
                     }
                     else
                     {
-                        UnloadHT();
+                        UnloadAddressIndex();
                         return cnt;
                     }
                 }
             }
-            UnloadHT();
+            UnloadAddressIndex();
             return cnt;
         }
         
        
         /// <summary>
         /// Deserializes the whole file first. On failure it shows the error and returns 0 before
-        /// _ht is loaded.
+        /// _addressIndex is loaded.
         /// </summary>
         private int DoXMLImport(string fn)
         {
@@ -963,7 +963,7 @@ namespace GalteDor
                 return 0;
             }
 
-            LoadHT();
+            LoadAddressIndex();
             foreach (ExtAddress addr in extData.Addresses)
             {
                 if (!MaximunContactPerVersion())
@@ -979,12 +979,12 @@ namespace GalteDor
                 }
                 else
                 {
-                    UnloadHT();
+                    UnloadAddressIndex();
                     return cnt;
                 }
             }
 
-            UnloadHT();
+            UnloadAddressIndex();
 
             return cnt;
         }
@@ -994,7 +994,7 @@ namespace GalteDor
         /// </summary>
         private int DoVerticalEmailImport(string fn)
         {
-            LoadHT();
+            LoadAddressIndex();
 
             int cnt = 0;
             FileStream fs = new FileStream(fn, FileMode.Open, FileAccess.Read);
@@ -1018,13 +1018,13 @@ namespace GalteDor
                     }
                     else
                     {
-                        UnloadHT();
+                        UnloadAddressIndex();
                         return cnt;
                     }
                 }
             }
 
-            UnloadHT();
+            UnloadAddressIndex();
 
             return cnt;
         }
@@ -1190,7 +1190,7 @@ namespace GalteDor
 
         /// <summary>
         /// A click on the sorted column flips the order. A different column is sorted in the
-        /// current order. _ht is rebuilt at each import, so row indexes from before a sort are not
+        /// current order. _addressIndex is rebuilt at each import, so row indexes from before a sort are not
         /// reused.
         /// </summary>
         private void listViewAddress_ColumnClick(object sender, ColumnClickEventArgs e)

@@ -63,7 +63,6 @@ namespace GalteDor
          
             Activate();
 
-            #region NEW
 
             bool traceErrorChk = false;
             bool wrongKeyChk = false;
@@ -169,7 +168,6 @@ namespace GalteDor
             }
 
             this.Close();
-            #endregion
            
         }
 
@@ -177,7 +175,6 @@ namespace GalteDor
 
         void LoadDataOnStart()
         {
-            #region NEW
 
             // OpenFileWhenOnLoad is set before LoadProfile so the flag already holds while the
             // profile loads.
@@ -222,15 +219,14 @@ namespace GalteDor
             // The folder is deleted recursively at start-up and again on close, so no queued mail
             // from an earlier session is picked up. The Exists check avoids
             // DirectoryNotFoundException.
-            if (Directory.Exists(userMailToSendAppParth))
+            if (Directory.Exists(userMailToSendAppPath))
             {
-                Directory.Delete(userMailToSendAppParth,true);
+                Directory.Delete(userMailToSendAppPath,true);
             }
 
             #endregion
 
             LoadRecipientSettings();
-            #endregion
         }
 
         void LoadRecipientSettings()
@@ -857,9 +853,9 @@ namespace GalteDor
 
                 #region UserMailToSend
 
-                if (Directory.Exists(userMailToSendAppParth))
+                if (Directory.Exists(userMailToSendAppPath))
                 {
-                    Directory.Delete(userMailToSendAppParth,true);
+                    Directory.Delete(userMailToSendAppPath,true);
                 }
 
                 #endregion
@@ -869,7 +865,7 @@ namespace GalteDor
                 #endregion
 
                 // Application.UserAppDataPath is the per-version folder. Deleting it removes
-                // everything stored there. The settings file written at 806 survives because it
+                // everything stored there. The settings file SaveRecipientFieldsSettings writes survives because it
                 // sits one folder up.
                 string targetDirectory = Application.UserAppDataPath;
                 if (Directory.Exists(targetDirectory))
