@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BulkSMS.Tests
 {
-    /// <summary>Jobs 4, 7, 16, 18, 19 and 20 run through the main window's own handlers.</summary>
+    /// <summary>Recipients, the CSV wizard, help links, paint style, log and templates, run through the main window's own handlers.</summary>
     [Collection("settings file")]
     public class JobTests : IDisposable
     {
@@ -47,7 +47,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job4_RecipientsAddedThroughThePropertiesDialogSortAndDelete()
+        public void RecipientsAddedThroughThePropertiesDialogSortAndDelete()
         {
             IntPtr handle = Rows.Handle;
             foreach (string[] r in new[] { new[] { "5551230001", "Bob" }, new[] { "5551230002", "Ann" }, new[] { "5551230003", "Cy" } })
@@ -101,7 +101,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job7_CsvWizardFromTheMainWindowImportsTheMappedColumns()
+        public void CsvWizardFromTheMainWindowImportsTheMappedColumns()
         {
             string csv = Path.Combine(dir, "people.txt");
             File.WriteAllText(csv, "Name;Number;City\nAnn Lee;5551230001@gw.example;Oslo\nBob Ray;5551230002@gw.example;Rome\n");
@@ -140,7 +140,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job16_HelpLinkHandsItsPageToTheBrowser()
+        public void HelpLinkHandsItsPageToTheBrowser()
         {
             // A browser stand-in first in PATH records the page.
             string url = Path.Combine(dir, "url"), browser = Path.Combine(dir, "xdg-open"), path = Environment.GetEnvironmentVariable("PATH");
@@ -156,7 +156,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job18_PaintStyleRenamesTheMenuAndSwitchesTheBarImages()
+        public void PaintStyleRenamesTheMenuAndSwitchesTheBarImages()
         {
             BarManager bars = G2.Get<BarManager>(f, "barManager1");
             BarItem office2000 = G2.Get<BarItem>(f, "ipsOffice2000"), office2003 = G2.Get<BarItem>(f, "ipsOffice2003");
@@ -171,7 +171,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job19_LogDeleteSelectedThenDeleteAll()
+        public void LogDeleteSelectedThenDeleteAll()
         {
             ListView log = G2.Get<ListView>(f, "lvLog");
             IntPtr handle = log.Handle;
@@ -192,7 +192,7 @@ namespace BulkSMS.Tests
         }
 
         [Fact]
-        public void Job20_TemplatesSavedOnExitAreLoadedByTheNextWindow()
+        public void TemplatesSavedOnExitAreLoadedByTheNextWindow()
         {
             using (G2.KeepClosingFiles())
             {

@@ -27,7 +27,7 @@ namespace EmailSender
            string pCarrier,
            bool pChecked,
            int image,
-           string pFirsName,
+           string pFirstName,
            string pLastName,
            string pNickName,
            string pGroupClassification,
@@ -57,7 +57,7 @@ namespace EmailSender
             this._image = image;
             this._carrier = pCarrier;
 
-            this._firsName = pFirsName;
+            this._firsName = pFirstName;
             this._lastName = pLastName;
             this._nickName = pNickName;
             this._groupClassification = pGroupClassification;

@@ -1022,7 +1022,7 @@ namespace EmailSender
             this.Name = "FrmPropertiesSMS";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.FrmProperties_Load);
+            this.Load += new System.EventHandler(this.FrmPropertiesSMS_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownExt)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -1055,7 +1055,7 @@ namespace EmailSender
 			}
 		}
 
-        private void FrmProperties_Load(object sender, System.EventArgs e)
+        private void FrmPropertiesSMS_Load(object sender, System.EventArgs e)
 		{
 		}
 		private void comboBoxGroup_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -1076,9 +1076,8 @@ namespace EmailSender
 		public void AutoComplete(ComboBox cb, KeyPressEventArgs e, bool blnLimitToList)
 		{
 			string strFindStr = "";
-			// Character 8 is Backspace. It works out the prefix that will remain once one
-			// character is removed.
-			if (e.KeyChar == 8) 
+			// Backspace works out the prefix that will remain once one character is removed.
+			if (e.KeyChar == (char)Keys.Back) 
 			{
 				// With the caret at position 0 or 1, Backspace leaves no prefix to search for, so
 				// the box is emptied.
@@ -1106,10 +1105,8 @@ namespace EmailSender
 					strFindStr = cb.Text.Substring(0, cb.SelectionStart) + e.KeyChar;
 			}
 
-			int intIdx = -1;
-
 			// Search the string in the ComboBox list.
-			intIdx = cb.FindString(strFindStr);
+			int intIdx = cb.FindString(strFindStr);
 			// FindString matches case-insensitively on the start of item text and returns -1 when
 			// nothing matches.
 			if (intIdx != -1) 
@@ -1138,7 +1135,7 @@ namespace EmailSender
 		
 		}
 
-		private void CellarCarriersList()
+		private void CellularCarriersList()
 		{
 			string s = textBoxEmail.Text;
 			if(s.Contains("@"))

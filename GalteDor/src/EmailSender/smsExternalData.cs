@@ -26,7 +26,7 @@ namespace EmailSender
     {
         public ExtAddress() { }
         public ExtAddress(string pEmail, string pTitle, string pName, string pJobTitle, string pCompany, string pMemo,
-            string pFirsName, string pLastName, string pNickName, string pGroupClassification, string pHomePhone,
+            string pFirstName, string pLastName, string pNickName, string pGroupClassification, string pHomePhone,
             string pWorkPhone, string pWorkPhoneExt, string pWorkFax, string pMobile, string pOtherPhone,
             string pWorkAddress, string pWorkCity, string pWorkState, string pWorkZipCode, string pWorkCountry,
             string pWorkWebSite)
@@ -37,7 +37,7 @@ namespace EmailSender
             _jobTitle = pJobTitle;
             _company = pCompany;
             _memo = pMemo;
-            _firsName = pFirsName;
+            _firsName = pFirstName;
             _lastName = pLastName;
             _nickName = pNickName;
             _groupClassification = pGroupClassification;

@@ -246,7 +246,7 @@ namespace EmailSender
 		private void RefreshLists()
 		{
 			FillList(listViewSMTP, m_smtp);
-			FillList(listViewSSL, m_ssl.ConvertAll<SMTPServer>(delegate(SSLSMTPServer s) { return s; }));
+			FillList(listViewSSL, new List<SMTPServer>(m_ssl));
 		}
 
 		private void rbDirect_CheckedChanged(object sender, EventArgs e)
@@ -351,7 +351,7 @@ namespace EmailSender
 				txtHost = Field("Host:", 12, server.Host);
 				Caption(this, "Port:", 12, 42);
 				numPort = Number(this, 130, 39, 1, 65535);
-				numPort.Value = Math.Max(1, Math.Min(65535, server.Port));
+				numPort.Value = Math.Max(numPort.Minimum, Math.Min(numPort.Maximum, server.Port));
 				txtUser = Field("User:", 66, server.User);
 				txtPassword = Field("Password:", 93, "");
 				txtPassword.UseSystemPasswordChar = true;
@@ -368,7 +368,7 @@ namespace EmailSender
 				chkLimit.Width = 200;
 				chkLimit.Checked = server.IfLimit;
 				numPerSession = Number(this, 230, 148, 0, 65520);
-				numPerSession.Value = Math.Max(0, Math.Min(65520, server.NrPerSession));
+				numPerSession.Value = Math.Max(numPerSession.Minimum, Math.Min(numPerSession.Maximum, server.NrPerSession));
 				chkSpecifySender = Check(this, "This server sends as:", 12, 176);
 				chkSpecifySender.Checked = server.IfSpecifySender;
 				txtSenderName = Field("Sender name:", 202, server.SenderName);

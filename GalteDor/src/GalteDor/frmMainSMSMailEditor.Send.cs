@@ -14,7 +14,7 @@ namespace GalteDor
         #region Sending
 
         private LumiSoft.Net.SMTP.Client.SMTP_Client client;
-        private MySmtpx m_pRelay;
+        private SmtpRelay m_pRelay;
         private string smtpPassword = "";
         private int _cntActive;
         private int _cntQueued;
@@ -123,7 +123,7 @@ namespace GalteDor
                 {
                     if (m_pRelay != null)
                         m_pRelay.Dispose();
-                    m_pRelay = new MySmtpx(server.Host, server.Port, server.User, smtpPassword);
+                    m_pRelay = new SmtpRelay(server.Host, server.Port, server.User, smtpPassword);
                     Log("Session with " + server.Host + ":" + server.Port + (m_pRelay.EnableSsl ? " (STARTTLS)" : ""));
                 }
 

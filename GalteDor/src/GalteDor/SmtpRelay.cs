@@ -10,12 +10,12 @@ namespace MWSRFCMailFst.Net.MySmtpx
     /// One session with a secure SMTP server through System.Net.Mail.SmtpClient. STARTTLS is used when the
     /// server offers it in its EHLO reply, plain SMTP otherwise. Sent counts the messages the server accepted.
     /// </summary>
-    public class MySmtpx : IDisposable
+    public class SmtpRelay : IDisposable
     {
         private SmtpClient m_pSmtp;
         private int m_Sent;
 
-        public MySmtpx(string host, int port, string user, string password)
+        public SmtpRelay(string host, int port, string user, string password)
         {
             m_pSmtp = new SmtpClient(host, port);
             m_pSmtp.EnableSsl = OffersStartTls(host, port);
