@@ -25,7 +25,7 @@ namespace SydeTia
     public class FrmTextDataProvider : System.Windows.Forms.Form
     {
         #region Accessors
-        private OdbcDataAdapter obj_oledb_da;
+        private OdbcDataAdapter odbcDataAdapter;
         private OdbcConnection conn;
         /// <summary>
         /// These fields hold source column names. Each stays null unless wizard1_Finish finds a
@@ -213,7 +213,7 @@ namespace SydeTia
         private System.Data.DataColumn dataColumnAddress;
         private System.Data.DataColumn dataColumnCity;
         private System.Data.DataColumn dataColumnState;
-        private System.Data.DataColumn dataColumnCipCode;
+        private System.Data.DataColumn dataColumnZipCode;
         private System.Data.DataColumn dataColumnCountry;
         private System.Data.DataColumn dataColumnWebSite;
         private System.Windows.Forms.Button btnLoadMapping;
@@ -227,7 +227,7 @@ namespace SydeTia
         /// Folder of the file being read, with no trailing backslash. It serves as the ODBC Dbq
         /// folder and as the place schema.ini is written.
         /// </summary>
-        private string TextFilePath;
+        private string textFileFolder;
         /// <summary>
         /// Keeps the delimiter the user typed so btnImport_Click can put it back in its finally
         /// block after the comma path swaps it for ";".
@@ -243,18 +243,17 @@ namespace SydeTia
             this.wizard1.Finish += new System.EventHandler(this.wizard1_Finish);
             this.wizard1.AfterSwitchPages += new MWS.Wizard.Wizard.AfterSwitchPagesEventHandler(this.wizard1_AfterSwitchPages);
              // This fires cmbFormats_SelectedIndexChanged and enables the delimiter box.
-             // frmMain_Load later sets index 0, so the form opens on the first format with the box
+             // FrmTextDataProvider_Load later sets index 0, so the form opens on the first format with the box
              // disabled.
              this.cmbFormats.SelectedIndex = 1;
 
             // Finish stays off on the preview page; wizard1_AfterSwitchPages turns it on only for
             // page index 1.
             this.wizard1.FinishEnabled = false;
-            string versionNo = Application.ProductName;
             this.wizard1.Help += new System.EventHandler(this.wizard1_Help);
             // Resolves to ApplicationData\VeltaRa\<ProductName>\MassMailingNewsFileImport.txt.
             // btnImport_Click creates the folder before File.CreateText.
-            this.fullFilePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\VeltaRa\\" + versionNo + "\\MassMailingNewsFileImport.txt";
+            this.fullFilePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\VeltaRa\\" + Application.ProductName + "\\MassMailingNewsFileImport.txt";
             labelLayout.Text = "Match the layout of the import data with the layout of " + Application.ProductName + ".";
         }
 
@@ -509,7 +508,7 @@ namespace SydeTia
             this.dataColumnAddress = new System.Data.DataColumn();
             this.dataColumnCity = new System.Data.DataColumn();
             this.dataColumnState = new System.Data.DataColumn();
-            this.dataColumnCipCode = new System.Data.DataColumn();
+            this.dataColumnZipCode = new System.Data.DataColumn();
             this.dataColumnCountry = new System.Data.DataColumn();
             this.dataColumnWebSite = new System.Data.DataColumn();
             this.label7 = new System.Windows.Forms.Label();
@@ -1031,7 +1030,7 @@ namespace SydeTia
             this.dataColumnAddress,
             this.dataColumnCity,
             this.dataColumnState,
-            this.dataColumnCipCode,
+            this.dataColumnZipCode,
             this.dataColumnCountry,
             this.dataColumnWebSite});
             this.dataTableMapping.TableName = "MassMailingNewsMapping";
@@ -1112,9 +1111,9 @@ namespace SydeTia
             // 
             this.dataColumnState.ColumnName = "ColumnState";
             // 
-            // dataColumnCipCode
+            // dataColumnZipCode
             // 
-            this.dataColumnCipCode.ColumnName = "ColumnZipCode";
+            this.dataColumnZipCode.ColumnName = "ColumnZipCode";
             // 
             // dataColumnCountry
             // 
@@ -1140,9 +1139,9 @@ namespace SydeTia
             this.Name = "FrmTextDataProvider";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.frmMain_Load);
+            this.Load += new System.EventHandler(this.FrmTextDataProvider_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmTextDataProvider_FormClosed);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmMain_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmTextDataProvider_Closing);
             ((System.ComponentModel.ISupportInitialize)(this.gridControl1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView1)).EndInit();
             this.wizard1.ResumeLayout(false);
@@ -1176,7 +1175,7 @@ namespace SydeTia
         /// Resource texts replace the designer titles. Index 0 selects the first format entry and
         /// disables the delimiter box.
         /// </summary>
-        private void frmMain_Load(object sender, System.EventArgs e)
+        private void FrmTextDataProvider_Load(object sender, System.EventArgs e)
         {
             wizardPage1.Description = Properties.Resources.WelcomeSubTitle;
             wizardPage1.Title = Properties.Resources.WelcomeTitle;
@@ -1247,8 +1246,8 @@ namespace SydeTia
         {
             try
             {
-                userSchema = File.Exists(TextFilePath + @"\schema.ini") ? File.ReadAllBytes(TextFilePath + @"\schema.ini") : null;
-                FileStream SchemaFile = new FileStream(TextFilePath + @"\schema.ini", FileMode.Create, FileAccess.Write);
+                userSchema = File.Exists(textFileFolder + @"\schema.ini") ? File.ReadAllBytes(textFileFolder + @"\schema.ini") : null;
+                FileStream SchemaFile = new FileStream(textFileFolder + @"\schema.ini", FileMode.Create, FileAccess.Write);
                 StreamWriter SchemaWriter = new StreamWriter(SchemaFile, new System.Text.UTF8Encoding(false));
 
                 string strHeader = "[" + strCSVFile + "]";
@@ -1259,8 +1258,8 @@ namespace SydeTia
                 string strMaxScanRows = "MaxScanRows=25";
                 string strCharSet = "CharacterSet=65001";
 
-                SchemaWriter.WriteLine(strHeader.ToString() + '\n' + strCS.ToString() + '\n'
-                    + strFM.ToString() + '\n' + strMaxScanRows.ToString() + '\n' + strCharSet.ToString());
+                SchemaWriter.WriteLine(strHeader + '\n' + strCS + '\n'
+                    + strFM + '\n' + strMaxScanRows + '\n' + strCharSet);
 
                 SchemaWriter.Close();
                 SchemaFile.Close();
@@ -1285,21 +1284,21 @@ namespace SydeTia
 
             try
             {
-                string conStr = "Driver={Microsoft Text Driver (*.txt; *.csv)};Dbq=" + TextFilePath
+                string conStr = "Driver={Microsoft Text Driver (*.txt; *.csv)};Dbq=" + textFileFolder
                     + ";Extensions=asc,csv,tab,txt;Persist Security Info=False";
 
                 conn = new OdbcConnection(conStr.Trim());
                 conn.Open();
                 // Brackets let a file name containing dots or spaces act as the table name.
                 string strSQL = "select * from [" + filetable + "]";
-                obj_oledb_da = new OdbcDataAdapter(strSQL, conn);
+                odbcDataAdapter = new OdbcDataAdapter(strSQL, conn);
 
                 DataSetFileImport.Clear();
                 // Clearing the view's columns lets the grid rebuild them from the new file's
                 // columns on rebinding.
                 gridView1.Columns.Clear();
 
-                obj_oledb_da.Fill(DataSetFileImport, "Stocks");
+                odbcDataAdapter.Fill(DataSetFileImport, "Stocks");
                 gridControl1.DataSource = DataSetFileImport;
                 gridControl1.DataMember = "Stocks";
                 repositoryItemComboBox1.Items.Clear();
@@ -1322,13 +1321,13 @@ namespace SydeTia
             {
 
                 conn.Close();
-                if (File.Exists(TextFilePath + @"\schema.ini"))
+                if (File.Exists(textFileFolder + @"\schema.ini"))
                 {
-                    File.Delete(TextFilePath + @"\schema.ini");
+                    File.Delete(textFileFolder + @"\schema.ini");
                 }
                 if (userSchema != null)
                 {
-                    File.WriteAllBytes(TextFilePath + @"\schema.ini", userSchema);
+                    File.WriteAllBytes(textFileFolder + @"\schema.ini", userSchema);
                     userSchema = null;
                 }
             }
@@ -1393,11 +1392,11 @@ namespace SydeTia
                             // "C:\Data\list.txt" (length 16), the last backslash is at 7.
                             // Substring(7, 9) gives "\list.txt", Remove(0, 1) gives "list.txt",
                             // and the folder is "C:\Data".
-                            int length1 = fullFilePath.Length;
-                            int length2 = fullFilePath.LastIndexOf(@"\");
-                            strCSVFile = fullFilePath.Substring(length2, length1 - length2);
+                            int copyPathLength = fullFilePath.Length;
+                            int copyLastSeparator = fullFilePath.LastIndexOf(@"\");
+                            strCSVFile = fullFilePath.Substring(copyLastSeparator, copyPathLength - copyLastSeparator);
                             strCSVFile = strCSVFile.Remove(0, 1).Trim();
-                            TextFilePath = fullFilePath.Substring(0, length2);
+                            textFileFolder = fullFilePath.Substring(0, copyLastSeparator);
 
                             // Order matters: Format sets strFormat, writeSchema writes it, and
                             // ConnectCSV reads with it and then deletes schema.ini.
@@ -1429,11 +1428,11 @@ namespace SydeTia
                 }
                 // Same folder and file-name split as above, applied to the chosen file, at its
                 // last "\" or "/" (a path picked on Linux has only "/").
-                int length3 = txtCSVFilePath.Text.Trim().Length;
-                int length4 = txtCSVFilePath.Text.Trim().LastIndexOfAny(new char[] { '\\', '/' });
-                strCSVFile = txtCSVFilePath.Text.Trim().Substring(length4, length3 - length4);
+                int pathLength = txtCSVFilePath.Text.Trim().Length;
+                int lastSeparator = txtCSVFilePath.Text.Trim().LastIndexOfAny(new char[] { '\\', '/' });
+                strCSVFile = txtCSVFilePath.Text.Trim().Substring(lastSeparator, pathLength - lastSeparator);
                 strCSVFile = strCSVFile.Remove(0, 1).Trim();
-                TextFilePath = txtCSVFilePath.Text.Trim().Substring(0, length4);
+                textFileFolder = txtCSVFilePath.Text.Trim().Substring(0, lastSeparator);
                 Format();
                 writeSchema();
                 ConnectCSV(strCSVFile);
@@ -1460,40 +1459,40 @@ namespace SydeTia
             {
 
                 myConnection = new SqlConnection(ReadConFile().Trim());
-                SqlCommand woorddetConsignmentItemInsert = new SqlCommand();
-                SqlCommand updatelocations = new SqlCommand();
-                System.Data.DataSet dsUpload = new System.Data.DataSet();
+                SqlCommand insertCommand = new SqlCommand();
+                SqlCommand updateCommand = new SqlCommand();
+                System.Data.DataSet dsUpload;
                 // The import's ConnectCSV deleted schema.ini, so it is written again for this read.
                 writeSchema();
                 dsUpload = ConnectCSV(strCSVFile);
 
-                woorddetConsignmentItemInsert.Connection = myConnection;
-                woorddetConsignmentItemInsert.CommandType = CommandType.Text;
+                insertCommand.Connection = myConnection;
+                insertCommand.CommandType = CommandType.Text;
 
-                updatelocations.Connection = myConnection;
-                updatelocations.CommandType = CommandType.Text;
+                updateCommand.Connection = myConnection;
+                updateCommand.CommandType = CommandType.Text;
                 myConnection.Open();
 
                 for (int i = 0; i <= dsUpload.Tables["Stocks"].Rows.Count - 1; i++)
                 {
 
-                    woorddetConsignmentItemInsert.Parameters.Clear();
-                    woorddetConsignmentItemInsert.CommandText = "Insert  into Test (srno,["
+                    insertCommand.Parameters.Clear();
+                    insertCommand.CommandText = "Insert  into Test (srno,["
                     + dsUpload.Tables["Stocks"].Columns[0].ColumnName.Trim().Replace("]", "]]") + "])  values(" + (i + 1) + ",@value)";
-                    woorddetConsignmentItemInsert.Parameters.AddWithValue("@value",
+                    insertCommand.Parameters.AddWithValue("@value",
                         Convert.ToString(dsUpload.Tables["Stocks"].Rows[i].ItemArray.GetValue(0)));
-                    woorddetConsignmentItemInsert.ExecuteNonQuery();
+                    insertCommand.ExecuteNonQuery();
 
                     for (int j = 1; j <= dsUpload.Tables["Stocks"].Columns.Count - 1; j++)
                     {
 
-                        updatelocations.Parameters.Clear();
-                        updatelocations.CommandText = "Update Test set ["
+                        updateCommand.Parameters.Clear();
+                        updateCommand.CommandText = "Update Test set ["
                         + dsUpload.Tables["Stocks"].Columns[j].ColumnName.Trim().Replace("]", "]]") + "] = @value where srno =" + (i + 1);
-                        updatelocations.Parameters.AddWithValue("@value",
+                        updateCommand.Parameters.AddWithValue("@value",
                             Convert.ToString(dsUpload.Tables["Stocks"].Rows[i].ItemArray.GetValue(j)));
 
-                        updatelocations.ExecuteNonQuery();
+                        updateCommand.ExecuteNonQuery();
 
                     }
 
@@ -1564,23 +1563,23 @@ namespace SydeTia
 
         private string ReadConFile()
         {
-            string sTemp = "";
+            string connectionString = "";
             string myData;
             FileStream myStreamFile = new FileStream(@"C:\conString.txt", FileMode.Open, FileAccess.Read);
             StreamReader myFile = new StreamReader(myStreamFile);
 
             while ((myData = myFile.ReadLine()) != null)
             {
-                sTemp += myData;
+                connectionString += myData;
             }
 
             myFile.Close();
             myStreamFile.Close();
-            return sTemp;
+            return connectionString;
         }
 
 
-        private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void FrmTextDataProvider_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
 
         }

@@ -33,7 +33,7 @@ namespace SydeTia
                 {
                     // Indices are reset per file so a short line cannot reuse a previous file's
                     // address bounds.
-                    endIndex = (startIndex = (atIndex = 0));
+                    endIndex = startIndex = atIndex = 0;
                     mail = "";
                     FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                     StreamReader streamReader = new StreamReader(fileStream);
@@ -106,9 +106,7 @@ namespace SydeTia
                     }
                     if (sortedList.Contains(mail))
                     {
-                        // startIndex is reused here as a temporary holder for the current count.
-                        startIndex = (int)sortedList[mail];
-                        sortedList[mail] = startIndex + 1;
+                        sortedList[mail] = (int)sortedList[mail] + 1;
                     }
                     else
                     {

@@ -16,7 +16,7 @@ namespace BulkSMSMailLoader
         public bool DownloadCompleted;
         private bool DownloadAndInstallNow;
         private string downloadingTo;
-        private string DownloadFileLocationName = (Application.StartupPath + @"\Update.zip");
+        private string DownloadFileLocationName = Application.StartupPath + @"\Update.zip";
         private System.ComponentModel.IContainer components;
         private string PathToSaveFile;
         internal System.Windows.Forms.Label Label1;
@@ -28,13 +28,13 @@ namespace BulkSMSMailLoader
         private System.Windows.Forms.Label lblStatus;
         internal System.Windows.Forms.OpenFileDialog Open;
         private System.Windows.Forms.Timer tmrPrep;
-        private string UnzipFileLocation = (Application.StartupPath + @"\");
+        private string UnzipFileLocation = Application.StartupPath + @"\";
 
         private void DownloadToPath()
         {
             this.lblStatus.Text = "Downloading new updates from server... Will finish momentarilly";
-            frmDownloadToDirectory directory = new frmDownloadToDirectory(this.AppFileURLToDownload, this.PathToSaveFile);
-            if (directory.ShowDialog() == DialogResult.OK)
+            frmDownloadToDirectory downloadForm = new frmDownloadToDirectory(this.AppFileURLToDownload, this.PathToSaveFile);
+            if (downloadForm.ShowDialog() == DialogResult.OK)
             {
                 this.DownloadCompleted = true;
             }
@@ -42,7 +42,7 @@ namespace BulkSMSMailLoader
             {
                 this.DownloadCompleted = false;
             }
-            this.downloadingTo = directory.DownloadingTo;
+            this.downloadingTo = downloadForm.DownloadingTo;
             base.Close();
         }
 
@@ -84,7 +84,7 @@ namespace BulkSMSMailLoader
             base.Close();
         }
 
-        private void frmUpdate_Load(object sender, EventArgs e)
+        private void frmUpdateSMS_Load(object sender, EventArgs e)
         {
             this.tmrPrep.Start();
             Point point = new Point(Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
@@ -148,7 +148,7 @@ namespace BulkSMSMailLoader
             this.Label5.ForeColor = Color.SteelBlue;
             this.Label5.Name = "Label5";
             this.tmrPrep.Enabled = true;
-            this.tmrPrep.Interval = 0x3e8;
+            this.tmrPrep.Interval = 1000;
             this.tmrPrep.Tick += new EventHandler(this.tmrPrep_Tick);
             this.lblStatus.BackColor = Color.Transparent;
             this.lblStatus.ForeColor = Color.White;
@@ -169,7 +169,7 @@ namespace BulkSMSMailLoader
             base.Name = "frmUpdateSMS";
             base.ShowInTaskbar = false;
             base.TopMost = true;
-            base.Load += new EventHandler(this.frmUpdate_Load);
+            base.Load += new EventHandler(this.frmUpdateSMS_Load);
             base.ResumeLayout(false);
         }
 
@@ -189,10 +189,10 @@ namespace BulkSMSMailLoader
 
         private void tmrPrep_Tick(object sender, EventArgs e)
         {
-            this.tmrPrep.Interval = 0xbb8;
-            while (this.tmrPrep.Interval > 0x3e8)
+            this.tmrPrep.Interval = 3000;
+            while (this.tmrPrep.Interval > 1000)
             {
-                this.tmrPrep.Interval -= 0x3e8;
+                this.tmrPrep.Interval -= 1000;
                 this.lblStatus.Text = "Preparing... ";
             }
             this.tmrPrep.Stop();
@@ -208,19 +208,19 @@ namespace BulkSMSMailLoader
             }
         }
 
-        private void unzip(string stZipPath, string stDestPath)
+        private void unzip(string zipPath, string destPath)
         {
             ZipEntry entry;
-            ZipInputStream stream = new ZipInputStream(File.OpenRead(stZipPath));
+            ZipInputStream stream = new ZipInputStream(File.OpenRead(zipPath));
             while ((entry = stream.GetNextEntry()) != null)
             {
-                string str = stDestPath + Path.GetFileName(entry.Name);
-                Directory.CreateDirectory(Path.GetDirectoryName(str));
+                string entryPath = destPath + Path.GetFileName(entry.Name);
+                Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
                 if (!entry.IsDirectory)
                 {
-                    FileStream stream2 = File.Create(str);
-                    int count = 0x800;
-                    byte[] buffer = new byte[0x800];
+                    FileStream fileStream = File.Create(entryPath);
+                    int count;
+                    byte[] buffer = new byte[2048];
                     while (true)
                     {
                         count = stream.Read(buffer, 0, buffer.Length);
@@ -228,9 +228,9 @@ namespace BulkSMSMailLoader
                         {
                             break;
                         }
-                        stream2.Write(buffer, 0, count);
+                        fileStream.Write(buffer, 0, count);
                     }
-                    stream2.Close();
+                    fileStream.Close();
                 }
             }
             stream.Close();
