@@ -427,9 +427,7 @@ namespace GalteDor
             string MessageHead = _rManger.GetString("MessageHead");
             string MessageFoot = _rManger.GetString("MessageFoot");
 
-            string theFullMessage = MessageHead + theHtmlPageContent + MessageFoot;
-
-            return theFullMessage;
+            return MessageHead + theHtmlPageContent + MessageFoot;
         }
 
         #endregion

@@ -355,7 +355,6 @@ namespace GalteDor
                 if(importWizard.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     CancelImport = false;
-                    System.Windows.Forms.ListViewItem lstViewItem = new ListViewItem();
 
                     popupContainerControl1.Show();
                     try
@@ -718,14 +717,12 @@ namespace GalteDor
         {
             Application.DoEvents();
             //do online auto update
-            QUARITIXAutoUpdater.AutoUpdateConfig config = null;
-            config = new QUARITIXAutoUpdater.AutoUpdateConfig();
+            QUARITIXAutoUpdater.AutoUpdateConfig config = new QUARITIXAutoUpdater.AutoUpdateConfig();
 
             //check if the online downloadable app version is higher than current software version
             if(config.LoadConfig("http://www.softvendor.example/QUARITIXAppUpdaters/QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml",null, null,null, false))
             {
                 string downloadableVersion = config.AvailableVersion;
-                string downloadLink = config.AppFileURL;
                 string filePath = Application.StartupPath + "\\QUARITIXBulkSMSFrompcUpdateVersion2007v1.xml";
                 if(config.LoadLocalConfig(filePath))
                 {
