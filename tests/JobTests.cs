@@ -17,13 +17,13 @@ namespace BulkSMS.Tests
     [Collection("settings file")]
     public class JobTests : IDisposable
     {
-        readonly frmMainSMSMailEditor f = G2.Window();
+        readonly frmMainSMSMailEditor f = FormAccess.Window();
         readonly string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
 
         public JobTests()
         {
             Directory.CreateDirectory(dir);
-            G2.Set(f, "mySetting", new SMSClassSettings());
+            FormAccess.Set(f, "mySetting", new SMSClassSettings());
         }
 
         public void Dispose()
@@ -32,7 +32,7 @@ namespace BulkSMS.Tests
             Directory.Delete(dir, true);
         }
 
-        ListView Rows { get { return G2.Get<ListView>(f, "listViewAddress"); } }
+        ListView Rows { get { return FormAccess.Get<ListView>(f, "listViewAddress"); } }
 
         string[] Column(int c) { return Rows.Items.Cast<ListViewItem>().Select(i => i.SubItems[c].Text).ToArray(); }
 
@@ -52,7 +52,7 @@ namespace BulkSMS.Tests
             IntPtr handle = Rows.Handle;
             foreach (string[] r in new[] { new[] { "5551230001", "Bob" }, new[] { "5551230002", "Ann" }, new[] { "5551230003", "Cy" } })
             {
-                using (G2.Answer(form =>
+                using (FormAccess.Answer(form =>
                 {
                     FrmPropertiesSMS p = form as FrmPropertiesSMS;
                     if (p == null) return false;
@@ -62,14 +62,14 @@ namespace BulkSMS.Tests
                     ((Button)p.Controls.Find("btnOK", true)[0]).PerformClick();
                     return true;
                 }))
-                    G2.Call(f, "menuRecipients_AddNewEmail_ItemClick", null, null);
+                    FormAccess.Call(f, "menuRecipients_AddNewEmail_ItemClick", null, null);
             }
             Assert.Equal(new[] { "5551230001@gw.example", "5551230002@gw.example", "5551230003@gw.example" }, Column(0));
             Assert.Equal(24, Rows.Items[0].SubItems.Count);
 
-            G2.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
+            FormAccess.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
             Assert.Equal(new[] { "Ann", "Bob", "Cy" }, Column(2));
-            G2.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
+            FormAccess.Call(f, "listViewAddress_ColumnClick", Rows, new ColumnClickEventArgs(2));
             Assert.Equal(new[] { "Cy", "Bob", "Ann" }, Column(2));
 
             // The properties dialog keeps a sent row as it is: Cancel changes nothing, OK keeps its status.
@@ -78,26 +78,26 @@ namespace BulkSMS.Tests
             sent.Checked = false;
             sent.ImageIndex = (int)SendingStatus.OK;
             sent.Selected = true;
-            using (G2.Answer())
-                G2.Call(f, "RecipientProperties");
+            using (FormAccess.Answer())
+                FormAccess.Call(f, "RecipientProperties");
             Assert.False(sent.Checked);
             Assert.Equal((int)SendingStatus.OK, sent.ImageIndex);
-            using (G2.Answer(form =>
+            using (FormAccess.Answer(form =>
             {
                 if (!(form is FrmPropertiesSMS)) return false;
                 ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
                 return true;
             }))
-                G2.Call(f, "RecipientProperties");
+                FormAccess.Call(f, "RecipientProperties");
             Assert.Equal("Send completed.", sent.SubItems[6].Text);
             sent.Selected = false;
 
-            G2.Set(f, "IfDirty", false);
+            FormAccess.Set(f, "IfDirty", false);
             Rows.Items[1].Selected = true;
-            using (G2.Answer(Yes))
-                G2.Call(f, "listViewAddress_KeyDown", Rows, new KeyEventArgs(Keys.Delete));
+            using (FormAccess.Answer(Yes))
+                FormAccess.Call(f, "listViewAddress_KeyDown", Rows, new KeyEventArgs(Keys.Delete));
             Assert.Equal(new[] { "Cy", "Ann" }, Column(2));
-            Assert.True(G2.Get<bool>(f, "IfDirty"));
+            Assert.True(FormAccess.Get<bool>(f, "IfDirty"));
         }
 
         [Fact]
@@ -105,11 +105,11 @@ namespace BulkSMS.Tests
         {
             string csv = Path.Combine(dir, "people.txt");
             File.WriteAllText(csv, "Name;Number;City\nAnn Lee;5551230001@gw.example;Oslo\nBob Ray;5551230002@gw.example;Rome\n");
-            OpenFileDialog open = G2.Get<OpenFileDialog>(f, "openFileDialog2");
+            OpenFileDialog open = FormAccess.Get<OpenFileDialog>(f, "openFileDialog2");
             Func<string, object> part = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(open);
             Form openForm = (Form)part("form");
 
-            using (G2.Answer(form =>
+            using (FormAccess.Answer(form =>
             {
                 if (form == openForm)
                 {
@@ -120,23 +120,23 @@ namespace BulkSMS.Tests
                 FrmTextDataProvider wizard = form as FrmTextDataProvider;
                 if (wizard == null) return false;
                 Assert.Equal(csv, wizard.txtCSVFilePath.Text);
-                G2.Get<ComboBox>(wizard, "cmbFormats").SelectedIndex = 1;
-                G2.Get<TextBox>(wizard, "txtDelimiter").Text = ";";
-                G2.Get<Button>(wizard, "btnImport").PerformClick();
-                MWS.Wizard.Wizard pages = G2.Get<MWS.Wizard.Wizard>(wizard, "wizard1");
-                G2.Click(pages, "&Next >");
-                G2.Get<EditorRow>(wizard, "rowColumnEmail").Properties.Value = "Number";
-                G2.Get<EditorRow>(wizard, "rowColumnName").Properties.Value = "Name";
-                G2.Get<EditorRow>(wizard, "rowColumnCity").Properties.Value = "City";
-                G2.Click(pages, "&Finish");
+                FormAccess.Get<ComboBox>(wizard, "cmbFormats").SelectedIndex = 1;
+                FormAccess.Get<TextBox>(wizard, "txtDelimiter").Text = ";";
+                FormAccess.Get<Button>(wizard, "btnImport").PerformClick();
+                MWS.Wizard.Wizard pages = FormAccess.Get<MWS.Wizard.Wizard>(wizard, "wizard1");
+                FormAccess.Click(pages, "&Next >");
+                FormAccess.Get<EditorRow>(wizard, "rowColumnEmail").Properties.Value = "Number";
+                FormAccess.Get<EditorRow>(wizard, "rowColumnName").Properties.Value = "Name";
+                FormAccess.Get<EditorRow>(wizard, "rowColumnCity").Properties.Value = "City";
+                FormAccess.Click(pages, "&Finish");
                 return true;
             }))
-                G2.Call(f, "menuRecipients_ImportFile_ItemClick", null, null);
+                FormAccess.Call(f, "menuRecipients_ImportFile_ItemClick", null, null);
 
             Assert.Equal(new[] { "5551230001@gw.example", "5551230002@gw.example" }, Column(0));
             Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Column(2));
             Assert.Equal(new[] { "Oslo", "Rome" }, Column(19));
-            Assert.Equal("2 record(s) imported.  ", G2.Get<StatusBarPanel>(f, "statusBarPanelMsg").Text);
+            Assert.Equal("2 record(s) imported.  ", FormAccess.Get<StatusBarPanel>(f, "statusBarPanelMsg").Text);
         }
 
         [Fact]
@@ -147,7 +147,7 @@ namespace BulkSMS.Tests
             File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + url + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
-            G2.Call(f, "iHelpFAQ_ItemClick", null, null);
+            FormAccess.Call(f, "iHelpFAQ_ItemClick", null, null);
             Environment.SetEnvironmentVariable("PATH", path);
 
             for (int i = 0; i < 50 && !File.Exists(url); i++)
@@ -158,54 +158,54 @@ namespace BulkSMS.Tests
         [Fact]
         public void PaintStyleRenamesTheMenuAndSwitchesTheBarImages()
         {
-            BarManager bars = G2.Get<BarManager>(f, "barManager1");
-            BarItem office2000 = G2.Get<BarItem>(f, "ipsOffice2000"), office2003 = G2.Get<BarItem>(f, "ipsOffice2003");
+            BarManager bars = FormAccess.Get<BarManager>(f, "barManager1");
+            BarItem office2000 = FormAccess.Get<BarItem>(f, "ipsOffice2000"), office2003 = FormAccess.Get<BarItem>(f, "ipsOffice2003");
 
-            G2.Call(f, "ips_ItemClick", office2000, new ItemClickEventArgs(office2000));
-            Assert.Equal("Office 2000", G2.Get<BarItem>(f, "iPaintStyle").Caption);
-            Assert.Same(G2.Get<ImageList>(f, "imageList2"), bars.Images);
+            FormAccess.Call(f, "ips_ItemClick", office2000, new ItemClickEventArgs(office2000));
+            Assert.Equal("Office 2000", FormAccess.Get<BarItem>(f, "iPaintStyle").Caption);
+            Assert.Same(FormAccess.Get<ImageList>(f, "imageList2"), bars.Images);
 
-            G2.Call(f, "ips_ItemClick", office2003, new ItemClickEventArgs(office2003));
-            Assert.Equal("Office 2003", G2.Get<BarItem>(f, "iPaintStyle").Caption);
-            Assert.Same(G2.Get<ImageList>(f, "imageList1"), bars.Images);
+            FormAccess.Call(f, "ips_ItemClick", office2003, new ItemClickEventArgs(office2003));
+            Assert.Equal("Office 2003", FormAccess.Get<BarItem>(f, "iPaintStyle").Caption);
+            Assert.Same(FormAccess.Get<ImageList>(f, "imageList1"), bars.Images);
         }
 
         [Fact]
         public void LogDeleteSelectedThenDeleteAll()
         {
-            ListView log = G2.Get<ListView>(f, "lvLog");
+            ListView log = FormAccess.Get<ListView>(f, "lvLog");
             IntPtr handle = log.Handle;
             foreach (string s in new[] { "one", "two", "three" })
                 log.Items.Add(new ListViewItem(new[] { "now", s }));
             log.Items[1].Selected = true;
 
-            G2.Call(f, "menuSend_DeleteSelectedLog_ItemClick", null, null);
+            FormAccess.Call(f, "menuSend_DeleteSelectedLog_ItemClick", null, null);
             Assert.Equal(new[] { "one", "three" }, log.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
-            using (G2.Answer())
-                G2.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
+            using (FormAccess.Answer())
+                FormAccess.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
             Assert.Equal(2, log.Items.Count);
 
-            using (G2.Answer(Yes))
-                G2.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
+            using (FormAccess.Answer(Yes))
+                FormAccess.Call(f, "menuSend_DeleteLog_ItemClick", null, null);
             Assert.Empty(log.Items);
         }
 
         [Fact]
         public void TemplatesSavedOnExitAreLoadedByTheNextWindow()
         {
-            using (G2.KeepClosingFiles())
+            using (FormAccess.KeepClosingFiles())
             {
-                G2.Get<ListView>(f, "listViewMessageTemplate").Items.Add(new ListViewItem(new[] { "Promo", "Sale today <=Name>" }));
+                FormAccess.Get<ListView>(f, "listViewMessageTemplate").Items.Add(new ListViewItem(new[] { "Promo", "Sale today <=Name>" }));
                 IntPtr handle = f.Handle;
                 CancelEventArgs close = new CancelEventArgs();
-                G2.Call(f, "frmMain_Closing", f, close);
+                FormAccess.Call(f, "frmMain_Closing", f, close);
                 Assert.False(close.Cancel);
 
-                using (frmMainSMSMailEditor next = G2.Window())
+                using (frmMainSMSMailEditor next = FormAccess.Window())
                 {
-                    G2.Call(next, "LoadTemplateList");
-                    ListViewItem t = G2.Get<ListView>(next, "listViewMessageTemplate").Items.Cast<ListViewItem>().Single();
+                    FormAccess.Call(next, "LoadTemplateList");
+                    ListViewItem t = FormAccess.Get<ListView>(next, "listViewMessageTemplate").Items.Cast<ListViewItem>().Single();
                     Assert.Equal(new[] { "Promo", "Sale today <=Name>" }, t.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
                 }
             }

@@ -11,7 +11,7 @@ using Xunit;
 namespace BulkSMS.Tests
 {
     /// <summary>Reaches the main form's private members and answers the dialogs it opens.</summary>
-    static class G2
+    static class FormAccess
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
@@ -110,13 +110,13 @@ namespace BulkSMS.Tests
 
     public class ProfileTests : IDisposable
     {
-        readonly frmMainSMSMailEditor f = G2.Window();
+        readonly frmMainSMSMailEditor f = FormAccess.Window();
         readonly string dir = Path.Combine(Path.GetTempPath(), "g2-" + Guid.NewGuid().ToString("N"));
 
         public ProfileTests()
         {
             Directory.CreateDirectory(dir);
-            G2.Set(f, "mySetting", new SMSClassSettings());
+            FormAccess.Set(f, "mySetting", new SMSClassSettings());
         }
 
         public void Dispose()
@@ -125,9 +125,9 @@ namespace BulkSMS.Tests
             Directory.Delete(dir, true);
         }
 
-        ListView Rows(frmMainSMSMailEditor form) { return G2.Get<ListView>(form, "listViewAddress"); }
+        ListView Rows(frmMainSMSMailEditor form) { return FormAccess.Get<ListView>(form, "listViewAddress"); }
 
-        SMSClassSettings Settings { get { return G2.Get<SMSClassSettings>(f, "mySetting"); } }
+        SMSClassSettings Settings { get { return FormAccess.Get<SMSClassSettings>(f, "mySetting"); } }
 
         static string Line(string address, string name)
         {
@@ -142,7 +142,7 @@ namespace BulkSMS.Tests
         {
             string fn = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllLines(fn, lines);
-            return (int)G2.Call(f, "DoDelimitedImport", fn, new[] { ';' });
+            return (int)FormAccess.Call(f, "DoDelimitedImport", fn, new[] { ';' });
         }
 
         static string[] Cells(ListViewItem lvi)
@@ -152,13 +152,13 @@ namespace BulkSMS.Tests
 
         string SaveProfile(params string[] addresses)
         {
-            using (frmMainSMSMailEditor other = G2.Window())
+            using (frmMainSMSMailEditor other = FormAccess.Window())
             {
                 string fn = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".xml");
                 foreach (string a in addresses)
                     Rows(other).Items.Add(new ListViewItem(new[] { a }.Concat(Enumerable.Repeat("", 23)).ToArray()));
-                G2.Set(other, "_profilePath", fn);
-                Assert.True((bool)G2.Call(other, "SaveFile"));
+                FormAccess.Set(other, "_profilePath", fn);
+                Assert.True((bool)FormAccess.Call(other, "SaveFile"));
                 return fn;
             }
         }
@@ -166,68 +166,68 @@ namespace BulkSMS.Tests
         [Fact]
         public void SavedProfileLoadsBackIntoAnotherWindow()
         {
-            G2.Get<Control>(f, "txtFromName").Text = "Ann";
-            G2.Get<Control>(f, "txtSubject").Text = "Hello";
-            G2.Get<Control>(f, "TXTMessage").Text = "Hi <=Name>";
-            G2.Get<Control>(f, "TXTBCC").Text = "boss@example.com";
+            FormAccess.Get<Control>(f, "txtFromName").Text = "Ann";
+            FormAccess.Get<Control>(f, "txtSubject").Text = "Hello";
+            FormAccess.Get<Control>(f, "TXTMessage").Text = "Hi <=Name>";
+            FormAccess.Get<Control>(f, "TXTBCC").Text = "boss@example.com";
             Assert.Equal(2, ImportDelimited(Line("5551234567@gw.example", "Bob"), Line("5559876543@gw.example", "Cy")));
             Rows(f).Items[1].Checked = false;
-            G2.Get<ListView>(f, "listViewNote").Items.Add(new ListViewItem(new[] { "Call Bob", "today", "me", "Bob", "about the offer", "High", "Call" }));
+            FormAccess.Get<ListView>(f, "listViewNote").Items.Add(new ListViewItem(new[] { "Call Bob", "today", "me", "Bob", "about the offer", "High", "Call" }));
             string fn = Path.Combine(dir, "profile.xml");
-            G2.Set(f, "_profilePath", fn);
+            FormAccess.Set(f, "_profilePath", fn);
 
-            Assert.True((bool)G2.Call(f, "SaveFile"));
-            Assert.False(G2.Get<bool>(f, "IfDirty"));
+            Assert.True((bool)FormAccess.Call(f, "SaveFile"));
+            Assert.False(FormAccess.Get<bool>(f, "IfDirty"));
 
-            using (frmMainSMSMailEditor g = G2.Window())
+            using (frmMainSMSMailEditor g = FormAccess.Window())
             {
-                G2.Call(g, "LoadProfile", fn);
+                FormAccess.Call(g, "LoadProfile", fn);
                 foreach (string box in new[] { "txtFromName", "txtSubject", "TXTMessage", "TXTBCC" })
-                    Assert.Equal(G2.Get<Control>(f, box).Text, G2.Get<Control>(g, box).Text);
+                    Assert.Equal(FormAccess.Get<Control>(f, box).Text, FormAccess.Get<Control>(g, box).Text);
                 Assert.Equal(Rows(f).Items.Cast<ListViewItem>().Select(Cells), Rows(g).Items.Cast<ListViewItem>().Select(Cells));
-                Assert.Equal("about the offer", G2.Get<ListView>(g, "listViewNote").Items[0].SubItems[4].Text);
-                Assert.Equal(fn, G2.Get<string>(g, "_profilePath"));
+                Assert.Equal("about the offer", FormAccess.Get<ListView>(g, "listViewNote").Items[0].SubItems[4].Text);
+                Assert.Equal(fn, FormAccess.Get<string>(g, "_profilePath"));
             }
         }
 
         [Fact]
         public void SaveWithoutNameIsFalseWhenTheDialogIsCancelled()
         {
-            using (G2.Answer())
-                Assert.False((bool)G2.Call(f, "SaveFile"));
-            Assert.Equal("", G2.Get<string>(f, "_profilePath"));
+            using (FormAccess.Answer())
+                Assert.False((bool)FormAccess.Call(f, "SaveFile"));
+            Assert.Equal("", FormAccess.Get<string>(f, "_profilePath"));
         }
 
         [Fact]
         public void MergeAppendsTheOtherProfilesRecipients()
         {
             ImportDelimited(Line("1@gw.example", "One"));
-            G2.Set(f, "IfDirty", false);
+            FormAccess.Set(f, "IfDirty", false);
 
-            G2.Call(f, "MergeProfile", SaveProfile("2@gw.example", "3@gw.example"));
+            FormAccess.Call(f, "MergeProfile", SaveProfile("2@gw.example", "3@gw.example"));
 
             Assert.Equal(new[] { "1@gw.example", "2@gw.example", "3@gw.example" }, Rows(f).Items.Cast<ListViewItem>().Select(i => i.Text));
-            Assert.True(G2.Get<bool>(f, "IfDirty"));
+            Assert.True(FormAccess.Get<bool>(f, "IfDirty"));
         }
 
         [Fact]
         public void RecentFilesAreKeptAcrossRunsAndOpenTheirProfile()
         {
             string a = SaveProfile("a@gw.example"), b = SaveProfile("b@gw.example");
-            DevExpress.XtraBars.BarListItem list = G2.Get<DevExpress.XtraBars.BarListItem>(f, "liMostRecentFiles");
-            G2.Call(f, "AddToMostRecentFiles", b, list);
-            G2.Call(f, "AddToMostRecentFiles", a, list);
-            G2.Call(f, "AddToMostRecentFiles", b, list);
-            G2.Call(f, "SaveMostRecentFiles", list);
+            DevExpress.XtraBars.BarListItem list = FormAccess.Get<DevExpress.XtraBars.BarListItem>(f, "liMostRecentFiles");
+            FormAccess.Call(f, "AddToMostRecentFiles", b, list);
+            FormAccess.Call(f, "AddToMostRecentFiles", a, list);
+            FormAccess.Call(f, "AddToMostRecentFiles", b, list);
+            FormAccess.Call(f, "SaveMostRecentFiles", list);
 
             // The next run is started with a on its command line: a goes to the top, b stays.
-            using (frmMainSMSMailEditor next = G2.Window(a))
+            using (frmMainSMSMailEditor next = FormAccess.Window(a))
             {
-                DevExpress.XtraBars.BarListItem nextList = G2.Get<DevExpress.XtraBars.BarListItem>(next, "liMostRecentFiles");
+                DevExpress.XtraBars.BarListItem nextList = FormAccess.Get<DevExpress.XtraBars.BarListItem>(next, "liMostRecentFiles");
                 Assert.Equal("a@gw.example", Rows(next).Items[0].Text);
                 Assert.Equal(new[] { a, b }, nextList.Strings.Cast<string>().Take(2));
 
-                G2.Call(next, "liMostRecentFiles_ListItemClick", nextList, new DevExpress.XtraBars.ListItemClickEventArgs(1));
+                FormAccess.Call(next, "liMostRecentFiles_ListItemClick", nextList, new DevExpress.XtraBars.ListItemClickEventArgs(1));
                 Assert.Equal("b@gw.example", Rows(next).Items[0].Text);
                 Assert.Equal(b, nextList.Strings[0]);
             }
@@ -257,19 +257,19 @@ namespace BulkSMS.Tests
         {
             Assert.Equal(1, ImportDelimited("1@gw.example;Mr;Short", Line("2@gw.example", "Full")));
             Assert.Equal("2@gw.example", Rows(f).Items.Cast<ListViewItem>().Single().Text);
-            Assert.Contains(G2.Get<ListView>(f, "lvLog").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text.StartsWith("Not enough fields"));
+            Assert.Contains(FormAccess.Get<ListView>(f, "lvLog").Items.Cast<ListViewItem>(), i => i.SubItems[1].Text.StartsWith("Not enough fields"));
         }
 
         [Fact]
         public void ImportStopsAtTheEditionContactLimit()
         {
-            G2.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 0);
+            FormAccess.Set(f, "MASS_MAILING_NEWS_CURRENT_VERSION", 0);
             string fn = Path.Combine(dir, "many.txt");
             File.WriteAllLines(fn, Enumerable.Range(0, 105).Select(i => i + "@gw.example"));
             string refused = null;
 
-            using (G2.Answer(form => { refused = refused ?? form.Text; return false; }))
-                Assert.Equal(100, (int)G2.Call(f, "DoVerticalEmailImport", fn));
+            using (FormAccess.Answer(form => { refused = refused ?? form.Text; return false; }))
+                Assert.Equal(100, (int)FormAccess.Call(f, "DoVerticalEmailImport", fn));
 
             Assert.Equal(100, Rows(f).Items.Count);
             Assert.Equal("Maximum number of recipients reached", refused);
@@ -280,13 +280,13 @@ namespace BulkSMS.Tests
         {
             ImportDelimited(Line("1@gw.example", "One"), Line("2@gw.example", "Two"));
             string first = Path.Combine(dir, "first.xml"), second = Path.Combine(dir, "second.xml");
-            G2.Set(f, "_blnExportAll", true);
-            Assert.Equal(2, (int)G2.Call(f, "DoXMLExport", first));
+            FormAccess.Set(f, "_blnExportAll", true);
+            Assert.Equal(2, (int)FormAccess.Call(f, "DoXMLExport", first));
             string[][] before = Rows(f).Items.Cast<ListViewItem>().Select(Cells).ToArray();
             Rows(f).Items.Clear();
 
-            Assert.Equal(2, (int)G2.Call(f, "DoXMLImport", first));
-            G2.Call(f, "DoXMLExport", second);
+            Assert.Equal(2, (int)FormAccess.Call(f, "DoXMLImport", first));
+            FormAccess.Call(f, "DoXMLExport", second);
 
             Assert.Equal(before, Rows(f).Items.Cast<ListViewItem>().Select(Cells).ToArray());
             Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
@@ -298,7 +298,7 @@ namespace BulkSMS.Tests
             ImportDelimited(Line("1@gw.example", "One"), Line("2@gw.example", "Two"));
             Rows(f).Items[1].SubItems[6].Text = "Send completed.";
 
-            G2.Call(f, "menuRecipients_SelectSent_ItemClick", null, null);
+            FormAccess.Call(f, "menuRecipients_SelectSent_ItemClick", null, null);
 
             Assert.Equal(new[] { false, true }, Rows(f).Items.Cast<ListViewItem>().Select(i => i.Selected));
         }

@@ -23,28 +23,28 @@ namespace BulkSMS.Tests
         {
             SMSREGISTRATION reg = new SMSREGISTRATION();
             string record = Path.Combine(dir, "record.enc");
-            G2.Set(reg, "MyEncryptedFileName", record);
-            MWS.Wizard.Wizard wizard = G2.Get<MWS.Wizard.Wizard>(reg, "wizard1");
+            FormAccess.Set(reg, "MyEncryptedFileName", record);
+            MWS.Wizard.Wizard wizard = FormAccess.Get<MWS.Wizard.Wizard>(reg, "wizard1");
             List<string> seen = new List<string>();
 
-            using (G2.Answer(form =>
+            using (FormAccess.Answer(form =>
             {
                 if (form != reg)
                 {
                     seen.Add(form.Text);
                     return false;
                 }
-                G2.Click(wizard, "&Next >");
+                FormAccess.Click(wizard, "&Next >");
                 seen.Add("licence next " + wizard.NextEnabled);
-                G2.Get<CheckBox>(reg, "CheckEditAcceptContract").Checked = true;
-                G2.Click(wizard, "&Next >");
-                G2.Get<ComboBox>(reg, "comboBoxEditJobboxVersion").SelectedIndex = 1;
+                FormAccess.Get<CheckBox>(reg, "CheckEditAcceptContract").Checked = true;
+                FormAccess.Click(wizard, "&Next >");
+                FormAccess.Get<ComboBox>(reg, "comboBoxEditJobboxVersion").SelectedIndex = 1;
                 string[] parts = { "AB12C", "DE34F", "GH56I", "JK78" };
                 for (int i = 0; i < 4; i++)
-                    G2.Get<Control>(reg, "textEditKey" + (i + 1)).Text = parts[i];
+                    FormAccess.Get<Control>(reg, "textEditKey" + (i + 1)).Text = parts[i];
                 seen.Add("short key next " + wizard.NextEnabled);
-                G2.Get<Control>(reg, "textEditKey4").Text = "JK78L";
-                G2.Click(wizard, "&Next >");
+                FormAccess.Get<Control>(reg, "textEditKey4").Text = "JK78L";
+                FormAccess.Click(wizard, "&Next >");
                 seen.Add("back on page " + wizard.Pages.IndexOf(wizard.SelectedPage));
                 reg.Close();
                 return true;
@@ -59,7 +59,7 @@ namespace BulkSMS.Tests
         public void LicencedRecordWithAnUnlistedKeyIsNotRegistered()
         {
             SMSREGISTRATION reg = new SMSREGISTRATION();
-            DataSet ds = G2.Get<DataSet>(reg, "DataSetRegistration");
+            DataSet ds = FormAccess.Get<DataSet>(reg, "DataSetRegistration");
             DataRow row = ds.Tables["MWS_KEY"].NewRow();
             row["Key"] = "AB12CDE34FGH56IJK78L";
             row["IsLicenced"] = true;
@@ -68,9 +68,9 @@ namespace BulkSMS.Tests
             ds.Tables["MWS_KEY"].Rows.Add(row);
             string record = Path.Combine(dir, "record.enc");
 
-            G2.Get<SMSMWSCryptoXML>(reg, "MyEncryptor").WriteEncryptedXML(ds, record);
+            FormAccess.Get<SMSMWSCryptoXML>(reg, "MyEncryptor").WriteEncryptedXML(ds, record);
 
-            G2.Set(reg, "MyEncryptedFileName", record);
+            FormAccess.Set(reg, "MyEncryptedFileName", record);
             bool installed = false, licenced = false;
             Assert.False(reg.IsAlreadyRegister(ref installed, ref licenced));
             Assert.True(licenced);
@@ -78,7 +78,7 @@ namespace BulkSMS.Tests
 
         static TrialMaker.RunTypes Run(TrialMaker trial, string button, List<string> seen)
         {
-            using (G2.Answer(form =>
+            using (FormAccess.Answer(form =>
             {
                 seen.Add(form.Controls["labelDaysLeft"].Text);
                 seen.Add("try " + form.Controls["buttonTry"].Enabled);

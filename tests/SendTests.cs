@@ -33,7 +33,7 @@ namespace BulkSMS.Tests
             Directory.CreateDirectory(dir);
             savedSettings = File.Exists(SMSClassSettings.FilePath) ? File.ReadAllText(SMSClassSettings.FilePath) : null;
             // Started as the program starts, behind the trial; the client raises its events through the list view.
-            f = G2.Window();
+            f = FormAccess.Window();
             closer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -64,7 +64,7 @@ namespace BulkSMS.Tests
 
         ListView Rows { get { return Get<ListView>("listViewAddress"); } }
 
-        T Get<T>(string name) { return G2.Get<T>(f, name); }
+        T Get<T>(string name) { return FormAccess.Get<T>(f, name); }
 
         static SMSClassSettings Settings(bool smtp = false, bool ssl = false, bool mapi = false, bool direct = false)
         {
@@ -105,8 +105,8 @@ namespace BulkSMS.Tests
             Get<Control>("txtFromEmail").Text = "shop@example.com";
             Get<Control>("txtSubject").Text = "Hi <=Name>";
             Get<Control>("TXTMessage").Text = "Dear <=Title> <=Name>, call <=Mobile>";
-            G2.Set(f, "_profilePath", Path.Combine(dir, "profile.xml"));
-            G2.Call(f, "menuSend_StartOrContinue_ItemClick", null, null);
+            FormAccess.Set(f, "_profilePath", Path.Combine(dir, "profile.xml"));
+            FormAccess.Call(f, "menuSend_StartOrContinue_ItemClick", null, null);
         }
 
         /// <summary>Runs the message loop until the condition holds and the send has ended (20 s at most).</summary>
@@ -153,10 +153,10 @@ namespace BulkSMS.Tests
                 ListViewItem bad = Row("not an address", "Di");
                 ListViewItem refused = Row("5550000000@gw.test", "Ed");
                 s.Save();
-                G2.Call(f, "LoadSettings");
+                FormAccess.Call(f, "LoadSettings");
                 // The blacklist edited through its dialog just before the send, which reads the settings again.
                 closer.Stop();
-                using (G2.Answer(form =>
+                using (FormAccess.Answer(form =>
                 {
                     FrmListSMS list = form as FrmListSMS;
                     if (list == null) return false;
@@ -164,7 +164,7 @@ namespace BulkSMS.Tests
                     ((Button)list.Controls.Find("btnOK", true)[0]).PerformClick();
                     return true;
                 }))
-                    G2.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
+                    FormAccess.Call(f, "menuView_EmailBlackList_ItemClick", null, null);
                 closer.Start();
 
                 Send(null);
@@ -324,14 +324,14 @@ namespace BulkSMS.Tests
             WaitFor(() => dialogs.Contains("Error while sendind E-mails"));
 
             Assert.DoesNotContain("Success", dialogs);
-            Assert.False(G2.Get<bool>(f, "m_errorFound"));
+            Assert.False(FormAccess.Get<bool>(f, "m_errorFound"));
             Assert.Equal(6, ann.ImageIndex);
         }
 
         [Fact]
         public void ClosingWhileSendingStopsTheJobs()
         {
-            using (G2.KeepClosingFiles())
+            using (FormAccess.KeepClosingFiles())
             using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
             {
                 SMSClassSettings s = Settings(smtp: true);
@@ -344,11 +344,11 @@ namespace BulkSMS.Tests
                 Send(s);
                 for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && rows[0].SubItems[6].Text != "Send completed."; Thread.Sleep(20))
                     Application.DoEvents();
-                G2.Set(f, "IfDirty", false);
+                FormAccess.Set(f, "IfDirty", false);
                 closer.Stop();
                 System.ComponentModel.CancelEventArgs close = new System.ComponentModel.CancelEventArgs();
-                using (G2.Answer(JobTests.Yes))
-                    G2.Call(f, "frmMain_Closing", f, close);
+                using (FormAccess.Answer(JobTests.Yes))
+                    FormAccess.Call(f, "frmMain_Closing", f, close);
                 closer.Start();
                 WaitFor(() => true);
 

@@ -163,13 +163,13 @@ namespace BulkSMS.Tests
             List<string> seen = new List<string>();
             try
             {
-                using (GalteDor.frmMainSMSMailEditor f = G2.Window())
-                using (G2.Answer(form =>
+                using (GalteDor.frmMainSMSMailEditor f = FormAccess.Window())
+                using (FormAccess.Answer(form =>
                 {
-                    seen.Add(form.Text + ": " + G2.Get<string>(form, "msgbox_text"));
+                    seen.Add(form.Text + ": " + FormAccess.Get<string>(form, "msgbox_text"));
                     return false;
                 }))
-                    G2.Call(f, "menuHelp_CheckForUpdate_ItemClick", null, null);
+                    FormAccess.Call(f, "menuHelp_CheckForUpdate_ItemClick", null, null);
             }
             finally
             {
